@@ -1,0 +1,65 @@
+// Stand-in for the core library's basic nodes (_CoreLibBasics_): Changed, TogEdge and the
+// Boolean and Switch operations.
+namespace _CoreLibBasics_.Control
+{
+    using System.Collections.Generic;
+    using VL.Core;
+
+    /// <summary>Changed: whether the value differs from the one of the last Update.</summary>
+    public sealed class Changed_P<T>
+    {
+        private readonly bool firstIsChange;
+        private bool hasValue;
+        private T last;
+
+        private Changed_P(bool firstIsChange) => this.firstIsChange = firstIsChange;
+
+        /// <summary>With <paramref name="firstUpdateIsChange"/> the first Update counts as a change.</summary>
+        public static Changed_P<T> Create<AdM>(NodeContext nodeContext, bool firstUpdateIsChange) where AdM : struct => new(firstUpdateIsChange);
+
+        public static Changed_P<T> CreateDefault<AdM>() where AdM : struct => new(true);
+
+        public Changed_P<T> Update(T value, out bool changed, out bool unchanged)
+        {
+            changed = hasValue ? !EqualityComparer<T>.Default.Equals(value, last) : firstIsChange;
+            unchanged = !changed;
+            hasValue = true;
+            last = value;
+            return this;
+        }
+    }
+
+    /// <summary>TogEdge: the rising and falling edges of a boolean.</summary>
+    public sealed class TogEdge_P
+    {
+        private bool last;
+
+        public static TogEdge_P Create(NodeContext nodeContext) => new();
+
+        public static TogEdge_P CreateDefault() => new();
+
+        public TogEdge_P Update(bool value, out bool up, out bool down)
+        {
+            up = value && !last;
+            down = !value && last;
+            last = value;
+            return this;
+        }
+    }
+
+    public static class _Operations_
+    {
+        /// <summary>Input when the condition is false, Input 2 when it is true.</summary>
+        public static void Switch_Boolean<T>(bool condition, T input, T input2, out T result) => result = condition ? input2 : input;
+    }
+}
+
+namespace _CoreLibBasics_.Primitive.Boolean
+{
+    public static class _Operations_
+    {
+        public static void AND(bool input, bool input2, out bool output) => output = input && input2;
+
+        public static void OR(bool input, bool input2, out bool output) => output = input || input2;
+    }
+}

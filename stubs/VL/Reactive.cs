@@ -1,0 +1,172 @@
+// Stand-in for the core library's reactive nodes (VL.Lib.Reactive, _VL_Reactive_): ToObservable,
+// ToObservable (Sequence), HoldLatest and Select, doing their work on System.Reactive.
+namespace VL.Lib.Reactive
+{
+    using System;
+    using System.Reactive.Subjects;
+
+    /// <summary>State of ToObservable: one subject that the node hands out every frame.</summary>
+    public sealed class ToObservable<T> : IDisposable
+    {
+        internal readonly Subject<T> Subject = new Subject<T>();
+
+        public void Dispose() => Subject.Dispose();
+    }
+
+    public sealed class ToObservableSequence<T> : IDisposable
+    {
+        internal readonly Subject<T> Subject = new Subject<T>();
+
+        public void Dispose() => Subject.Dispose();
+    }
+
+    /// <summary>State of HoldLatest: the latest value of its source, which may arrive on any thread.</summary>
+    public sealed class HoldLatest<T> : IDisposable
+    {
+        private readonly object gate = new object();
+        private readonly T initial;
+        private T latest;
+        private bool onData;
+        private IObservable<T> source;
+        private IDisposable subscription;
+
+        internal HoldLatest(T initial)
+        {
+            this.initial = latest = initial;
+        }
+
+        internal void Update(IObservable<T> newSource, bool reset)
+        {
+            if (reset)
+                Set(initial, false);
+            if (ReferenceEquals(newSource, source))
+                return;
+            subscription?.Dispose();
+            source = newSource;
+            subscription = newSource?.Subscribe(value => Set(value, true));
+        }
+
+        internal (T Latest, bool OnData) Read()
+        {
+            lock (gate)
+            {
+                var result = (latest, onData);
+                onData = false;
+                return result;
+            }
+        }
+
+        private void Set(T value, bool arrived)
+        {
+            lock (gate)
+            {
+                latest = value;
+                onData |= arrived;
+            }
+        }
+
+        public void Dispose() => subscription?.Dispose();
+    }
+}
+
+namespace _VL_Reactive_.Reactive.ToObservable
+{
+    using System;
+    using VL.Core;
+    using VL.Lib.Reactive;
+
+    public static class _Operations_
+    {
+        public static void Create_H<T>(NodeContext nodeContext, out ToObservable<T> state) => state = new ToObservable<T>();
+
+        /// <summary>Hands out the same observable every frame; when send is true, the value goes to its subscribers now.</summary>
+        public static void Update_H<T>(ToObservable<T> state, T value, bool send, out ToObservable<T> stateOut, out IObservable<T> result)
+        {
+            if (send)
+                state.Subject.OnNext(value);
+            stateOut = state;
+            result = state.Subject;
+        }
+    }
+}
+
+namespace _VL_Reactive_.Reactive.ToObservable_Sequence
+{
+    using System;
+    using System.Collections.Generic;
+    using VL.Core;
+    using VL.Lib.Reactive;
+
+    public static class _Operations_
+    {
+        public static void Create_H<T>(NodeContext nodeContext, out ToObservableSequence<T> state) => state = new ToObservableSequence<T>();
+
+        /// <summary>Hands out the same observable every frame; when send is true, each item goes to its subscribers now.</summary>
+        public static void Update_H<T>(ToObservableSequence<T> state, IEnumerable<T> values, bool send, out ToObservableSequence<T> stateOut, out IObservable<T> result)
+        {
+            if (send)
+                foreach (var value in values)
+                    state.Subject.OnNext(value);
+            stateOut = state;
+            result = state.Subject;
+        }
+    }
+}
+
+namespace _VL_Reactive_.Reactive.HoldLatest
+{
+    using System;
+    using VL.Core;
+    using VL.Lib.Reactive;
+
+    public static class _Operations_
+    {
+        public static void Create_H<T>(NodeContext nodeContext, T initial, out HoldLatest<T> state) => state = new HoldLatest<T>(initial);
+
+        public static void Update_H<T>(HoldLatest<T> state, IObservable<T> source, bool reset, out HoldLatest<T> stateOut)
+        {
+            state.Update(source, reset);
+            stateOut = state;
+        }
+
+        /// <summary>The latest value, and whether one arrived since the last read.</summary>
+        public static void GetData_H<T>(HoldLatest<T> state, out HoldLatest<T> stateOut, out T latest, out bool onData)
+        {
+            (latest, onData) = state.Read();
+            stateOut = state;
+        }
+    }
+}
+
+namespace _VL_Reactive_.Reactive
+{
+    using System;
+    using System.Reactive.Linq;
+    using VL.Core;
+
+    /// <summary>Select: the source mapped through the selector of the latest frame, rebuilt when the source changes.</summary>
+    public sealed class Select_P<TSourceObservable, TSource, TResult> where TSourceObservable : IObservable<TSource>
+    {
+        private IObservable<TSource> source;
+        private IObservable<TResult> result = Observable.Empty<TResult>();
+        private Func<TSource, int, TResult> selector;
+
+        public static Select_P<TSourceObservable, TSource, TResult> Create<AdM>(NodeContext nodeContext) where AdM : struct => new();
+
+        public static Select_P<TSourceObservable, TSource, TResult> CreateDefault<AdM>() where AdM : struct => new();
+
+        public Select_P<TSourceObservable, TSource, TResult> Update<AdM>(TSourceObservable source, Func<TSource, int, TResult> selector, out IObservable<TResult> result, out bool changed)
+            where AdM : struct
+        {
+            this.selector = selector;
+            changed = !ReferenceEquals(source, this.source);
+            if (changed)
+            {
+                this.source = source;
+                this.result = source == null ? Observable.Empty<TResult>() : source.Select((x, i) => this.selector(x, i));
+            }
+            result = this.result;
+            return this;
+        }
+    }
+}

@@ -30,6 +30,9 @@ namespace _VL_IO_Midi_.IO.Midi.Messages
         public static void NoteOff_NoteOn(Sanford.Multimedia.Midi.ChannelMessage NoteOn, out Sanford.Multimedia.Midi.ChannelMessage Result) =>
             Result = new Sanford.Multimedia.Midi.ChannelMessage(ChannelCommand.NoteOff, NoteOn.MidiChannel, NoteOn.Data1, 0);
 
+        /// <summary>A MIDI data value 0..127 as 0..1.</summary>
+        public static void MidiIntToFloat(int Input, out float Result) => Result = Input / 127f;
+
         /// <summary>Text naming the message's kind, and its channel and data.</summary>
         public static void MessageToString(IMidiMessage Message, out string Result) => Result = Message switch
         {
@@ -50,5 +53,13 @@ namespace _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage
     public static class _Operations_
     {
         public static Sanford.Multimedia.Midi.ChannelMessage CreateDefault() => new(ChannelCommand.NoteOff, 0, 0, 0);
+
+        public static void Command(Sanford.Multimedia.Midi.ChannelMessage Input, out ChannelCommand Command) => Command = Input.Command;
+
+        public static void MidiChannel(Sanford.Multimedia.Midi.ChannelMessage Input, out int MidiChannel) => MidiChannel = Input.MidiChannel;
+
+        public static void Data1(Sanford.Multimedia.Midi.ChannelMessage Input, out int Data1) => Data1 = Input.Data1;
+
+        public static void Data2(Sanford.Multimedia.Midi.ChannelMessage Input, out int Data2) => Data2 = Input.Data2;
     }
 }

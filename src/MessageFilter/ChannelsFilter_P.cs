@@ -1,5 +1,6 @@
 namespace _VL_IO_Midi_.IO.Midi.MessageFilter
 {
+    using VL.AppServices;
     [global::System.SerializableAttribute()]
     [global::VL.AppServices.CompilerServices.ElementAttribute(DocumentId = "JzJFIntts4AMlaOlsmHyRh", PersistentId = "UL74typsYwGJDhN3Gb4Pht", Name = "ChannelsFilter")]
     [global::VL.Core.CompilerServices.NameAttribute("ChannelsFilter")]

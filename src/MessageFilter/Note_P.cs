@@ -178,9 +178,9 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             var __p_TjSfUxpjWVJPowFnBlBw8E_local = __p_TjSfUxpjWVJPowFnBlBw8E;
             // Each change detector gets its own sub-context, keyed by its persistent id, so its
             // identity stays stable across rebuilds.
-            __p_TjSfUxpjWVJPowFnBlBw8E_local = _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.Create<_VL_IO_Midi_.IO.Midi.MessageFilter.Note_P.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(((NodeContext)context_29279UaZBVZMNp9VOe3l3x_local.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "TjGoOmtvONFCttNrUaRa2V")), true);
+            __p_TjSfUxpjWVJPowFnBlBw8E_local = _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.Create<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(((NodeContext)context_29279UaZBVZMNp9VOe3l3x_local.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "TjGoOmtvONFCttNrUaRa2V")), true);
             var __p_JQp3TkHDWcMPEbkciB9uzK_local = __p_JQp3TkHDWcMPEbkciB9uzK;
-            __p_JQp3TkHDWcMPEbkciB9uzK_local = _CoreLibBasics_.Control.Changed_P<int>.Create<_VL_IO_Midi_.IO.Midi.MessageFilter.Note_P.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(((NodeContext)context_29279UaZBVZMNp9VOe3l3x_local.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "JQz3JmDQLyAMHgdrxF7fdA")), true);
+            __p_JQp3TkHDWcMPEbkciB9uzK_local = _CoreLibBasics_.Control.Changed_P<int>.Create<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(((NodeContext)context_29279UaZBVZMNp9VOe3l3x_local.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "JQz3JmDQLyAMHgdrxF7fdA")), true);
             var __p_H6QgIxsu6RPMtzUMc3FDOo_local = __p_H6QgIxsu6RPMtzUMc3FDOo;
             _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<global::Sanford.Multimedia.Midi.ChannelMessage>(((NodeContext)context_29279UaZBVZMNp9VOe3l3x_local.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "H6HqUfpa6QKGndFTg2JNBv")), out __p_H6QgIxsu6RPMtzUMc3FDOo_local);
             var ____result_____ = this;
@@ -201,8 +201,8 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             var t = this;
             t.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<global::Sanford.Multimedia.Midi.ChannelMessage>();
-            t.__p_TjSfUxpjWVJPowFnBlBw8E = _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<_VL_IO_Midi_.IO.Midi.MessageFilter.Note_P.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
-            t.__p_JQp3TkHDWcMPEbkciB9uzK = _CoreLibBasics_.Control.Changed_P<int>.CreateDefault<_VL_IO_Midi_.IO.Midi.MessageFilter.Note_P.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
+            t.__p_TjSfUxpjWVJPowFnBlBw8E = _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
+            t.__p_JQp3TkHDWcMPEbkciB9uzK = _CoreLibBasics_.Control.Changed_P<int>.CreateDefault<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             // The default instance gets no switch; it is only created through __Create__.
             t.__p_H6QgIxsu6RPMtzUMc3FDOo = default;
             return t;

@@ -1,5 +1,5 @@
-// Stand-in for the core library's basic nodes (_CoreLibBasics_): Changed, TogEdge and the
-// Boolean and Switch operations.
+// Stand-in for the core library's basic nodes (_CoreLibBasics_): Changed, TogEdge, the Switch
+// operations and the primitive operations this library calls.
 namespace _CoreLibBasics_.Control
 {
     using System.Collections.Generic;
@@ -47,7 +47,7 @@ namespace _CoreLibBasics_.Control
         }
     }
 
-    public static class _Operations_
+    public static partial class _Operations_
     {
         /// <summary>Input when the condition is false, Input 2 when it is true.</summary>
         public static void Switch_Boolean<T>(bool condition, T input, T input2, out T result) => result = condition ? input2 : input;
@@ -61,5 +61,21 @@ namespace _CoreLibBasics_.Primitive.Boolean
         public static void AND(bool input, bool input2, out bool output) => output = input && input2;
 
         public static void OR(bool input, bool input2, out bool output) => output = input || input2;
+    }
+}
+
+namespace _CoreLibBasics_.Primitive.Integer32
+{
+    public static partial class _Operations_
+    {
+        public static void OperatorEquals(int input, int input2, out bool result) => result = input == input2;
+    }
+}
+
+namespace _CoreLibBasics_.Primitive.Object
+{
+    public static class _Operations_
+    {
+        public static void IsAssigned(object input, out bool isAssigned, out bool isNotAssigned) => isNotAssigned = !(isAssigned = input != null);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the core library's collections (VL.Lib.Collections, _VL_Collections_, the spread
-// builders of VL.Core.Utils): an immutable Spread and the operations this library calls on it.
+// builders of VL.Core.Utils, VL.Core.CompilerServices.CollectionExtensions): an immutable Spread,
+// the immutable dictionary's default and the operations this library calls on them.
 namespace VL.Lib.Collections
 {
     using System.Collections;
@@ -19,6 +20,7 @@ namespace VL.Lib.Collections
         public int Count => items.Length;
         public T this[int index] => items[index];
         public bool IsEmpty => items.IsEmpty;
+        public ImmutableArray<T> AsImmutableArray() => items;
 
         public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)items).GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -64,10 +66,38 @@ namespace VL.Core.Utils
 
 namespace _VL_Collections_.Collections.Spread
 {
+    using System.Collections.Generic;
+    using System.Collections.Immutable;
+    using System.Linq;
     using VL.Lib.Collections;
+
+    public static partial class _Operations_
+    {
+        public static Spread<T> CreateDefault<T>() => Spread<T>.Empty;
+
+        public static void FromSequence<T>(IEnumerable<T> input, out Spread<T> result) => result = new Spread<T>(input.ToImmutableArray());
+
+        public static void Contains<T>(IEnumerable<T> input, T item, out bool result) => result = input.Contains(item);
+    }
+}
+
+namespace _VL_Collections_.Collections.Dictionary
+{
+    using System.Collections.Immutable;
 
     public static class _Operations_
     {
-        public static Spread<T> CreateDefault<T>() => Spread<T>.Empty;
+        public static ImmutableDictionary<TKey, TValue> CreateDefault<TKey, TValue>() => ImmutableDictionary<TKey, TValue>.Empty;
+    }
+}
+
+namespace VL.Core.CompilerServices
+{
+    using System;
+    using VL.Lib.Collections;
+
+    public static class CollectionExtensions
+    {
+        public static ReadOnlySpan<T> AsSpan<T>(this Spread<T> spread) => spread == null ? default : spread.AsImmutableArray().AsSpan();
     }
 }

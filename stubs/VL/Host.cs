@@ -238,8 +238,15 @@ namespace VL.AppServices
     using System.Collections.Generic;
 
     /// <summary>Helpers that the emitted code calls.</summary>
-    public static class CompilationHelper
+    public static partial class CompilationHelper
     {
+        /// <summary>A state that the host kept as object, handed back as its own type.</summary>
+        public static T Restore<T>(object state, VL.Core.NodeContext nodeContext) => (T)state;
+
+        /// <summary>A value serialized in the document: an enum value from its name, else a value from its invariant text.</summary>
+        public static T Deserialize<T>(string value, bool isDefault, string documentId, string persistentId) =>
+            typeof(T).IsEnum ? (T)Enum.Parse(typeof(T), value) : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+
         /// <summary>A default construction re-entered itself: the instance being built stands for the result.</summary>
         public static T ReportRecursive<T>(T instanceBeingConstructed)
         {

@@ -1,8 +1,10 @@
 // Stand-in for the core library's reactive nodes (VL.Lib.Reactive, _VL_Reactive_): ToObservable,
-// ToObservable (Sequence), HoldLatest and Select, doing their work on System.Reactive.
+// ToObservable (Sequence), ToObservable (Switch), HoldLatest, ForEach, Select, OfType and the
+// Observable operations, doing their work on System.Reactive.
 namespace VL.Lib.Reactive
 {
     using System;
+    using System.Reactive.Linq;
     using System.Reactive.Subjects;
 
     /// <summary>State of ToObservable: one subject that the node hands out every frame.</summary>
@@ -18,6 +20,54 @@ namespace VL.Lib.Reactive
         internal readonly Subject<T> Subject = new Subject<T>();
 
         public void Dispose() => Subject.Dispose();
+    }
+
+    /// <summary>State of ToObservable (Switch): its output follows the newest source it was handed with switch on.</summary>
+    public sealed class ToObservableSwitch<T> : IDisposable
+    {
+        internal readonly BehaviorSubject<IObservable<T>> Sources = new BehaviorSubject<IObservable<T>>(Observable.Never<T>());
+        internal readonly IObservable<T> Output;
+
+        internal ToObservableSwitch() => Output = Sources.Switch();
+
+        public void Dispose() => Sources.Dispose();
+    }
+
+    /// <summary>
+    /// State of ForEach: each subscription to its output gets a state from the create function,
+    /// and each input is mapped by the update function to the next state and one output.
+    /// </summary>
+    public sealed class ForEach<TState, TIn, TOut> : IDisposable
+    {
+        private IObservable<TIn> source;
+        private IObservable<TOut> output = Observable.Empty<TOut>();
+        private Func<TState> create;
+        private Func<TState, TIn, Tuple<TState, TOut>> update;
+
+        internal IObservable<TOut> Update(IObservable<TIn> source, bool reset, Func<TState> create, Func<TState, TIn, Tuple<TState, TOut>> update)
+        {
+            this.create = create;
+            this.update = update;
+            if (reset || !ReferenceEquals(source, this.source))
+            {
+                this.source = source;
+                output = source == null ? Observable.Empty<TOut>() : Observable.Create<TOut>(observer =>
+                {
+                    var state = this.create();
+                    return source.Subscribe(input =>
+                    {
+                        var next = this.update(state, input);
+                        state = next.Item1;
+                        observer.OnNext(next.Item2);
+                    }, observer.OnError, observer.OnCompleted);
+                });
+            }
+            return output;
+        }
+
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>State of HoldLatest: the latest value of its source, which may arrive on any thread.</summary>
@@ -142,13 +192,14 @@ namespace _VL_Reactive_.Reactive
 {
     using System;
     using System.Reactive.Linq;
+    using Rx = System.Reactive.Linq.Observable;
     using VL.Core;
 
     /// <summary>Select: the source mapped through the selector of the latest frame, rebuilt when the source changes.</summary>
     public sealed class Select_P<TSourceObservable, TSource, TResult> where TSourceObservable : IObservable<TSource>
     {
         private IObservable<TSource> source;
-        private IObservable<TResult> result = Observable.Empty<TResult>();
+        private IObservable<TResult> result = Rx.Empty<TResult>();
         private Func<TSource, int, TResult> selector;
 
         public static Select_P<TSourceObservable, TSource, TResult> Create<AdM>(NodeContext nodeContext) where AdM : struct => new();
@@ -163,7 +214,96 @@ namespace _VL_Reactive_.Reactive
             if (changed)
             {
                 this.source = source;
-                this.result = source == null ? Observable.Empty<TResult>() : source.Select((x, i) => this.selector(x, i));
+                this.result = source == null ? Rx.Empty<TResult>() : source.Select((x, i) => this.selector(x, i));
+            }
+            result = this.result;
+            return this;
+        }
+    }
+}
+
+namespace _VL_Reactive_.Reactive.ToObservable_Switch
+{
+    using System;
+    using VL.Core;
+    using VL.Lib.Reactive;
+
+    public static class _Operations_
+    {
+        public static void Create<T>(NodeContext nodeContext, out ToObservableSwitch<T> state) => state = new ToObservableSwitch<T>();
+
+        /// <summary>Hands out the same observable every frame; with switch on, it follows the given source from now on.</summary>
+        public static void Update<T>(ToObservableSwitch<T> state, IObservable<T> source, bool @switch, out ToObservableSwitch<T> stateOut, out IObservable<T> result)
+        {
+            if (@switch)
+                state.Sources.OnNext(source ?? System.Reactive.Linq.Observable.Never<T>());
+            stateOut = state;
+            result = state.Output;
+        }
+    }
+}
+
+namespace _VL_Reactive_.Reactive.ForEach
+{
+    using System;
+    using VL.Core;
+    using VL.Lib.Reactive;
+
+    public static class _Operations_
+    {
+        public static void Create_H<TState, TIn, TOut>(NodeContext nodeContext, out ForEach<TState, TIn, TOut> state) => state = new ForEach<TState, TIn, TOut>();
+
+        /// <summary>The output is built anew when the source changes or on reset; the latest functions are the ones called.</summary>
+        public static void Update_H<TState, TIn, TOut>(ForEach<TState, TIn, TOut> state, IObservable<TIn> source, bool reset, Func<TState> create,
+            Func<TState, TIn, Tuple<TState, TOut>> update, out ForEach<TState, TIn, TOut> stateOut, out IObservable<TOut> result)
+        {
+            result = state.Update(source, reset, create, update);
+            stateOut = state;
+        }
+    }
+}
+
+namespace _VL_Reactive_.Reactive.Observable
+{
+    using System;
+    using System.Reactive.Linq;
+    using Rx = System.Reactive.Linq.Observable;
+
+    public static partial class _Operations_
+    {
+        /// <summary>An observable that sends nothing.</summary>
+        public static IObservable<T> CreateDefault<T>() => Rx.Empty<T>();
+
+        public static void OfType<TResult>(IObservable<object> input, out IObservable<TResult> result) => result = input.OfType<TResult>();
+
+        public static void Where<T>(IObservable<T> input, Func<T, bool> predicate, out IObservable<T> result) => result = input.Where(predicate);
+    }
+}
+
+namespace _VL_Reactive_.Reactive
+{
+    using System;
+    using System.Reactive.Linq;
+    using Rx = System.Reactive.Linq.Observable;
+    using VL.Core;
+
+    /// <summary>OfType: the items of the source of the given type, rebuilt when the source changes.</summary>
+    public sealed class OfType_P<TSourceObservable, TResult> where TSourceObservable : IObservable<object>
+    {
+        private IObservable<object> source;
+        private IObservable<TResult> result = Rx.Empty<TResult>();
+
+        public static OfType_P<TSourceObservable, TResult> Create<AdM>(NodeContext nodeContext) where AdM : struct => new();
+
+        public static OfType_P<TSourceObservable, TResult> CreateDefault<AdM>() where AdM : struct => new();
+
+        public OfType_P<TSourceObservable, TResult> Update<AdM>(TSourceObservable source, out IObservable<TResult> result, out bool changed) where AdM : struct
+        {
+            changed = !ReferenceEquals(source, this.source);
+            if (changed)
+            {
+                this.source = source;
+                this.result = source == null ? Rx.Empty<TResult>() : source.OfType<TResult>();
             }
             result = this.result;
             return this;

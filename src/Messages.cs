@@ -30,6 +30,13 @@ namespace _VL_IO_Midi_.IO.Midi.Messages
         public static void NoteOff_NoteOn(Sanford.Multimedia.Midi.ChannelMessage NoteOn, out Sanford.Multimedia.Midi.ChannelMessage Result) =>
             Result = new Sanford.Multimedia.Midi.ChannelMessage(ChannelCommand.NoteOff, NoteOn.MidiChannel, NoteOn.Data1, 0);
 
+        /// <summary>Whether the message starts or ends a note; a note-on of velocity 0 ends it.</summary>
+        public static void IsNoteOnOrOff(Sanford.Multimedia.Midi.ChannelMessage Input, out bool On, out bool Off)
+        {
+            On = Input.Command == ChannelCommand.NoteOn && Input.Data2 > 0;
+            Off = Input.Command == ChannelCommand.NoteOff || Input.Command == ChannelCommand.NoteOn && Input.Data2 == 0;
+        }
+
         /// <summary>A MIDI data value 0..127 as 0..1.</summary>
         public static void MidiIntToFloat(int Input, out float Result) => Result = Input / 127f;
 

@@ -1,8 +1,9 @@
-// Stand-in for the core library's basic nodes (_CoreLibBasics_): Changed, TogEdge, the Switch
+// Stand-in for the core library's basic nodes (_CoreLibBasics_): Changed, TogEdge, HardwareChanged
+// (on the virtual MIDI ports of stubs/VirtualMidiPorts), the Switch
 // operations and the primitive operations this library calls.
 namespace _CoreLibBasics_.Control
 {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
     using VL.Core;
 
     /// <summary>Changed: whether the value differs from the one of the last Update.</summary>
@@ -77,5 +78,24 @@ namespace _CoreLibBasics_.Primitive.Object
     public static class _Operations_
     {
         public static void IsAssigned(object input, out bool isAssigned, out bool isNotAssigned) => isNotAssigned = !(isAssigned = input != null);
+    }
+}
+
+namespace _CoreLibBasics_.System.Windows
+{
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Management;
+    using global::System.Reactive.Linq;
+    using VirtualMidiPorts;
+
+    public static class _Operations_
+    {
+        private static readonly IObservable<IReadOnlyList<ManagementBaseObject>> hardwareChanged =
+            Observable.FromEvent(handler => VirtualPorts.Changed += handler, handler => VirtualPorts.Changed -= handler)
+                .Select(_ => (IReadOnlyList<ManagementBaseObject>)Array.Empty<ManagementBaseObject>());
+
+        /// <summary>Emits on each change of the machine's devices (here, of the virtual MIDI ports).</summary>
+        public static void HardwareChanged(out IObservable<IReadOnlyList<ManagementBaseObject>> result) => result = hardwareChanged;
     }
 }

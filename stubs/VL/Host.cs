@@ -56,7 +56,7 @@ namespace VL.Core
         {
         }
 
-        protected PatchedObject(TSelf other) : base(other)
+        protected PatchedObject(PatchedObject other) : base(other)
         {
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for the core library's basic nodes (_CoreLibBasics_): Changed, TogEdge, HardwareChanged
-// (on the virtual MIDI ports of stubs/VirtualMidiPorts), the Switch
-// operations and the primitive operations this library calls.
+// (on the virtual MIDI ports of stubs/VirtualMidiPorts), the Switch, primitive and path
+// operations this library calls, and VL.Lib.IO.Path.
 namespace _CoreLibBasics_.Control
 {
     using global::System.Collections.Generic;
@@ -97,5 +97,38 @@ namespace _CoreLibBasics_.System.Windows
 
         /// <summary>Emits on each change of the machine's devices (here, of the virtual MIDI ports).</summary>
         public static void HardwareChanged(out IObservable<IReadOnlyList<ManagementBaseObject>> result) => result = hardwareChanged;
+    }
+}
+
+namespace _CoreLibBasics_.Primitive.Float32
+{
+    using global::System;
+
+    public static class _Operations_
+    {
+        public static void OperatorDivide(float input, float input2, out float output) => output = input / input2;
+
+        public static void OperatorMultiply(float input, float input2, out float output) => output = input * input2;
+
+        public static void Round(float input, out int output) => output = (int)MathF.Round(input);
+    }
+}
+
+namespace _CoreLibBasics_.IO.Path
+{
+    public static class _Operations_
+    {
+        public static void FileExists(global::VL.Lib.IO.Path input, out bool exists) => exists = input != null && global::System.IO.File.Exists(input.Value);
+
+        public static void ToString(global::VL.Lib.IO.Path input, out string result) => result = input?.Value;
+    }
+}
+
+namespace VL.Lib.IO
+{
+    /// <summary>A file or folder path; two paths with the same text are equal.</summary>
+    public sealed record Path(string Value)
+    {
+        public override string ToString() => Value;
     }
 }

@@ -132,6 +132,13 @@ namespace VL.Core
         }
     }
 
+    public static class EventBridge
+    {
+        /// <summary>The occurrences of the source's event of that name.</summary>
+        public static IObservable<System.Reactive.EventPattern<TEventArgs>> FromEventPattern<TEventArgs>(object source, string eventName) =>
+            System.Reactive.Linq.Observable.FromEventPattern<TEventArgs>(source, eventName);
+    }
+
     public enum SymbolSmell
     {
         Default,

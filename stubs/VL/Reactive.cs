@@ -1,6 +1,6 @@
 // Stand-in for the core library's reactive nodes (VL.Lib.Reactive, _VL_Reactive_): ToObservable,
-// ToObservable (Sequence), ToObservable (Switch), HoldLatest, ForEach, Select, OfType and the
-// Observable operations, doing their work on System.Reactive.
+// ToObservable (Sequence), ToObservable (Switch), HoldLatest, ForEach, ForEach (Keep), Select,
+// OfType, the EventPattern and Observable operations, doing their work on System.Reactive.
 namespace VL.Lib.Reactive
 {
     using System;
@@ -34,17 +34,18 @@ namespace VL.Lib.Reactive
     }
 
     /// <summary>
-    /// State of ForEach: each subscription to its output gets a state from the create function,
-    /// and each input is mapped by the update function to the next state and one output.
+    /// State of ForEach (Keep): each subscription to its output gets a state from the create
+    /// function, and each input is mapped by the update function to the next state and an output,
+    /// which is passed on when the update function's keep flag is true.
     /// </summary>
-    public sealed class ForEach<TState, TIn, TOut> : IDisposable
+    public abstract class ForEachBase<TState, TIn, TOut> : IDisposable
     {
         private IObservable<TIn> source;
         private IObservable<TOut> output = Observable.Empty<TOut>();
         private Func<TState> create;
-        private Func<TState, TIn, Tuple<TState, TOut>> update;
+        private Func<TState, TIn, Tuple<TState, TOut, bool>> update;
 
-        internal IObservable<TOut> Update(IObservable<TIn> source, bool reset, Func<TState> create, Func<TState, TIn, Tuple<TState, TOut>> update)
+        internal IObservable<TOut> Update(IObservable<TIn> source, bool reset, Func<TState> create, Func<TState, TIn, Tuple<TState, TOut, bool>> update)
         {
             this.create = create;
             this.update = update;
@@ -58,7 +59,8 @@ namespace VL.Lib.Reactive
                     {
                         var next = this.update(state, input);
                         state = next.Item1;
-                        observer.OnNext(next.Item2);
+                        if (next.Item3)
+                            observer.OnNext(next.Item2);
                     }, observer.OnError, observer.OnCompleted);
                 });
             }
@@ -68,6 +70,15 @@ namespace VL.Lib.Reactive
         public void Dispose()
         {
         }
+    }
+
+    /// <summary>State of ForEach: ForEach (Keep) that passes on every output.</summary>
+    public sealed class ForEach<TState, TIn, TOut> : ForEachBase<TState, TIn, TOut>
+    {
+    }
+
+    public sealed class ForEachKeep<TState, TIn, TOut> : ForEachBase<TState, TIn, TOut>
+    {
     }
 
     /// <summary>State of HoldLatest: the latest value of its source, which may arrive on any thread.</summary>
@@ -257,9 +268,41 @@ namespace _VL_Reactive_.Reactive.ForEach
         public static void Update_H<TState, TIn, TOut>(ForEach<TState, TIn, TOut> state, IObservable<TIn> source, bool reset, Func<TState> create,
             Func<TState, TIn, Tuple<TState, TOut>> update, out ForEach<TState, TIn, TOut> stateOut, out IObservable<TOut> result)
         {
+            result = state.Update(source, reset, create, (s, input) =>
+            {
+                var next = update(s, input);
+                return Tuple.Create(next.Item1, next.Item2, true);
+            });
+            stateOut = state;
+        }
+    }
+}
+
+namespace _VL_Reactive_.Reactive.ForEach_Keep
+{
+    using System;
+    using VL.Core;
+    using VL.Lib.Reactive;
+
+    public static class _Operations_
+    {
+        public static void Create_H<TState, TIn, TOut>(NodeContext nodeContext, out ForEachKeep<TState, TIn, TOut> state) => state = new ForEachKeep<TState, TIn, TOut>();
+
+        /// <summary>As ForEach, passing on an output only when the update function's keep flag is true.</summary>
+        public static void Update_H<TState, TIn, TOut>(ForEachKeep<TState, TIn, TOut> state, IObservable<TIn> source, bool reset, Func<TState> create,
+            Func<TState, TIn, Tuple<TState, TOut, bool>> update, out ForEachKeep<TState, TIn, TOut> stateOut, out IObservable<TOut> result)
+        {
             result = state.Update(source, reset, create, update);
             stateOut = state;
         }
+    }
+}
+
+namespace _VL_Reactive_.Reactive.EventPattern
+{
+    public static class _Operations_
+    {
+        public static void EventArgs<TSender, TEventArgs>(System.Reactive.EventPattern<TSender, TEventArgs> input, out TEventArgs eventArgs) => eventArgs = input.EventArgs;
     }
 }
 
@@ -277,6 +320,8 @@ namespace _VL_Reactive_.Reactive.Observable
         public static void OfType<TResult>(IObservable<object> input, out IObservable<TResult> result) => result = input.OfType<TResult>();
 
         public static void Where<T>(IObservable<T> input, Func<T, bool> predicate, out IObservable<T> result) => result = input.Where(predicate);
+
+        public static void Select<TSource, TResult>(IObservable<TSource> input, Func<TSource, int, TResult> selector, out IObservable<TResult> result) => result = input.Select(selector);
     }
 }
 

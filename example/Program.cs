@@ -6,6 +6,7 @@ using Sanford.Multimedia.Midi;
 using VL.Core;
 
 var context = NodeContext.CurrentRoot;
+var application = VL_IO_MidiApplication_P.Create(context);
 var noteOut = NoteOut_P.Create(context);
 var controllerOut = ControllerOut_P.Create(context);
 var monitor = Monitor_P.Create(context);
@@ -14,6 +15,7 @@ var shown = "";
 
 for (var frame = 0; frame < 40; frame++)
 {
+    application = application.Update();
     var play = frame % 20 >= 5 && frame % 20 < 15;
     var value = frame / 10 * 0.25f;
     noteOut = noteOut.Update(play, 60, 0.8f, 0, out var notes);

@@ -48,10 +48,14 @@ namespace _CoreLibBasics_.Control
         }
     }
 
-    public static partial class _Operations_
+    public static class _Operations_
     {
         /// <summary>Input when the condition is false, Input 2 when it is true.</summary>
         public static void Switch_Boolean<T>(bool condition, T input, T input2, out T result) => result = condition ? input2 : input;
+
+        /// <summary>The input at the index, the index clamped to the inputs.</summary>
+        public static void Switch<T, AdM>(int index, global::VL.Lib.Collections.Spread<T> inputs, out T result) where AdM : struct =>
+            result = inputs[global::System.Math.Clamp(index, 0, inputs.Count - 1)];
     }
 }
 
@@ -62,14 +66,22 @@ namespace _CoreLibBasics_.Primitive.Boolean
         public static void AND(bool input, bool input2, out bool output) => output = input && input2;
 
         public static void OR(bool input, bool input2, out bool output) => output = input || input2;
+
+        public static void ToFloat32(bool input, out float output) => output = input ? 1 : 0;
     }
 }
 
 namespace _CoreLibBasics_.Primitive.Integer32
 {
-    public static partial class _Operations_
+    public static class _Operations_
     {
         public static void OperatorEquals(int input, int input2, out bool result) => result = input == input2;
+
+        public static void OperatorGreater(int input, int input2, out bool result) => result = input > input2;
+
+        public static void ToFloat32(int input, out float output) => output = input;
+
+        public static void ToByte(int input, out byte output) => output = (byte)input;
     }
 }
 
@@ -78,6 +90,8 @@ namespace _CoreLibBasics_.Primitive.Object
     public static class _Operations_
     {
         public static void IsAssigned(object input, out bool isAssigned, out bool isNotAssigned) => isNotAssigned = !(isAssigned = input != null);
+
+        public static void HardCast<T>(object input, out T output) => output = (T)input;
     }
 }
 
@@ -111,6 +125,12 @@ namespace _CoreLibBasics_.Primitive.Float32
         public static void OperatorMultiply(float input, float input2, out float output) => output = input * input2;
 
         public static void Round(float input, out int output) => output = (int)MathF.Round(input);
+
+        public static void OperatorGreater(float input, float input2, out bool result) => result = input > input2;
+
+        public static void ToByte(float input, out byte output) => output = (byte)input;
+
+        public static void ToInt32(float input, out int output) => output = (int)input;
     }
 }
 
@@ -130,5 +150,42 @@ namespace VL.Lib.IO
     public sealed record Path(string Value)
     {
         public override string ToString() => Value;
+    }
+}
+
+namespace _CoreLibBasics_.Math.Ranges.Generic
+{
+    using global::System.Numerics;
+
+    public static class _Operations_
+    {
+        /// <summary>The input mapped from the input range to the output range, clamped to the output range.</summary>
+        public static void MapClamp<T, AdM>(T input, T inputMinimum, T inputMaximum, T outputMinimum, T outputMaximum, out T output)
+            where T : INumber<T> where AdM : struct
+        {
+            var ratio = T.Clamp((input - inputMinimum) / (inputMaximum - inputMinimum), T.Zero, T.One);
+            output = outputMinimum + ratio * (outputMaximum - outputMinimum);
+        }
+    }
+}
+
+namespace _CoreLibBasics_.Primitive.Byte
+{
+    public static class _Operations_
+    {
+        public static void ToFloat32(byte input, out float output) => output = input;
+
+        public static void ToInt16(byte input, out short output) => output = input;
+    }
+}
+
+namespace _CoreLibBasics_.Primitive.Integer32_Unsigned
+{
+    public static class _Operations_
+    {
+        /// <summary>Shift left.</summary>
+        public static void LL(uint input, uint shift, out uint output) => output = input << (int)shift;
+
+        public static void OperatorPlus(uint input, uint input2, out uint output) => output = input + input2;
     }
 }

@@ -71,13 +71,16 @@ namespace _VL_Collections_.Collections.Spread
     using System.Linq;
     using VL.Lib.Collections;
 
-    public static partial class _Operations_
+    public static class _Operations_
     {
         public static Spread<T> CreateDefault<T>() => Spread<T>.Empty;
 
         public static void FromSequence<T>(IEnumerable<T> input, out Spread<T> result) => result = new Spread<T>(input.ToImmutableArray());
 
         public static void Contains<T>(IEnumerable<T> input, T item, out bool result) => result = input.Contains(item);
+
+        /// <summary>The spread of the pin group's inputs.</summary>
+        public static void Cons<T>(Spread<T> input, out Spread<T> result) => result = input ?? Spread<T>.Empty;
     }
 }
 
@@ -94,10 +97,21 @@ namespace _VL_Collections_.Collections.Dictionary
 namespace VL.Core.CompilerServices
 {
     using System;
+    using System.Collections.Generic;
     using VL.Lib.Collections;
 
     public static class CollectionExtensions
     {
         public static ReadOnlySpan<T> AsSpan<T>(this Spread<T> spread) => spread == null ? default : spread.AsImmutableArray().AsSpan();
+
+        public static T ValueOrDefault<T>(this IReadOnlyList<T> list, int index) => list != null && index >= 0 && index < list.Count ? list[index] : default;
+    }
+}
+
+namespace _VL_Collections_.Collections.Mutable.MutableArray
+{
+    public static class _Operations_
+    {
+        public static void Decons<T>(T[] input, out T[] output) => output = input;
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for the host runtime (VL.Core, VL.AppServices, VL.Model): a plain version of the host's
-// machinery that the emitted nodes call (PatchedObject, NodeContext, AppHost, the attributes and
-// enums the compiler stamps on them), so that a program can create the nodes and update them.
+// machinery that the emitted nodes call (PatchedObject, NodeContext, AppHost with its logger, the
+// attributes and enums the compiler stamps on them), so that a program can create the nodes and
+// update them; and the core library's logging operation (_VL_Logging_) on
+// Microsoft.Extensions.Logging.
 namespace VL.Core
 {
     using System;
@@ -90,6 +92,9 @@ namespace VL.Core
             new NodeContext(AppHost, Path.Add($"{documentId}/{persistentId}"), IsImmutable);
 
         public NodeContext WithIsImmutable(bool isImmutable) => new NodeContext(AppHost, Path, isImmutable);
+
+        /// <summary>The host's logger for the node at this context.</summary>
+        public Microsoft.Extensions.Logging.ILogger GetLogger() => AppHost.LoggerFactory.CreateLogger(string.Join("/", Path));
     }
 
     /// <summary>The running application: it owns the root context and is current on the threads that run its nodes.</summary>
@@ -109,6 +114,8 @@ namespace VL.Core
         public static AppHost Current => current ?? Global;
 
         public NodeContext RootContext { get; }
+
+        public Microsoft.Extensions.Logging.ILoggerFactory LoggerFactory { get; set; } = Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance;
 
         public Frame MakeCurrentIfNone()
         {
@@ -179,6 +186,13 @@ namespace VL.Core.Import
         public SymbolSmell Smell { get; }
     }
 
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class CategoryAttribute : Attribute
+    {
+        public CategoryAttribute(string category) => Category = category;
+        public string Category { get; }
+    }
+
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Field | AttributeTargets.Property)]
     public sealed class PinAttribute : Attribute
     {
@@ -245,14 +259,18 @@ namespace VL.AppServices
     using System.Collections.Generic;
 
     /// <summary>Helpers that the emitted code calls.</summary>
-    public static partial class CompilationHelper
+    public static class CompilationHelper
     {
         /// <summary>A state that the host kept as object, handed back as its own type.</summary>
         public static T Restore<T>(object state, VL.Core.NodeContext nodeContext) => (T)state;
 
-        /// <summary>A value serialized in the document: an enum value from its name, else a value from its invariant text.</summary>
-        public static T Deserialize<T>(string value, bool isDefault, string documentId, string persistentId) =>
-            typeof(T).IsEnum ? (T)Enum.Parse(typeof(T), value) : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+        /// <summary>A value serialized in the document: an enum value from its name, an optional from its value, else a value from its invariant text.</summary>
+        public static T Deserialize<T>(string value, bool isDefault, string documentId, string persistentId) => (T)Deserialize(value, typeof(T));
+
+        private static object Deserialize(string value, Type type) =>
+            type.IsEnum ? Enum.Parse(type, value)
+            : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(VL.Core.Optional<>) ? Activator.CreateInstance(type, Deserialize(value, type.GetGenericArguments()[0]))
+            : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
 
         /// <summary>A default construction re-entered itself: the instance being built stands for the result.</summary>
         public static T ReportRecursive<T>(T instanceBeingConstructed)
@@ -288,5 +306,18 @@ namespace VL.Core.Reactive
         Send,
         Receive,
         SendAndReceive,
+    }
+}
+
+namespace _VL_Logging_.System.Logging.ILogger
+{
+    using global::Microsoft.Extensions.Logging;
+    using global::System.Linq;
+
+    public static class _Operations_
+    {
+        /// <summary>One structured entry: the template's holes are filled in order by the arguments.</summary>
+        public static void Log(global::Microsoft.Extensions.Logging.ILogger logger, string message, LogLevel logLevel, global::VL.Lib.Collections.Spread<object> arguments,
+            global::System.Exception exception, EventId eventId) => logger.Log(logLevel, eventId, exception, message, arguments.ToArray());
     }
 }

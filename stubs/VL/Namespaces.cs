@@ -20,3 +20,38 @@ namespace VL.Lib.IO.Notifications
     {
     }
 }
+
+namespace VL.Lib.Basics.Video
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace VL.Lib.Basics.Imaging
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace VL.Lib.Animation
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace VL.Core.CompilerServices.Lifecycle
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace _VL_Reactive_.Reactive.Binding_Ungeneric
+{
+    public static class NamespaceMarker
+    {
+    }
+}

@@ -312,7 +312,7 @@ namespace _VL_Reactive_.Reactive.Observable
     using System.Reactive.Linq;
     using Rx = System.Reactive.Linq.Observable;
 
-    public static partial class _Operations_
+    public static class _Operations_
     {
         /// <summary>An observable that sends nothing.</summary>
         public static IObservable<T> CreateDefault<T>() => Rx.Empty<T>();

@@ -24,16 +24,9 @@ namespace Sanford.Multimedia.Midi
         public int Data1 { get; }
         public int Data2 { get; }
 
-        /// <summary>The packed message: status in the low byte, then data 1 and data 2.</summary>
-        public int Message => Status | (Data1 << 8) | (Data2 << 16);
-
         protected virtual int ByteCount => 3;
 
         public byte[] GetBytes() => new[] { (byte)Status, (byte)Data1, (byte)Data2 }[..ByteCount];
-
-        public override bool Equals(object obj) => obj is ShortMessage m && m.GetType() == GetType() && m.Message == Message;
-
-        public override int GetHashCode() => Message;
 
         protected static int Check(int value, int max, string name) =>
             value < 0 || value > max ? throw new ArgumentOutOfRangeException(name, value, $"0 to {max}") : value;

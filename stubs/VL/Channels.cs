@@ -61,7 +61,6 @@ namespace VL.Lib.Reactive
     public interface IChannel
     {
         Type ClrTypeOfValues { get; }
-        object Object { get; set; }
         string Path { get; }
         IReadOnlyList<Attribute> Attributes { get; }
     }
@@ -101,12 +100,6 @@ namespace VL.Lib.Reactive
                 this.value = value;
                 values.OnNext(value);
             }
-        }
-
-        public object Object
-        {
-            get => Value;
-            set => Value = (T)value;
         }
 
         public IDisposable Subscribe(IObserver<T> observer) => values.Subscribe(observer);

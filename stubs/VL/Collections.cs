@@ -19,7 +19,6 @@ namespace VL.Lib.Collections
 
         public int Count => items.Length;
         public T this[int index] => items[index];
-        public bool IsEmpty => items.IsEmpty;
         public ImmutableArray<T> AsImmutableArray() => items;
 
         public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)items).GetEnumerator();
@@ -27,7 +26,6 @@ namespace VL.Lib.Collections
 
         public override bool Equals(object obj) => obj is Spread<T> other && items.SequenceEqual(other.items);
         public override int GetHashCode() => items.Aggregate(Count, (h, item) => h * 31 + (item?.GetHashCode() ?? 0));
-        public override string ToString() => $"[{string.Join(", ", items)}]";
     }
 }
 

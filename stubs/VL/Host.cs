@@ -26,16 +26,12 @@ namespace VL.Core
         protected PatchedObject(NodeContext context, uint identity)
         {
             this.context = context;
-            Identity = identity;
         }
 
         protected PatchedObject(PatchedObject other)
         {
             context = other.context;
-            Identity = other.Identity;
         }
-
-        public uint Identity { get; }
 
         public static uint NewIdentity() => (uint)Interlocked.Increment(ref lastIdentity);
 
@@ -85,8 +81,8 @@ namespace VL.Core
         public ImmutableList<string> Path { get; }
         public bool IsImmutable { get; }
 
-        public NodeContext WithDefinitionId(string documentId, string persistentId) =>
-            new NodeContext(AppHost, Path.IsEmpty ? Path : Path.SetItem(Path.Count - 1, $"{Path[^1]}:{documentId}/{persistentId}"), IsImmutable);
+        /// <summary>The ids of the node's definition are not kept by this stand-in.</summary>
+        public NodeContext WithDefinitionId(string documentId, string persistentId) => this;
 
         public NodeContext CreateSubContext(string documentId, string persistentId) =>
             new NodeContext(AppHost, Path.Add($"{documentId}/{persistentId}"), IsImmutable);

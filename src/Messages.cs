@@ -47,7 +47,6 @@ namespace _VL_IO_Midi_.IO.Midi.Messages
             SysCommonMessage m => $"{m.SysCommonType} Data1: {m.Data1} Data2: {m.Data2}",
             SysRealtimeMessage m => $"{m.SysRealtimeType}",
             SysExMessage m => $"SysEx {string.Join(" ", m.GetBytes().Select(b => b.ToString("X2")))}",
-            null => "",
             _ => string.Join(" ", Message.GetBytes().Select(b => b.ToString("X2"))),
         };
     }

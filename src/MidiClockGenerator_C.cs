@@ -37,10 +37,12 @@ namespace _VL_IO_Midi_.IO.Midi
             return Play(true);
         }
 
+        /// <summary>No clock follows the stop message.</summary>
         public MidiClockGenerator_C Stop()
         {
+            Play(false);
             messages.OnNext(new SysRealtimeMessage(SysRealtimeType.Stop));
-            return Play(false);
+            return this;
         }
 
         /// <summary>Song position: the number of MIDI beats (sixteenth notes) from the start, 0..16383.</summary>
@@ -94,14 +96,14 @@ namespace _VL_IO_Midi_.IO.Midi
                         thread = null;
                         return;
                     }
-                }
-                var now = clock.Elapsed.TotalSeconds;
-                if (!generate || bpm <= 0)
-                    due = now;
-                else if (now >= due)
-                {
-                    messages.OnNext(new SysRealtimeMessage(SysRealtimeType.Clock));
-                    due = Math.Max(due + 60.0 / (bpm * 24), now - 0.1);
+                    var now = clock.Elapsed.TotalSeconds;
+                    if (!generate || bpm <= 0)
+                        due = now;
+                    else if (now >= due)
+                    {
+                        messages.OnNext(new SysRealtimeMessage(SysRealtimeType.Clock));
+                        due = Math.Max(due + 60.0 / (bpm * 24), now - 0.1);
+                    }
                 }
                 Thread.Sleep(1);
             }

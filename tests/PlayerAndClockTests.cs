@@ -52,6 +52,7 @@ namespace Midi.Tests
                 Thread.Sleep(10);
             }
             Assert.Equal(new[] { "903C64", "803C00", "91405A", "814000" }, rec.Take());
+            node = node.Update(file, false, true, 0, false, out messages, out bpm, out tempos, out signatures, out length, out position);
             Assert.Equal((1200f, 1f), (bpm, position));
             node = node.Update(file, false, false, 0.5f, true, out messages, out bpm, out tempos, out signatures, out length, out position);
             Assert.Equal(0.5f, position);

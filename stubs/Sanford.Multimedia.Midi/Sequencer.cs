@@ -122,7 +122,7 @@ namespace Sanford.Multimedia.Midi
         private readonly Stopwatch clock = Stopwatch.StartNew();
         private Sequence sequence;
         private MidiEvent[] events = Array.Empty<MidiEvent>();
-        private int next;
+        private int next, length;
         private double anchorTick, anchorSeconds, ticksPerSecond;
         private bool playing;
         private Thread thread;
@@ -140,6 +140,7 @@ namespace Sanford.Multimedia.Midi
                 {
                     sequence = value;
                     events = value == null ? Array.Empty<MidiEvent>() : value.SelectMany(t => t.Iterator()).OrderBy(e => e.AbsoluteTicks).ToArray();
+                    length = value?.GetLength() ?? 0;
                 }
                 Position = 0;
             }
@@ -207,7 +208,8 @@ namespace Sanford.Multimedia.Midi
             return b[0] << 16 | b[1] << 8 | b[2];
         }
 
-        private double CurrentTick() => playing ? anchorTick + (clock.Elapsed.TotalSeconds - anchorSeconds) * ticksPerSecond : anchorTick;
+        /// <summary>While playing, the time since the anchor in ticks, up to the end of the sequence.</summary>
+        private double CurrentTick() => playing ? Math.Min(anchorTick + (clock.Elapsed.TotalSeconds - anchorSeconds) * ticksPerSecond, length) : anchorTick;
 
         private void SetTempo(int microsecondsPerQuarter) => ticksPerSecond = (sequence?.Division ?? 96) * 1e6 / microsecondsPerQuarter;
 
@@ -238,7 +240,7 @@ namespace Sanford.Multimedia.Midi
                     ended = next >= events.Length;
                     if (ended)
                     {
-                        anchorTick = sequence.GetLength();
+                        anchorTick = length;
                         playing = false;
                         thread = null;
                     }

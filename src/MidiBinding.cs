@@ -18,7 +18,6 @@ namespace VL.Lib.IO.Midi
 namespace _VL_IO_Midi_.IO.Midi
 {
     using System;
-    using System.Collections.Generic;
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
     using System.Reactive.Subjects;

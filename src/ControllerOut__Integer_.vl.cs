@@ -208,7 +208,7 @@ namespace _VL_IO_Midi_.IO.Midi
         
         protected override VL.Core.IVLObject __With__(System.Collections.Generic.IReadOnlyDictionary<string, object> values)
         {
-            return __WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_Kgh7LInMBfEPJbLTSpnoFT", ref __p_Kgk2XVmJElCNOtIUJagrFP), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_RSwYwuaUCzsQ7e5GnJL69i", ref __p_RShPegmRZtjP1a3XiQP02k));
+            return __WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_Kgk2XVmJElCNOtIUJagrFP", ref __p_Kgk2XVmJElCNOtIUJagrFP), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_RShPegmRZtjP1a3XiQP02k", ref __p_RShPegmRZtjP1a3XiQP02k));
         }
         
         internal ControllerOut_Integer_P __WITH__(_CoreLibBasics_.Control.Changed_P<int> __p_Kgk2XVmJElCNOtIUJagrFP, VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> __p_RShPegmRZtjP1a3XiQP02k)
@@ -238,11 +238,11 @@ namespace _VL_IO_Midi_.IO.Midi
         
         protected override object __ReadProperty__(string key)
         {
-            if (key == "__p_Kgh7LInMBfEPJbLTSpnoFT")
+            if (key == "__p_Kgk2XVmJElCNOtIUJagrFP")
             {
                 return __p_Kgk2XVmJElCNOtIUJagrFP;
             }
-            if (key == "__p_RSwYwuaUCzsQ7e5GnJL69i")
+            if (key == "__p_RShPegmRZtjP1a3XiQP02k")
             {
                 return __p_RShPegmRZtjP1a3XiQP02k;
             }

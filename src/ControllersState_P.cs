@@ -320,7 +320,7 @@ namespace _VL_IO_Midi_.IO.Midi
     
         protected override VL.Core.IVLObject __With__(System.Collections.Generic.IReadOnlyDictionary<string, Object> values)
         {
-            return __WITH__(values.GetValueOrExisting("__p_JgxBgJpBGYUSJ28qfOx1uy", ref this.__p_JgiKrJwNEIOQQ42enEz1ef), values.GetValueOrExisting("__p_VzdLpKbEOIUMpQZDSwgxoK", ref this.__p_VzdLpKbEOIUMpQZDSwgxoK), values.GetValueOrExisting("__p_MNwEQ43FIcLYNHxc4QtcVs", ref this.__p_MNjJB58SZdJQTUuk0CirSx), values.GetValueOrExisting("__cp_VVfYoHmgi66NMzcFeMfMn3", ref this.__cp_VVfYoHmgi66NMzcFeMfMn3));
+            return __WITH__(values.GetValueOrExisting("__p_JgiKrJwNEIOQQ42enEz1ef", ref this.__p_JgiKrJwNEIOQQ42enEz1ef), values.GetValueOrExisting("__p_VzdLpKbEOIUMpQZDSwgxoK", ref this.__p_VzdLpKbEOIUMpQZDSwgxoK), values.GetValueOrExisting("__p_MNjJB58SZdJQTUuk0CirSx", ref this.__p_MNjJB58SZdJQTUuk0CirSx), values.GetValueOrExisting("__cp_VVfYoHmgi66NMzcFeMfMn3", ref this.__cp_VVfYoHmgi66NMzcFeMfMn3));
         }
     
         internal ControllersState_P __WITH__(_VL_IO_Midi_.IO.Midi.MessageFilter.Controllers_P __p_JgiKrJwNEIOQQ42enEz1ef, VL.Lib.Reactive.ForEach<object, Sanford.Multimedia.Midi.ChannelMessage, System.Collections.Immutable.ImmutableDictionary<int,float>> __p_VzdLpKbEOIUMpQZDSwgxoK, VL.Lib.Reactive.HoldLatest<System.Collections.Immutable.ImmutableDictionary<int,float>> __p_MNjJB58SZdJQTUuk0CirSx, VL.Lib.Collections.Spread<float> __cp_VVfYoHmgi66NMzcFeMfMn3)
@@ -353,11 +353,11 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             switch (key)
             {
-                case "__p_JgxBgJpBGYUSJ28qfOx1uy":
+                case "__p_JgiKrJwNEIOQQ42enEz1ef":
                     return __p_JgiKrJwNEIOQQ42enEz1ef;
                 case "__p_VzdLpKbEOIUMpQZDSwgxoK":
                     return __p_VzdLpKbEOIUMpQZDSwgxoK;
-                case "__p_MNwEQ43FIcLYNHxc4QtcVs":
+                case "__p_MNjJB58SZdJQTUuk0CirSx":
                     return __p_MNjJB58SZdJQTUuk0CirSx;
                 case "__cp_VVfYoHmgi66NMzcFeMfMn3":
                     return __cp_VVfYoHmgi66NMzcFeMfMn3;

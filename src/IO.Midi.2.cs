@@ -469,10 +469,10 @@ namespace _VL_IO_Midi_.IO.Midi
                 , VL.AppServices.CompilationHelper.GetValueOrExisting<System.IObservable<System.Single>>(values, "Tempo_Message", ref Tempo_Message)
                 , VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Collections.Spread<TempoInfo_R>>(values, "Tempo_infos", ref this.Tempo_infos)
                 , VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Collections.Spread<TimeSignatureInfo_R>>(values, "Time_Signature_Infos", ref this.Time_Signature_Infos)
-                , VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<VL.Lib.IO.Path>>(values, "__p_DKXKx0ddRHXAO6r2RqYIis", ref __p_DKKQz9npBIOPE4c3HjYXgo)
-                , VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.TogEdge_P>(values, "__p_R22UiTK3avgTddxcSzvEe9", ref __p_R29ObFU9gukNzfhfEjfWq7)
-                , VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.HoldLatest<System.Single>>(values, "__p_NmA2q7CfIKSPkVY5PMQfiX", ref __p_NmF8r4NcEKWMsKY4KKBhcI)
-                , VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.ForEachKeep<System.Object, System.Reactive.EventPattern<Sanford.Multimedia.Midi.MetaMessageEventArgs>, System.Single>>(values, "__p_Q9rOut5tifEA121XY1Ux1n", ref __p_Q9kSiq8bvzIP460HJ7Yd6e)
+                , VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<VL.Lib.IO.Path>>(values, "__p_DKKQz9npBIOPE4c3HjYXgo", ref __p_DKKQz9npBIOPE4c3HjYXgo)
+                , VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.TogEdge_P>(values, "__p_R29ObFU9gukNzfhfEjfWq7", ref __p_R29ObFU9gukNzfhfEjfWq7)
+                , VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.HoldLatest<System.Single>>(values, "__p_NmF8r4NcEKWMsKY4KKBhcI", ref __p_NmF8r4NcEKWMsKY4KKBhcI)
+                , VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.ForEachKeep<System.Object, System.Reactive.EventPattern<Sanford.Multimedia.Midi.MetaMessageEventArgs>, System.Single>>(values, "__p_Q9kSiq8bvzIP460HJ7Yd6e", ref __p_Q9kSiq8bvzIP460HJ7Yd6e)
             );
         }
 
@@ -562,19 +562,19 @@ namespace _VL_IO_Midi_.IO.Midi
             {
                 return this.Time_Signature_Infos;
             }
-            if (key == "__p_DKXKx0ddRHXAO6r2RqYIis")
+            if (key == "__p_DKKQz9npBIOPE4c3HjYXgo")
             {
                 return __p_DKKQz9npBIOPE4c3HjYXgo;
             }
-            if (key == "__p_R22UiTK3avgTddxcSzvEe9")
+            if (key == "__p_R29ObFU9gukNzfhfEjfWq7")
             {
                 return __p_R29ObFU9gukNzfhfEjfWq7;
             }
-            if (key == "__p_NmA2q7CfIKSPkVY5PMQfiX")
+            if (key == "__p_NmF8r4NcEKWMsKY4KKBhcI")
             {
                 return __p_NmF8r4NcEKWMsKY4KKBhcI;
             }
-            if (key == "__p_Q9rOut5tifEA121XY1Ux1n")
+            if (key == "__p_Q9kSiq8bvzIP460HJ7Yd6e")
             {
                 return __p_Q9kSiq8bvzIP460HJ7Yd6e;
             }

@@ -370,7 +370,7 @@ namespace _VL_IO_Midi_.IO.Midi {
         /// subset of the nine states.
         /// </summary>
         protected override VL.Core.IVLObject __With__(System.Collections.Generic.IReadOnlyDictionary<string, object> values) {
-            return __WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_IMUPbWlMZByOlOYCR1vNnY", ref __p_IMUPbWlMZByOlOYCR1vNnY), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_HilzzgKPpU3II4txdtdTyv", ref __p_HiskbiXTyM9LG5vyrfrNaw), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_EflhJlfra6VN3SSeXiGpJK", ref __p_EflhJlfra6VN3SSeXiGpJK), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_PGGuSe3IJbhHV3TrymY8kA", ref __p_PGIrKi9WHusON9XxlfO6pP), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_Bo0XhM5OgSYPM4Cxqao6oF", ref __p_Bo9LqZ1EnXCQR1Sfhrn2oY), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_HeOrT0gqoS1JG3Qy2m4asP", ref __p_HeSiP8cyaF5PK7Wz1v4jqE), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_OZuRm4f5ZqIZQVbLgEZu74", ref __p_OZgDa8w6FjHLJJpInDEi57), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_Q4yQkLMosTeDUzTPYq4N5e", ref __p_Q4oKhERjeEcNVnRDRg1L2i), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_QoCzC7N7wWaPc9SXAXhMUa", ref __p_QoNjR7P7gRzNs4VESZeCDj));
+            return __WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_IMUPbWlMZByOlOYCR1vNnY", ref __p_IMUPbWlMZByOlOYCR1vNnY), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_HiskbiXTyM9LG5vyrfrNaw", ref __p_HiskbiXTyM9LG5vyrfrNaw), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_EflhJlfra6VN3SSeXiGpJK", ref __p_EflhJlfra6VN3SSeXiGpJK), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_PGIrKi9WHusON9XxlfO6pP", ref __p_PGIrKi9WHusON9XxlfO6pP), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_Bo9LqZ1EnXCQR1Sfhrn2oY", ref __p_Bo9LqZ1EnXCQR1Sfhrn2oY), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_HeSiP8cyaF5PK7Wz1v4jqE", ref __p_HeSiP8cyaF5PK7Wz1v4jqE), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_OZgDa8w6FjHLJJpInDEi57", ref __p_OZgDa8w6FjHLJJpInDEi57), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_Q4oKhERjeEcNVnRDRg1L2i", ref __p_Q4oKhERjeEcNVnRDRg1L2i), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_QoNjR7P7gRzNs4VESZeCDj", ref __p_QoNjR7P7gRzNs4VESZeCDj));
         }
         
         /// <summary>
@@ -425,21 +425,21 @@ namespace _VL_IO_Midi_.IO.Midi {
             switch (key) {
                 case "__p_IMUPbWlMZByOlOYCR1vNnY":
                     return __p_IMUPbWlMZByOlOYCR1vNnY;
-                case "__p_HilzzgKPpU3II4txdtdTyv":
+                case "__p_HiskbiXTyM9LG5vyrfrNaw":
                     return __p_HiskbiXTyM9LG5vyrfrNaw;
                 case "__p_EflhJlfra6VN3SSeXiGpJK":
                     return __p_EflhJlfra6VN3SSeXiGpJK;
-                case "__p_PGGuSe3IJbhHV3TrymY8kA":
+                case "__p_PGIrKi9WHusON9XxlfO6pP":
                     return __p_PGIrKi9WHusON9XxlfO6pP;
-                case "__p_Bo0XhM5OgSYPM4Cxqao6oF":
+                case "__p_Bo9LqZ1EnXCQR1Sfhrn2oY":
                     return __p_Bo9LqZ1EnXCQR1Sfhrn2oY;
-                case "__p_HeOrT0gqoS1JG3Qy2m4asP":
+                case "__p_HeSiP8cyaF5PK7Wz1v4jqE":
                     return __p_HeSiP8cyaF5PK7Wz1v4jqE;
-                case "__p_OZuRm4f5ZqIZQVbLgEZu74":
+                case "__p_OZgDa8w6FjHLJJpInDEi57":
                     return __p_OZgDa8w6FjHLJJpInDEi57;
-                case "__p_Q4yQkLMosTeDUzTPYq4N5e":
+                case "__p_Q4oKhERjeEcNVnRDRg1L2i":
                     return __p_Q4oKhERjeEcNVnRDRg1L2i;
-                case "__p_QoCzC7N7wWaPc9SXAXhMUa":
+                case "__p_QoNjR7P7gRzNs4VESZeCDj":
                     return __p_QoNjR7P7gRzNs4VESZeCDj;
             }
             return null;

@@ -273,8 +273,8 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             return __WITH__(
                 global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "Device_Names", ref this.Device_Names), 
-                global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_HtLeZxcWNPSV0sHVMRuKbp", ref this.__p_HtKpUdhYOYSO2cAMLJaEcb), 
-                global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_VJ6wnoVZ0irBhQJgt95qjL", ref this.__p_VJ0kdgMB8icMcTJxx67syO)
+                global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_HtKpUdhYOYSO2cAMLJaEcb", ref this.__p_HtKpUdhYOYSO2cAMLJaEcb), 
+                global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_VJ0kdgMB8icMcTJxx67syO", ref this.__p_VJ0kdgMB8icMcTJxx67syO)
             );
         }
         internal ListInputDevices_P __WITH__(
@@ -308,9 +308,9 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             if (key == "Device_Names")
                 return this.Device_Names;
-            if (key == "__p_HtLeZxcWNPSV0sHVMRuKbp")
+            if (key == "__p_HtKpUdhYOYSO2cAMLJaEcb")
                 return this.__p_HtKpUdhYOYSO2cAMLJaEcb;
-            if (key == "__p_VJ6wnoVZ0irBhQJgt95qjL")
+            if (key == "__p_VJ0kdgMB8icMcTJxx67syO")
                 return this.__p_VJ0kdgMB8icMcTJxx67syO;
             return default;
         }

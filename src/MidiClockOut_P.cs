@@ -185,7 +185,7 @@ namespace _VL_IO_Midi_.IO.Midi {
         protected override IVLObject __With__(IReadOnlyDictionary<string, object> values) {
             // Fields absent from the dictionary keep their current value, so a partial set of
             // values changes only what it names.
-            return __WITH__(CompilationHelper.GetValueOrExisting<TogEdge_P>(values, "__p_I8RGdTflFlzAQ8AWQ6qmZC", ref __p_I8FJaMnvUziND4MVD4oiKA), CompilationHelper.GetValueOrExisting<MidiClockGenerator_C>(values, "__p_CIZDPwv8aERSYkwcyAc5lj", ref __p_CIOWGyi7iJGLPxfvxXw2er));
+            return __WITH__(CompilationHelper.GetValueOrExisting<TogEdge_P>(values, "__p_I8FJaMnvUziND4MVD4oiKA", ref __p_I8FJaMnvUziND4MVD4oiKA), CompilationHelper.GetValueOrExisting<MidiClockGenerator_C>(values, "__p_CIOWGyi7iJGLPxfvxXw2er", ref __p_CIOWGyi7iJGLPxfvxXw2er));
         }
         
         internal MidiClockOut_P __WITH__(TogEdge_P togEdge, MidiClockGenerator_C clockGenerator) {
@@ -209,10 +209,10 @@ namespace _VL_IO_Midi_.IO.Midi {
         }
     
     	protected override object __ReadProperty__(string key) {
-            if (key == "__p_I8RGdTflFlzAQ8AWQ6qmZC") {
+            if (key == "__p_I8FJaMnvUziND4MVD4oiKA") {
                 return __p_I8FJaMnvUziND4MVD4oiKA;
             }
-            if (key == "__p_CIZDPwv8aERSYkwcyAc5lj") {
+            if (key == "__p_CIOWGyi7iJGLPxfvxXw2er") {
                 return __p_CIOWGyi7iJGLPxfvxXw2er;
             }
             // Unknown keys give null rather than throwing.

@@ -265,7 +265,7 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // Each field takes the value from the dictionary when its key is present, and keeps
             // the current value otherwise.
-            return __WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__slot_K4iz1rHuYW0Lts2LvmltNm", ref __slot_K4iz1rHuYW0Lts2LvmltNm), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_M4RM2dl5Pj7UZvXRT8nddx", ref __p_M4ZH2yv3Jp3NQeGHX0omqj), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_KDhwY1hDuoNOLXpdZnaSy2", ref __p_KDnzT7bKqvCPYNesPexIj3));
+            return __WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__slot_K4iz1rHuYW0Lts2LvmltNm", ref __slot_K4iz1rHuYW0Lts2LvmltNm), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_M4ZH2yv3Jp3NQeGHX0omqj", ref __p_M4ZH2yv3Jp3NQeGHX0omqj), VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_KDnzT7bKqvCPYNesPexIj3", ref __p_KDnzT7bKqvCPYNesPexIj3));
         }
         
         internal MidiTimeCode_P __WITH__(VL.Lib.IO.Midi.MTCParser __slot_K4iz1rHuYW0Lts2LvmltNm, VL.Lib.Reactive.ForEach<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser> __p_M4ZH2yv3Jp3NQeGHX0omqj, VL.Lib.Reactive.HoldLatest<VL.Lib.IO.Midi.MTCParser> __p_KDnzT7bKqvCPYNesPexIj3)
@@ -303,11 +303,11 @@ namespace _VL_IO_Midi_.IO.Midi
             {
                 return __slot_K4iz1rHuYW0Lts2LvmltNm;
             }
-            if (key == "__p_M4RM2dl5Pj7UZvXRT8nddx")
+            if (key == "__p_M4ZH2yv3Jp3NQeGHX0omqj")
             {
                 return __p_M4ZH2yv3Jp3NQeGHX0omqj;
             }
-            if (key == "__p_KDhwY1hDuoNOLXpdZnaSy2")
+            if (key == "__p_KDnzT7bKqvCPYNesPexIj3")
             {
                 return __p_KDnzT7bKqvCPYNesPexIj3;
             }

@@ -248,8 +248,8 @@ namespace _VL_IO_Midi_.IO.Midi
             // only the fields it names.
             return __WITH__(
                 CompilationHelper.GetValueOrExisting<_VL_Reactive_.Reactive.OfType_P<IObservable<IMidiMessage>, ChannelMessage>>(values, "__p_O00YHRVqfqGQYfs42ymLPR", ref __p_O00YHRVqfqGQYfs42ymLPR),
-                CompilationHelper.GetValueOrExisting<ForEach<object, ChannelMessage, Spread<MidiNote_R>>>(values, "__p_DzkqZBEsJZaEN6im9iXy6D", ref __p_DzatEKPgJYpOI1ke2gHc7C),
-                CompilationHelper.GetValueOrExisting<HoldLatest<Spread<MidiNote_R>>>(values, "__p_TzffFVGZ9G7O6duxJ0Yq2P", ref __p_TzxnVMQN5W8M0mvfH5Ft1E));
+                CompilationHelper.GetValueOrExisting<ForEach<object, ChannelMessage, Spread<MidiNote_R>>>(values, "__p_DzatEKPgJYpOI1ke2gHc7C", ref __p_DzatEKPgJYpOI1ke2gHc7C),
+                CompilationHelper.GetValueOrExisting<HoldLatest<Spread<MidiNote_R>>>(values, "__p_TzxnVMQN5W8M0mvfH5Ft1E", ref __p_TzxnVMQN5W8M0mvfH5Ft1E));
         }
 
         internal NotesState_P __WITH__(
@@ -281,9 +281,9 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             if (key == "__p_O00YHRVqfqGQYfs42ymLPR")
                 return __p_O00YHRVqfqGQYfs42ymLPR;
-            if (key == "__p_DzkqZBEsJZaEN6im9iXy6D")
+            if (key == "__p_DzatEKPgJYpOI1ke2gHc7C")
                 return __p_DzatEKPgJYpOI1ke2gHc7C;
-            if (key == "__p_TzffFVGZ9G7O6duxJ0Yq2P")
+            if (key == "__p_TzxnVMQN5W8M0mvfH5Ft1E")
                 return __p_TzxnVMQN5W8M0mvfH5Ft1E;
             // Unknown keys yield null rather than throwing.
             return null;

@@ -216,7 +216,7 @@ namespace _VL_IO_Midi_.IO.Midi {
         /// </summary>
         protected override VL.Core.IVLObject __With__(System.Collections.Generic.IReadOnlyDictionary<string, object> values)
         {
-            return __WITH__(global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "Off_Message", ref this.Off_Message), global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_N1FKjhp0O46B6jTAOqTjad", ref this.__p_N1ROmlf0W80O8kQNElYrei), global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_CdVB7SBzUa2HVAS8eBC6VZ", ref this.__p_CdHO4PEjIo2LPPQ7sDM8OO));
+            return __WITH__(global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "Off_Message", ref this.Off_Message), global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_N1ROmlf0W80O8kQNElYrei", ref this.__p_N1ROmlf0W80O8kQNElYrei), global::VL.AppServices.CompilationHelper.GetValueOrExisting(values, "__p_CdHO4PEjIo2LPPQ7sDM8OO", ref this.__p_CdHO4PEjIo2LPPQ7sDM8OO));
         }
 
         internal NoteOut_P __WITH__(global::Sanford.Multimedia.Midi.ChannelMessage Off_Message, global::_CoreLibBasics_.Control.TogEdge_P __p_N1ROmlf0W80O8kQNElYrei, global::VL.Lib.Reactive.ToObservable<global::Sanford.Multimedia.Midi.ChannelMessage> __p_CdHO4PEjIo2LPPQ7sDM8OO)
@@ -246,9 +246,9 @@ namespace _VL_IO_Midi_.IO.Midi {
         {
             if (key == "Off_Message")
                 return this.Off_Message;
-            if (key == "__p_N1FKjhp0O46B6jTAOqTjad")
+            if (key == "__p_N1ROmlf0W80O8kQNElYrei")
                 return this.__p_N1ROmlf0W80O8kQNElYrei;
-            if (key == "__p_CdVB7SBzUa2HVAS8eBC6VZ")
+            if (key == "__p_CdHO4PEjIo2LPPQ7sDM8OO")
                 return this.__p_CdHO4PEjIo2LPPQ7sDM8OO;
             // Unknown keys return null instead of throwing.
             return null;

@@ -237,12 +237,7 @@ namespace _VL_IO_Midi_.IO.Midi
             optionallyMapOnReceive(@as, by, eh, ei, el, out float em);
             float en = __slot_Ghp5J0hOlomOmHDb5g5V7L;
             _CoreLibBasics_.Primitive.Float32._Operations_.OperatorGreater(em, en, out bool eo);
-            int ep = Input_In;
-            int eq = 0;
-            // The output is true for any strictly positive controller value and false for 0 or
-            // negative values.
-            _CoreLibBasics_.Primitive.Integer32._Operations_.OperatorGreater(ep, eq, out bool er);
-            bool es = er;
+            bool es = eo;
             Output_Out = es;
         }
         

@@ -273,7 +273,7 @@ namespace _VL_IO_Midi_.IO.Midi
         protected override VL.Core.IVLObject __With__(System.Collections.Generic.IReadOnlyDictionary<string, object> values)
         {
             // Fields missing from values keep their existing value.
-            return this.__WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Collections.Spread<System.String>>(values, "Device_Names", ref this.Device_Names), VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.ForEach<System.Object, System.Collections.Generic.IReadOnlyList<System.Management.ManagementBaseObject>, VL.Lib.Collections.Spread<System.String>>>(values, "__p_CeuSH1cM28AQK2lF58YiNp", ref this.__p_CepMV3wN53VMJ2sB52SwAn), VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.HoldLatest<VL.Lib.Collections.Spread<System.String>>>(values, "__p_OyU6JUc10kUSzSUMMXxYQo", ref this.__p_OyP4ICc41sLMmRGLLDqJKx));
+            return this.__WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Collections.Spread<System.String>>(values, "Device_Names", ref this.Device_Names), VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.ForEach<System.Object, System.Collections.Generic.IReadOnlyList<System.Management.ManagementBaseObject>, VL.Lib.Collections.Spread<System.String>>>(values, "__p_CepMV3wN53VMJ2sB52SwAn", ref this.__p_CepMV3wN53VMJ2sB52SwAn), VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.HoldLatest<VL.Lib.Collections.Spread<System.String>>>(values, "__p_OyP4ICc41sLMmRGLLDqJKx", ref this.__p_OyP4ICc41sLMmRGLLDqJKx));
         }
         
         internal _VL_IO_Midi_.IO.Midi.ListOutputDevices_P __WITH__(VL.Lib.Collections.Spread<string> Device_Names, VL.Lib.Reactive.ForEach<object, System.Collections.Generic.IReadOnlyList<System.Management.ManagementBaseObject>, VL.Lib.Collections.Spread<string>> __p_CepMV3wN53VMJ2sB52SwAn, VL.Lib.Reactive.HoldLatest<VL.Lib.Collections.Spread<string>> __p_OyP4ICc41sLMmRGLLDqJKx)
@@ -305,12 +305,12 @@ namespace _VL_IO_Midi_.IO.Midi
                 return (object)this.Device_Names;
             }
             
-            if (key == "__p_CeuSH1cM28AQK2lF58YiNp")
+            if (key == "__p_CepMV3wN53VMJ2sB52SwAn")
             {
                 return (object)this.__p_CepMV3wN53VMJ2sB52SwAn;
             }
             
-            if (key == "__p_OyU6JUc10kUSzSUMMXxYQo")
+            if (key == "__p_OyP4ICc41sLMmRGLLDqJKx")
             {
                 return (object)this.__p_OyP4ICc41sLMmRGLLDqJKx;
             }

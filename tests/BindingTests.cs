@@ -57,6 +57,8 @@ namespace Midi.Tests
             input.OnNext(new ChannelMessage(ChannelCommand.NoteOn, 0, 60, 100));
             Assert.Equal(64 / 127f, volume.Value, 5);
             Assert.Equal((0f, true), (pan.Value, button.Value));
+            input.OnNext(new ChannelMessage(ChannelCommand.NoteOn, 0, 60, 20));
+            Assert.False(button.Value);
             Assert.Equal(new string[0], rec.Take());
             Assert.Contains(log.Lines, l => l.StartsWith("MIDIBinding: sent value 0.503937 for Controller 7 on Channel 0 on device Virtual (blocked) - Mixer/Volume"));
             volume.Value = 0.25f;

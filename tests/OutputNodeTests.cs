@@ -1,6 +1,10 @@
 namespace Midi.Tests
 {
+    using System.Collections.Generic;
+    using System.Linq;
     using System.Reactive.Subjects;
+    using System.Reflection;
+    using System.Runtime.CompilerServices;
     using _VL_IO_Midi_.IO.Midi;
     using Sanford.Multimedia.Midi;
     using VL.Core;
@@ -107,6 +111,27 @@ namespace Midi.Tests
             Ops.NoteOn(5, 61, 0.5f, out var on);
             Ops.NoteOff_NoteOn(on, out var off);
             Assert.Equal((ChannelCommand.NoteOff, 5, 61), (off.Command, off.MidiChannel, off.Data1));
+        }
+
+        [Fact]
+        public void NodesTakeAndGiveTheirStateByFieldName()
+        {
+            var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            var missed = new List<string>();
+            foreach (var type in typeof(Monitor_P).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(PatchedObject)) && !t.IsAbstract && !t.ContainsGenericParameters))
+            {
+                var with = type.GetMethod("__With__", flags);
+                var read = type.GetMethod("__ReadProperty__", flags);
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.FieldType.IsClass && !f.FieldType.IsAbstract && !f.FieldType.IsArray && f.FieldType != typeof(string)))
+                {
+                    var node = RuntimeHelpers.GetUninitializedObject(type);
+                    var value = RuntimeHelpers.GetUninitializedObject(field.FieldType);
+                    var changed = with.Invoke(node, new object[] { new Dictionary<string, object> { [field.Name] = value } });
+                    if (field.GetValue(changed) != value || read.Invoke(changed, new object[] { field.Name }) != value)
+                        missed.Add($"{type.Name}.{field.Name}");
+                }
+            }
+            Assert.Empty(missed);
         }
     }
 }

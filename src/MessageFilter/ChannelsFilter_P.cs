@@ -261,7 +261,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             // Keys absent from the dictionary keep the current field value, so a partial
             // dictionary changes only the named fields.
-            return this.__WITH__(values.GetValueOrExisting("Result", ref Result), values.GetValueOrExisting("__p_T60LHlYefqmFoKIRpWbqUT", ref __p_T65IYaHkijvNmLASvTehUB), values.GetValueOrExisting("__p_HcIYcUPnxuoOjgzV1rkaTs", ref __p_HcIYcUPnxuoOjgzV1rkaTs), values.GetValueOrExisting("__p_DcvfDbMVXAUIGzdp3Kt2Zx", ref __p_DcoiAmZACOHQKvny5Ke2Ga));
+            return this.__WITH__(values.GetValueOrExisting("Result", ref Result), values.GetValueOrExisting("__p_T65IYaHkijvNmLASvTehUB", ref __p_T65IYaHkijvNmLASvTehUB), values.GetValueOrExisting("__p_HcIYcUPnxuoOjgzV1rkaTs", ref __p_HcIYcUPnxuoOjgzV1rkaTs), values.GetValueOrExisting("__p_DcoiAmZACOHQKvny5Ke2Ga", ref __p_DcoiAmZACOHQKvny5Ke2Ga));
         }
         
         internal ChannelsFilter_P __WITH__(global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Result, global::_CoreLibBasics_.Control.Changed_P<global::System.IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>> __p_T65IYaHkijvNmLASvTehUB, global::_CoreLibBasics_.Control.Changed_P<global::VL.Lib.Collections.Spread<int>> __p_HcIYcUPnxuoOjgzV1rkaTs, global::VL.Lib.Reactive.ToObservableSwitch<global::Sanford.Multimedia.Midi.ChannelMessage> __p_DcoiAmZACOHQKvny5Ke2Ga)
@@ -296,7 +296,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             {
                 return this.Result;
             }
-            if ((key == "__p_T60LHlYefqmFoKIRpWbqUT"))
+            if ((key == "__p_T65IYaHkijvNmLASvTehUB"))
             {
                 return this.__p_T65IYaHkijvNmLASvTehUB;
             }
@@ -304,7 +304,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             {
                 return this.__p_HcIYcUPnxuoOjgzV1rkaTs;
             }
-            if ((key == "__p_DcvfDbMVXAUIGzdp3Kt2Zx"))
+            if ((key == "__p_DcoiAmZACOHQKvny5Ke2Ga"))
             {
                 return this.__p_DcoiAmZACOHQKvny5Ke2Ga;
             }

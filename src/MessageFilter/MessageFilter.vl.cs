@@ -324,7 +324,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         /// </summary>
         protected override VL.Core.IVLObject __With__(System.Collections.Generic.IReadOnlyDictionary<string, object> values)
         {
-            return this.__WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting<System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>>(values, "Result", ref this.Result), VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>>(values, "__p_ACpLpJxFYSJNCOATRpujTt", ref this.__p_ACpLpJxFYSJNCOATRpujTt), VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand>>(values, "__p_QlT9aENrBGvI5fWWlVrTc9", ref this.__p_QlF2aNTbYXgK9vEYsYxUu2), VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage>>(values, "__p_IHQPwWhogJKOwJscgxaj3s", ref this.__p_IHQPwWhogJKOwJscgxaj3s));
+            return this.__WITH__(VL.AppServices.CompilationHelper.GetValueOrExisting<System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>>(values, "Result", ref this.Result), VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>>(values, "__p_ACpLpJxFYSJNCOATRpujTt", ref this.__p_ACpLpJxFYSJNCOATRpujTt), VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand>>(values, "__p_QlF2aNTbYXgK9vEYsYxUu2", ref this.__p_QlF2aNTbYXgK9vEYsYxUu2), VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage>>(values, "__p_IHQPwWhogJKOwJscgxaj3s", ref this.__p_IHQPwWhogJKOwJscgxaj3s));
         }
         
         /// <summary>
@@ -380,7 +380,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             {
                 return this.__p_ACpLpJxFYSJNCOATRpujTt;
             }
-            if ((key == "__p_QlT9aENrBGvI5fWWlVrTc9"))
+            if ((key == "__p_QlF2aNTbYXgK9vEYsYxUu2"))
             {
                 return this.__p_QlF2aNTbYXgK9vEYsYxUu2;
             }

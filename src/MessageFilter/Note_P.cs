@@ -261,9 +261,9 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             return __WITH__(
                 VL.AppServices.CompilationHelper.GetValueOrExisting<IObservable<global::Sanford.Multimedia.Midi.ChannelMessage>>(values, "Result", ref Result),
-                VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>>(values, "__p_TjGoOmtvONFCttNrUaRa2V", ref __p_TjSfUxpjWVJPowFnBlBw8E),
-                VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<int>>(values, "__p_JQz3JmDQLyAMHgdrxF7fdA", ref __p_JQp3TkHDWcMPEbkciB9uzK),
-                VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.ToObservableSwitch<global::Sanford.Multimedia.Midi.ChannelMessage>>(values, "__p_H6HqUfpa6QKGndFTg2JNBv", ref __p_H6QgIxsu6RPMtzUMc3FDOo)
+                VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>>(values, "__p_TjSfUxpjWVJPowFnBlBw8E", ref __p_TjSfUxpjWVJPowFnBlBw8E),
+                VL.AppServices.CompilationHelper.GetValueOrExisting<_CoreLibBasics_.Control.Changed_P<int>>(values, "__p_JQp3TkHDWcMPEbkciB9uzK", ref __p_JQp3TkHDWcMPEbkciB9uzK),
+                VL.AppServices.CompilationHelper.GetValueOrExisting<VL.Lib.Reactive.ToObservableSwitch<global::Sanford.Multimedia.Midi.ChannelMessage>>(values, "__p_H6QgIxsu6RPMtzUMc3FDOo", ref __p_H6QgIxsu6RPMtzUMc3FDOo)
             );
         }
 
@@ -299,15 +299,15 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             {
                 return Result;
             }
-            if(key == "__p_TjGoOmtvONFCttNrUaRa2V")
+            if(key == "__p_TjSfUxpjWVJPowFnBlBw8E")
             {
                 return __p_TjSfUxpjWVJPowFnBlBw8E;
             }
-            if(key == "__p_JQz3JmDQLyAMHgdrxF7fdA")
+            if(key == "__p_JQp3TkHDWcMPEbkciB9uzK")
             {
                 return __p_JQp3TkHDWcMPEbkciB9uzK;
             }
-            if(key == "__p_H6HqUfpa6QKGndFTg2JNBv")
+            if(key == "__p_H6QgIxsu6RPMtzUMc3FDOo")
             {
                 return __p_H6QgIxsu6RPMtzUMc3FDOo;
             }

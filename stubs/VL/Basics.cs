@@ -77,8 +77,6 @@ namespace _CoreLibBasics_.Primitive.Integer32
     {
         public static void OperatorEquals(int input, int input2, out bool result) => result = input == input2;
 
-        public static void OperatorGreater(int input, int input2, out bool result) => result = input > input2;
-
         public static void ToFloat32(int input, out float output) => output = input;
 
         public static void ToByte(int input, out byte output) => output = (byte)input;

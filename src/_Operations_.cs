@@ -20,49 +20,43 @@ namespace _VL_IO_Midi_.IO.Midi
         [VL.Core.CompilerServices.ShowCategoryAttribute(false)]
         public static void optionallyMapOnReceive([VL.Core.Import.PinAttribute(Name = "Input")] int Input_In, [VL.Core.Import.PinAttribute(Name = "Input Maximum")] int Input_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Fallback Min")] VL.Core.Optional<float> Fallback_Min_In, [VL.Core.Import.PinAttribute(Name = "Fallback Max")] VL.Core.Optional<float> Fallback_Max_In, [VL.Core.Import.PinAttribute(Name = "Output")] out float Output_Out)
         {
-            float @as = Input_In;
-            VL.Core.Optional<float> by = VL.Core.EditorAttributes.AttributeHelpers.GetMin<float>(Channel_In);
-            bool eh = by.HasValue;
-            VL.Core.Optional<float> ei = Fallback_Min_In;
-            bool el = ei.HasValue;
-            bool em;_CoreLibBasics_.Primitive.Boolean._Operations_.OR(eh, el, out em);
-            VL.Core.Optional<float> en = VL.Core.EditorAttributes.AttributeHelpers.GetMax<float>(Channel_In);
-            bool eo = en.HasValue;
-            VL.Core.Optional<float> ep = Fallback_Max_In;
-            bool eq = ep.HasValue;
-            bool er;_CoreLibBasics_.Primitive.Boolean._Operations_.OR(eo, eq, out er);
+            float input = Input_In;
+            VL.Core.Optional<float> channelMin = VL.Core.EditorAttributes.AttributeHelpers.GetMin<float>(Channel_In);
+            bool hasChannelMin = channelMin.HasValue;
+            bool hasFallbackMin = Fallback_Min_In.HasValue;
+            bool hasMin;_CoreLibBasics_.Primitive.Boolean._Operations_.OR(hasChannelMin, hasFallbackMin, out hasMin);
+            VL.Core.Optional<float> channelMax = VL.Core.EditorAttributes.AttributeHelpers.GetMax<float>(Channel_In);
+            bool hasChannelMax = channelMax.HasValue;
+            bool hasFallbackMax = Fallback_Max_In.HasValue;
+            bool hasMax;_CoreLibBasics_.Primitive.Boolean._Operations_.OR(hasChannelMax, hasFallbackMax, out hasMax);
             // Mapping happens only when both ends resolve, each from the channel attribute or the
             // fallback. Otherwise the value passes through unscaled. The two ends may come from
             // different sources, for example a channel Min paired with a fallback Max.
-            bool es;_CoreLibBasics_.Primitive.Boolean._Operations_.AND(em, er, out es);
-            float et = Input_Maximum_In;
-            VL.Core.Optional<float> eu = Fallback_Min_In;
-            VL.Core.Optional<float> ev = Fallback_Max_In;
-            float ex;if(es)
+            bool hasRange;_CoreLibBasics_.Primitive.Boolean._Operations_.AND(hasMin, hasMax, out hasRange);
+            float inputMaximum = Input_Maximum_In;
+            float output;if(hasRange)
             {
                 // The channel's declared Min takes priority over the fallback. Reading .Value
                 // below cannot fail, because the check above guarantees that at least one of the
                 // two has a value.
-                VL.Core.Optional<float> ew;_CoreLibBasics_.Control._Operations_.Switch_Boolean<VL.Core.Optional<float>>(eh, eu, by, out ew);
-                float ey = ew.Value;
+                VL.Core.Optional<float> resolvedMin;_CoreLibBasics_.Control._Operations_.Switch_Boolean<VL.Core.Optional<float>>(hasChannelMin, Fallback_Min_In, channelMin, out resolvedMin);
+                float min = resolvedMin.Value;
                 // The channel's declared Max takes priority over the fallback Max. When the caller
                 // passes default here, a channel with no Max is not mapped at all.
-                VL.Core.Optional<float> ez;_CoreLibBasics_.Control._Operations_.Switch_Boolean<VL.Core.Optional<float>>(eo, ev, en, out ez);
-                float fa = ez.Value;
-                float fb = 0F;
+                VL.Core.Optional<float> resolvedMax;_CoreLibBasics_.Control._Operations_.Switch_Boolean<VL.Core.Optional<float>>(hasChannelMax, Fallback_Max_In, channelMax, out resolvedMax);
+                float max = resolvedMax.Value;
                 // Maps 0..Input Maximum onto Min..Max and clamps to that range. For example, 64
                 // with maximum 127 and range 0..1 gives about 0.504, and inputs above 127 stay at
                 // 1.
-                float fc;_CoreLibBasics_.Math.Ranges.Generic._Operations_.MapClamp<float, __AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(@as, fb, et, ey, fa, out fc);
-                ex = fc;
+                float mapped;_CoreLibBasics_.Math.Ranges.Generic._Operations_.MapClamp<float, __AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(input, 0F, inputMaximum, min, max, out mapped);
+                output = mapped;
             } else
             {
                 // Without a resolvable range, the raw controller value is returned as a float,
                 // with no clamping.
-                ex = @as;
+                output = input;
             }
-            float fd = ex;
-            Output_Out = fd;
+            Output_Out = output;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="BwSyHyXXGtPOrQa1sKBHAO", Name = "receiveMIDI (Float32)")]
@@ -72,16 +66,12 @@ namespace _VL_IO_Midi_.IO.Midi
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
         public static void receiveMIDI_Float32([VL.Core.Import.PinAttribute(Name = "Input")] int Input_In, [VL.Core.Import.PinAttribute(Name = "Input Maximum")] int Input_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Output")] out float Output_Out)
         {
-            int @as = Input_In;
-            int by = Input_Maximum_In;
-            VL.Lib.Reactive.IChannel eh = Channel_In;
             // Both fallbacks are set, so an unannotated channel still maps, with 0..Input Maximum
             // becoming 0..1.
-            VL.Core.Optional<float> ei = __v_TuavMHycLBEMsDtdfo9nYE;
-            VL.Core.Optional<float> el = __v_Ep5ruIQho4lOoyXJSA1K39;
-            optionallyMapOnReceive(@as, by, eh, ei, el, out float em);
-            float en = em;
-            Output_Out = en;
+            VL.Core.Optional<float> fallbackMin = __v_TuavMHycLBEMsDtdfo9nYE;
+            VL.Core.Optional<float> fallbackMax = __v_Ep5ruIQho4lOoyXJSA1K39;
+            optionallyMapOnReceive(Input_In, Input_Maximum_In, Channel_In, fallbackMin, fallbackMax, out float mapped);
+            Output_Out = mapped;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="V7l5uPQWeNzMc0316J9Hxg", Name = "receiveMIDI (Integer32)")]
@@ -90,18 +80,14 @@ namespace _VL_IO_Midi_.IO.Midi
         [VL.Core.CompilerServices.NameAttribute("receiveMIDI (Integer32)")]
         public static void receiveMIDI_Integer32([VL.Core.Import.PinAttribute(Name = "Input")] int Input_In, [VL.Core.Import.PinAttribute(Name = "Input Maximum")] int Input_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Output")] out int Output_Out)
         {
-            int @as = Input_In;
-            int by = Input_Maximum_In;
-            VL.Lib.Reactive.IChannel eh = Channel_In;
             // Only a fallback Min is given here. Without a Max declared on the channel, integers
             // pass through unscaled.
-            VL.Core.Optional<float> ei = __v_Hpn48meoepCQVceCZFFFm0;
-            optionallyMapOnReceive(@as, by, eh, ei, default, out float el);
+            VL.Core.Optional<float> fallbackMin = __v_Hpn48meoepCQVceCZFFFm0;
+            optionallyMapOnReceive(Input_In, Input_Maximum_In, Channel_In, fallbackMin, default, out float mapped);
             // The mapped float is converted back to an integer. When the channel range is wider
             // than the input range, fractional steps are lost.
-            _CoreLibBasics_.Primitive.Float32._Operations_.ToInt32(el, out int em);
-            int en = em;
-            Output_Out = en;
+            _CoreLibBasics_.Primitive.Float32._Operations_.ToInt32(mapped, out int mappedInteger);
+            Output_Out = mappedInteger;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="Q92fnOorysqQNrAuG5NW3k", Name = "optionallyMapOnSend")]
@@ -109,41 +95,34 @@ namespace _VL_IO_Midi_.IO.Midi
         [VL.Core.CompilerServices.ShowCategoryAttribute(false)]
         public static void optionallyMapOnSend([VL.Core.Import.PinAttribute(Name = "Input")] float Input_In, [VL.Core.Import.PinAttribute(Name = "Output Maximum")] int Output_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Fallback Min")] VL.Core.Optional<float> Fallback_Min_In, [VL.Core.Import.PinAttribute(Name = "Fallback Max")] VL.Core.Optional<float> Fallback_Max_In, [VL.Core.Import.PinAttribute(Name = "Output")] out float Output_Out)
         {
-            float @as = Input_In;
-            VL.Core.Optional<float> by = VL.Core.EditorAttributes.AttributeHelpers.GetMin<float>(Channel_In);
-            bool eh = by.HasValue;
-            VL.Core.Optional<float> ei = Fallback_Min_In;
-            bool el = ei.HasValue;
-            bool em;_CoreLibBasics_.Primitive.Boolean._Operations_.OR(eh, el, out em);
-            VL.Core.Optional<float> en = VL.Core.EditorAttributes.AttributeHelpers.GetMax<float>(Channel_In);
-            bool eo = en.HasValue;
-            VL.Core.Optional<float> ep = Fallback_Max_In;
-            bool eq = ep.HasValue;
-            bool er;_CoreLibBasics_.Primitive.Boolean._Operations_.OR(eo, eq, out er);
-            bool es;_CoreLibBasics_.Primitive.Boolean._Operations_.AND(em, er, out es);
-            VL.Core.Optional<float> et = Fallback_Min_In;
-            VL.Core.Optional<float> eu = Fallback_Max_In;
-            float ev = Output_Maximum_In;
-            float ew;if(es)
+            VL.Core.Optional<float> channelMin = VL.Core.EditorAttributes.AttributeHelpers.GetMin<float>(Channel_In);
+            bool hasChannelMin = channelMin.HasValue;
+            bool hasFallbackMin = Fallback_Min_In.HasValue;
+            bool hasMin;_CoreLibBasics_.Primitive.Boolean._Operations_.OR(hasChannelMin, hasFallbackMin, out hasMin);
+            VL.Core.Optional<float> channelMax = VL.Core.EditorAttributes.AttributeHelpers.GetMax<float>(Channel_In);
+            bool hasChannelMax = channelMax.HasValue;
+            bool hasFallbackMax = Fallback_Max_In.HasValue;
+            bool hasMax;_CoreLibBasics_.Primitive.Boolean._Operations_.OR(hasChannelMax, hasFallbackMax, out hasMax);
+            bool hasRange;_CoreLibBasics_.Primitive.Boolean._Operations_.AND(hasMin, hasMax, out hasRange);
+            float outputMaximum = Output_Maximum_In;
+            float output;if(hasRange)
             {
-                VL.Core.Optional<float> ex;_CoreLibBasics_.Control._Operations_.Switch_Boolean<VL.Core.Optional<float>>(eh, et, by, out ex);
-                float ey = ex.Value;
-                VL.Core.Optional<float> ez;_CoreLibBasics_.Control._Operations_.Switch_Boolean<VL.Core.Optional<float>>(eo, eu, en, out ez);
-                float fa = ez.Value;
-                float fb = 0F;
+                VL.Core.Optional<float> resolvedMin;_CoreLibBasics_.Control._Operations_.Switch_Boolean<VL.Core.Optional<float>>(hasChannelMin, Fallback_Min_In, channelMin, out resolvedMin);
+                float min = resolvedMin.Value;
+                VL.Core.Optional<float> resolvedMax;_CoreLibBasics_.Control._Operations_.Switch_Boolean<VL.Core.Optional<float>>(hasChannelMax, Fallback_Max_In, channelMax, out resolvedMax);
+                float max = resolvedMax.Value;
                 // Maps Min..Max onto 0..Output Maximum and clamps to that range. For example, 0.5
                 // in 0..1 with maximum 127 gives 63.5 before the byte conversion in the caller.
                 // Values outside the range end up at 0 or at Output Maximum.
-                float fc;_CoreLibBasics_.Math.Ranges.Generic._Operations_.MapClamp<float, __AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(@as, ey, fa, fb, ev, out fc);
-                ew = fc;
+                float mapped;_CoreLibBasics_.Math.Ranges.Generic._Operations_.MapClamp<float, __AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(Input_In, min, max, 0F, outputMaximum, out mapped);
+                output = mapped;
             } else
             {
                 // When no range resolves, the input is passed on unscaled. The caller's byte
                 // conversion then has to handle values outside 0..255.
-                ew = @as;
+                output = Input_In;
             }
-            float fd = ew;
-            Output_Out = fd;
+            Output_Out = output;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="HZ6BveDsleeLNyoLdQcP7o", Name = "sendMIDI (Float32)")]
@@ -152,19 +131,15 @@ namespace _VL_IO_Midi_.IO.Midi
         [VL.Core.CompilerServices.NameAttribute("sendMIDI (Float32)")]
         public static void sendMIDI_Float32([VL.Core.Import.PinAttribute(Name = "Input")] float Input_In, [VL.Core.Import.PinAttribute(Name = "Output Maximum")] int Output_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Output")] out byte Output_Out)
         {
-            float @as = Input_In;
-            int by = Output_Maximum_In;
-            VL.Lib.Reactive.IChannel eh = Channel_In;
             // With fallbacks of 0 and 1, an unannotated float channel is treated as a normalized
             // value, so 1 sends Output Maximum.
-            VL.Core.Optional<float> ei = __v_Qu3uYjd1aAeN6RCKPc7pgT;
-            VL.Core.Optional<float> el = __v_DX3rvxGCNKxOc0duJvOxOn;
-            optionallyMapOnSend(@as, by, eh, ei, el, out float em);
+            VL.Core.Optional<float> fallbackMin = __v_Qu3uYjd1aAeN6RCKPc7pgT;
+            VL.Core.Optional<float> fallbackMax = __v_DX3rvxGCNKxOc0duJvOxOn;
+            optionallyMapOnSend(Input_In, Output_Maximum_In, Channel_In, fallbackMin, fallbackMax, out float mapped);
             // The byte narrowing happens after the mapping, so the clamp keeps mapped values
             // within 0..Output Maximum.
-            _CoreLibBasics_.Primitive.Float32._Operations_.ToByte(em, out byte en);
-            byte eo = en;
-            Output_Out = eo;
+            _CoreLibBasics_.Primitive.Float32._Operations_.ToByte(mapped, out byte mappedByte);
+            Output_Out = mappedByte;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="FKIUfdDSOR2LzdVTH9JTTW", Name = "sendMIDI (Integer32)")]
@@ -175,16 +150,13 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // The integer is widened to a float so that it can share the float mapping path with
             // the other overloads.
-            _CoreLibBasics_.Primitive.Integer32._Operations_.ToFloat32(Input_In, out float @as);
-            int by = Output_Maximum_In;
-            VL.Lib.Reactive.IChannel eh = Channel_In;
-            VL.Core.Optional<float> ei = __v_VBncp810B00PB2ftje3X9x;
+            _CoreLibBasics_.Primitive.Integer32._Operations_.ToFloat32(Input_In, out float inputAsFloat);
+            VL.Core.Optional<float> fallbackMin = __v_VBncp810B00PB2ftje3X9x;
             // No fallback Max is given. Without a channel Max, the integer is sent as is and only
             // narrowed to a byte.
-            optionallyMapOnSend(@as, by, eh, ei, default, out float el);
-            _CoreLibBasics_.Primitive.Float32._Operations_.ToByte(el, out byte em);
-            byte en = em;
-            Output_Out = en;
+            optionallyMapOnSend(inputAsFloat, Output_Maximum_In, Channel_In, fallbackMin, default, out float mapped);
+            _CoreLibBasics_.Primitive.Float32._Operations_.ToByte(mapped, out byte mappedByte);
+            Output_Out = mappedByte;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="M044MduKDyxPJY13zkyv8E", Name = "receiveMIDI (Byte)")]
@@ -193,15 +165,11 @@ namespace _VL_IO_Midi_.IO.Midi
         [VL.Core.CompilerServices.NameAttribute("receiveMIDI (Byte)")]
         public static void receiveMIDI_Byte([VL.Core.Import.PinAttribute(Name = "Input")] int Input_In, [VL.Core.Import.PinAttribute(Name = "Input Maximum")] int Input_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Output")] out byte Output_Out)
         {
-            int @as = Input_In;
-            int by = Input_Maximum_In;
-            VL.Lib.Reactive.IChannel eh = Channel_In;
-            VL.Core.Optional<float> ei = __v_G2sgl8F5bXFLK5sMGi8bqV;
+            VL.Core.Optional<float> fallbackMin = __v_G2sgl8F5bXFLK5sMGi8bqV;
             // The mapping result, or the raw value when no range resolves, is narrowed to a byte.
-            optionallyMapOnReceive(@as, by, eh, ei, default, out float el);
-            _CoreLibBasics_.Primitive.Float32._Operations_.ToByte(el, out byte em);
-            byte en = em;
-            Output_Out = en;
+            optionallyMapOnReceive(Input_In, Input_Maximum_In, Channel_In, fallbackMin, default, out float mapped);
+            _CoreLibBasics_.Primitive.Float32._Operations_.ToByte(mapped, out byte mappedByte);
+            Output_Out = mappedByte;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="FmjtJuB0x2COnEsKQNTEtz", Name = "sendMIDI (Byte)")]
@@ -211,14 +179,11 @@ namespace _VL_IO_Midi_.IO.Midi
         public static void sendMIDI_Byte([VL.Core.Import.PinAttribute(Name = "Input")] byte Input_In, [VL.Core.Import.PinAttribute(Name = "Output Maximum")] int Output_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Output")] out byte Output_Out)
         {
             // The byte is widened to a float for the shared send mapping.
-            _CoreLibBasics_.Primitive.Byte._Operations_.ToFloat32(Input_In, out float @as);
-            int by = Output_Maximum_In;
-            VL.Lib.Reactive.IChannel eh = Channel_In;
-            VL.Core.Optional<float> ei = __v_UYlC3CW64FdPcGiYG7W2Ib;
-            optionallyMapOnSend(@as, by, eh, ei, default, out float el);
-            _CoreLibBasics_.Primitive.Float32._Operations_.ToByte(el, out byte em);
-            byte en = em;
-            Output_Out = en;
+            _CoreLibBasics_.Primitive.Byte._Operations_.ToFloat32(Input_In, out float inputAsFloat);
+            VL.Core.Optional<float> fallbackMin = __v_UYlC3CW64FdPcGiYG7W2Ib;
+            optionallyMapOnSend(inputAsFloat, Output_Maximum_In, Channel_In, fallbackMin, default, out float mapped);
+            _CoreLibBasics_.Primitive.Float32._Operations_.ToByte(mapped, out byte mappedByte);
+            Output_Out = mappedByte;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="LDwkHgOCCPSMoah4KD5C9x", Name = "receiveMIDI (Boolean)")]
@@ -227,18 +192,14 @@ namespace _VL_IO_Midi_.IO.Midi
         [VL.Core.CompilerServices.NameAttribute("receiveMIDI (Boolean)")]
         public static void receiveMIDI_Boolean([VL.Core.Import.PinAttribute(Name = "Input")] int Input_In, [VL.Core.Import.PinAttribute(Name = "Input Maximum")] int Input_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Output")] out bool Output_Out)
         {
-            int @as = Input_In;
-            int by = Input_Maximum_In;
-            VL.Lib.Reactive.IChannel eh = Channel_In;
-            VL.Core.Optional<float> ei = __v_TSqIPEeIs0eMHi6MUnhOO8;
-            VL.Core.Optional<float> el = __v_Igty3iZVd7fLJmwfm0jpvH;
+            VL.Core.Optional<float> fallbackMin = __v_TSqIPEeIs0eMHi6MUnhOO8;
+            VL.Core.Optional<float> fallbackMax = __v_Igty3iZVd7fLJmwfm0jpvH;
             // Maps the input into the 0..1 fallback range or the channel range. The slot threshold
             // of 0.5 is compared against this result.
-            optionallyMapOnReceive(@as, by, eh, ei, el, out float em);
-            float en = __slot_Ghp5J0hOlomOmHDb5g5V7L;
-            _CoreLibBasics_.Primitive.Float32._Operations_.OperatorGreater(em, en, out bool eo);
-            bool es = eo;
-            Output_Out = es;
+            optionallyMapOnReceive(Input_In, Input_Maximum_In, Channel_In, fallbackMin, fallbackMax, out float mapped);
+            float threshold = __slot_Ghp5J0hOlomOmHDb5g5V7L;
+            _CoreLibBasics_.Primitive.Float32._Operations_.OperatorGreater(mapped, threshold, out bool aboveThreshold);
+            Output_Out = aboveThreshold;
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(DocumentId="JzJFIntts4AMlaOlsmHyRh", PersistentId="DRcQ7rSZfxzML6yymviqbU", Name = "sendMIDI (Boolean)")]
@@ -247,27 +208,21 @@ namespace _VL_IO_Midi_.IO.Midi
         [VL.Core.CompilerServices.NameAttribute("sendMIDI (Boolean)")]
         public static void sendMIDI_Boolean([VL.Core.Import.PinAttribute(Name = "Input")] bool Input_In, [VL.Core.Import.PinAttribute(Name = "Output Maximum")] int Output_Maximum_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Output")] out byte Output_Out)
         {
-            _CoreLibBasics_.Primitive.Boolean._Operations_.ToFloat32(Input_In, out float @as);
-            int by = Output_Maximum_In;
-            VL.Lib.Reactive.IChannel eh = Channel_In;
-            VL.Core.Optional<float> ei = __v_SVb2QKM8DGpMhLz7aQS5ih;
-            optionallyMapOnSend(@as, by, eh, ei, default, out float el);
-            int via = Output_Maximum_In;
+            _CoreLibBasics_.Primitive.Boolean._Operations_.ToFloat32(Input_In, out float inputAsFloat);
+            VL.Core.Optional<float> fallbackMin = __v_SVb2QKM8DGpMhLz7aQS5ih;
+            optionallyMapOnSend(inputAsFloat, Output_Maximum_In, Channel_In, fallbackMin, default, out float mapped);
             // True becomes index 1 and false becomes index 0 in the two-entry spread below.
-            int em = System.Convert.ToInt32(Input_In);
-            int en = 0;
-            VL.Lib.Collections.Spread<int> t = default;
+            int index = System.Convert.ToInt32(Input_In);
             // The spread holds exactly two entries: 0 for off, then Output Maximum for on.
-            VL.Core.Utils.CollectionBuilders.SpreadBuilder<int> eo = VL.Core.Utils.CollectionBuilders.GetBuilder<int>(t, 2);
-            eo.Add(en);
-            eo.Add(via);
-            VL.Lib.Collections.Spread<int> ep = eo.Commit();
+            VL.Core.Utils.CollectionBuilders.SpreadBuilder<int> builder = VL.Core.Utils.CollectionBuilders.GetBuilder<int>(default, 2);
+            builder.Add(0);
+            builder.Add(Output_Maximum_In);
+            VL.Lib.Collections.Spread<int> offOnValues = builder.Commit();
             // Picks by index, so true sends Output Maximum, for example 127, and false sends 0.
-            _CoreLibBasics_.Control._Operations_.Switch<int, __AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(em, ep, out int eq);
+            _CoreLibBasics_.Control._Operations_.Switch<int, __AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(index, offOnValues, out int selected);
             // An Output Maximum above 255 does not fit the byte range of the result.
-            _CoreLibBasics_.Primitive.Integer32._Operations_.ToByte(eq, out byte er);
-            byte es = er;
-            Output_Out = es;
+            _CoreLibBasics_.Primitive.Integer32._Operations_.ToByte(selected, out byte selectedByte);
+            Output_Out = selectedByte;
         }
 
         

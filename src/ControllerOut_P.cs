@@ -74,37 +74,30 @@ public sealed class ControllerOut_P : VL.Core.PatchedObject<ControllerOut_P>, ID
     [return: VL.Core.Import.Pin(IsState=true)]
     public ControllerOut_P Update([VL.Core.Import.Pin(Name="Value")] System.Single Value_In, [VL.Core.Import.Pin(Name="Channel")] System.Int32 Channel_In, [VL.Core.Import.Pin(Name="Controller Number")] System.Int32 Controller_Number_In, [VL.Core.Import.Pin(Name="Send")] System.Boolean Send_In, [VL.AppServices.CompilerServices.SerializedDefaultValue("True")] [VL.Core.Import.Pin(Name="Send On Value Changed")] System.Boolean Send_On_Value_Changed_In, [VL.Core.Import.Pin(Name="Result")] out System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> Result_Out)
     {
-        System.Single __local_0_1_0_ = Value_In;
-        System.Int32 __local_0_2_0_ = Channel_In;
-        System.Int32 __local_0_3_0_ = Controller_Number_In;
-        Sanford.Multimedia.Midi.ChannelMessage __local_0_4_0_;
+        Sanford.Multimedia.Midi.ChannelMessage message;
         // The message is built on every frame, even when nothing is sent, so it always reflects
         // the current pins.
-        _VL_IO_Midi_.IO.Midi.Messages._Operations_.Controller(__local_0_2_0_, __local_0_3_0_, __local_0_1_0_, out __local_0_4_0_);
-        System.Single __local_0_11_0_ = Value_In;
-        _CoreLibBasics_.Control.Changed_P<System.Single> __local_0_1_1_ = __p_Im5THYrakjbMcjzPy5MhcE;
-        System.Boolean __local_0_12_0_;
-        System.Boolean __local_0_13_0_;
+        _VL_IO_Midi_.IO.Midi.Messages._Operations_.Controller(Channel_In, Controller_Number_In, Value_In, out message);
+        _CoreLibBasics_.Control.Changed_P<System.Single> changed = __p_Im5THYrakjbMcjzPy5MhcE;
+        System.Boolean valueChanged;
+        System.Boolean valueUnchanged;
         // The first output reports whether the value differs from the previous frame; only that
         // output is used here.
-        __local_0_1_1_ = __local_0_1_1_.Update(__local_0_11_0_, out __local_0_12_0_, out __local_0_13_0_);
-        System.Boolean __local_0_14_0_ = Send_On_Value_Changed_In;
-        System.Boolean __local_0_15_0_;
+        changed = changed.Update(Value_In, out valueChanged, out valueUnchanged);
+        System.Boolean sendOnChange;
         // A change triggers a send only while Send On Value Changed is set; its serialized default
         // is true.
-        _CoreLibBasics_.Primitive.Boolean._Operations_.AND(__local_0_12_0_, __local_0_14_0_, out __local_0_15_0_);
-        System.Boolean __local_0_16_0_ = Send_In;
-        System.Boolean __local_0_17_0_;
+        _CoreLibBasics_.Primitive.Boolean._Operations_.AND(valueChanged, Send_On_Value_Changed_In, out sendOnChange);
+        System.Boolean send;
         // Send forces the message out whatever the change state, so an unchanged value can still
         // be resent on request.
-        _CoreLibBasics_.Primitive.Boolean._Operations_.OR(__local_0_15_0_, __local_0_16_0_, out __local_0_17_0_);
-        VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> __local_0_0_1_ = __p_KgD7GR5HtzHO6QfHZXyib0;
-        System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> __local_0_18_0_;
+        _CoreLibBasics_.Primitive.Boolean._Operations_.OR(sendOnChange, Send_In, out send);
+        VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> toObservable = __p_KgD7GR5HtzHO6QfHZXyib0;
+        System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> result;
         // The observable sink gets the message and the send flag; the same observable comes back
         // each frame while the message is pushed only when the flag is true.
-        _VL_Reactive_.Reactive.ToObservable._Operations_.Update_H<Sanford.Multimedia.Midi.ChannelMessage>(__local_0_0_1_, __local_0_4_0_, __local_0_17_0_, out __local_0_0_1_, out __local_0_18_0_);
-        System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> __local_0_0_0_ = __local_0_18_0_;
-        Result_Out = __local_0_0_0_;
+        _VL_Reactive_.Reactive.ToObservable._Operations_.Update_H<Sanford.Multimedia.Midi.ChannelMessage>(toObservable, message, send, out toObservable, out result);
+        Result_Out = result;
         ControllerOut_P __setAtToken1__ = this;
         // In an immutable context the node is never modified in place: a copy is returned when a
         // state field changed, otherwise the same instance.
@@ -113,23 +106,23 @@ public sealed class ControllerOut_P : VL.Core.PatchedObject<ControllerOut_P>, ID
             ControllerOut_P __patchAtToken1__;
             // Reference equality of both state fields is enough to reuse this instance and avoid
             // an allocation per frame.
-            if (object.Equals(__local_0_1_1_, __p_Im5THYrakjbMcjzPy5MhcE) && object.Equals(__local_0_0_1_, __p_KgD7GR5HtzHO6QfHZXyib0))
+            if (object.Equals(changed, __p_Im5THYrakjbMcjzPy5MhcE) && object.Equals(toObservable, __p_KgD7GR5HtzHO6QfHZXyib0))
             {
                 __patchAtToken1__ = __setAtToken1__;
             }
             else
             {
                 __patchAtToken1__ = new ControllerOut_P(this);
-                __patchAtToken1__.__p_Im5THYrakjbMcjzPy5MhcE = __local_0_1_1_;
-                __patchAtToken1__.__p_KgD7GR5HtzHO6QfHZXyib0 = __local_0_0_1_;
+                __patchAtToken1__.__p_Im5THYrakjbMcjzPy5MhcE = changed;
+                __patchAtToken1__.__p_KgD7GR5HtzHO6QfHZXyib0 = toObservable;
             }
             __setAtToken1__ = __patchAtToken1__;
         }
         else
         {
             // In a mutable context the new state is written back into this instance.
-            this.__p_Im5THYrakjbMcjzPy5MhcE = __local_0_1_1_;
-            this.__p_KgD7GR5HtzHO6QfHZXyib0 = __local_0_0_1_;
+            this.__p_Im5THYrakjbMcjzPy5MhcE = changed;
+            this.__p_KgD7GR5HtzHO6QfHZXyib0 = toObservable;
         }
         return __setAtToken1__;
     }
@@ -140,20 +133,19 @@ public sealed class ControllerOut_P : VL.Core.PatchedObject<ControllerOut_P>, ID
     {
         // Guards against stack overflow from deeply nested patch instantiation.
         System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-        VL.Core.NodeContext __local_9_3_0_ = Node_Context;
-        VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> __local_8_2_0_ = this.__p_KgD7GR5HtzHO6QfHZXyib0;
+        VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> toObservable = this.__p_KgD7GR5HtzHO6QfHZXyib0;
         // The observable sink is created first with its own sub-context, whose id matches the
         // field's persistent id.
-        _VL_Reactive_.Reactive.ToObservable._Operations_.Create_H<Sanford.Multimedia.Midi.ChannelMessage>(__local_9_3_0_.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "KgN5RN7EphHZ7RhPETqva0"), out __local_8_2_0_);
-        _CoreLibBasics_.Control.Changed_P<System.Single> __local_9_2_0_ = this.__p_Im5THYrakjbMcjzPy5MhcE;
-        VL.Core.NodeContext __local_13_2_0_ = __local_9_3_0_.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Im6KTHnlmenJjymIo5KfuH");
+        _VL_Reactive_.Reactive.ToObservable._Operations_.Create_H<Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "KgN5RN7EphHZ7RhPETqva0"), out toObservable);
+        _CoreLibBasics_.Control.Changed_P<System.Single> changed = this.__p_Im5THYrakjbMcjzPy5MhcE;
+        VL.Core.NodeContext changedContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Im6KTHnlmenJjymIo5KfuH");
         // Passed as the second argument to Changed creation; it is the only configuration given to
         // that node here.
-        System.Boolean __local_14_2_0_ = true;
-        __local_9_2_0_ = _CoreLibBasics_.Control.Changed_P<System.Single>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__local_13_2_0_, __local_14_2_0_);
+        System.Boolean firstUpdateIsChange = true;
+        changed = _CoreLibBasics_.Control.Changed_P<System.Single>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedContext, firstUpdateIsChange);
         ControllerOut_P __result__ = this;
-        this.__p_KgD7GR5HtzHO6QfHZXyib0 = __local_8_2_0_;
-        this.__p_Im5THYrakjbMcjzPy5MhcE = __local_9_2_0_;
+        this.__p_KgD7GR5HtzHO6QfHZXyib0 = toObservable;
+        this.__p_Im5THYrakjbMcjzPy5MhcE = changed;
         return __result__;
     }
     

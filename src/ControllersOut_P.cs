@@ -67,66 +67,62 @@ public sealed class ControllersOut_P : VL.Core.PatchedObject<ControllersOut_P>, 
     [return: VL.Core.Import.Pin(IsState=true)]
     public ControllersOut_P Update([VL.Core.Import.Pin(Name="Controllers")] System.Collections.Generic.IEnumerable<MidiController_R> Controllers_In, [VL.AppServices.CompilerServices.SerializedDefaultValue("True")] [VL.Core.Import.Pin(Name="Send")] System.Boolean Send_In, [VL.Core.Import.Pin(Name="Result")] out System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> Result_Out)
     {
-        VL.Lib.Collections.Spread<Sanford.Multimedia.Midi.ChannelMessage> __cp_Result_Out_1_0_ = default(VL.Lib.Collections.Spread<Sanford.Multimedia.Midi.ChannelMessage>);
-        System.Collections.Generic.IEnumerable<MidiController_R> __local_0_1_0_ = Controllers_In;
+        VL.Lib.Collections.Spread<Sanford.Multimedia.Midi.ChannelMessage> messages = default(VL.Lib.Collections.Spread<Sanford.Multimedia.Midi.ChannelMessage>);
         // 16 is the initial capacity hint; longer lists still grow, e.g. 20 controllers give 20
         // messages.
-        VL.Core.Utils.CollectionBuilders.SpreadBuilder<Sanford.Multimedia.Midi.ChannelMessage> __sb__cp_Result_Out_1_0_ = VL.Core.Utils.CollectionBuilders.GetBuilder<Sanford.Multimedia.Midi.ChannelMessage>(this.__cp_FwaHYLXBxg4OEl8hhlYY3a, 16);
+        VL.Core.Utils.CollectionBuilders.SpreadBuilder<Sanford.Multimedia.Midi.ChannelMessage> messagesBuilder = VL.Core.Utils.CollectionBuilders.GetBuilder<Sanford.Multimedia.Midi.ChannelMessage>(this.__cp_FwaHYLXBxg4OEl8hhlYY3a, 16);
         try
         {
             // This counter is incremented per item but never read.
-            System.Int32 __local_0_2_0_ = 0;
-            foreach (MidiController_R __local_1_8_0_ in __local_0_1_0_)
+            System.Int32 count = 0;
+            foreach (MidiController_R controller in Controllers_In)
             {
-                System.Int32 __local_1_2_2_0_;
-                System.Int32 __local_1_2_3_0_;
-                System.Single __local_1_2_4_0_;
+                System.Int32 channel;
+                System.Int32 controllerNumber;
+                System.Single value;
                 // Each entry is split into channel, controller number and value, in that order,
                 // matching the argument order of Controller.
-                __local_1_8_0_.Split(out __local_1_2_2_0_, out __local_1_2_3_0_, out __local_1_2_4_0_);
-                Sanford.Multimedia.Midi.ChannelMessage __local_1_2_1_0_;
-                _VL_IO_Midi_.IO.Midi.Messages._Operations_.Controller(__local_1_2_2_0_, __local_1_2_3_0_, __local_1_2_4_0_, out __local_1_2_1_0_);
-                __sb__cp_Result_Out_1_0_.Add(__local_1_2_1_0_);
-                __local_0_2_0_++;
+                controller.Split(out channel, out controllerNumber, out value);
+                Sanford.Multimedia.Midi.ChannelMessage message;
+                _VL_IO_Midi_.IO.Midi.Messages._Operations_.Controller(channel, controllerNumber, value, out message);
+                messagesBuilder.Add(message);
+                count++;
             }
         }
         finally
         {
             // Commit in finally so that the builder is always closed, even when enumeration
             // throws; an empty input commits an empty spread.
-            __cp_Result_Out_1_0_ = __sb__cp_Result_Out_1_0_.Commit();
+            messages = messagesBuilder.Commit();
         }
-        System.Collections.Generic.IEnumerable<Sanford.Multimedia.Midi.ChannelMessage> __local_0_4_0_ = __cp_Result_Out_1_0_;
-        System.Boolean __local_0_5_0_ = Send_In;
-        VL.Lib.Reactive.ToObservableSequence<Sanford.Multimedia.Midi.ChannelMessage> __local_0_3_0_ = __p_EWSiMiUlONUOEIweO7NZVK;
-        System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> __local_0_6_0_;
+        VL.Lib.Reactive.ToObservableSequence<Sanford.Multimedia.Midi.ChannelMessage> toObservable = __p_EWSiMiUlONUOEIweO7NZVK;
+        System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> result;
         // Send defaults to true, so the list is re-emitted every frame unless Send is switched
         // off.
-        _VL_Reactive_.Reactive.ToObservable_Sequence._Operations_.Update_H<Sanford.Multimedia.Midi.ChannelMessage>(__local_0_3_0_, __local_0_4_0_, __local_0_5_0_, out __local_0_3_0_, out __local_0_6_0_);
-        System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> __local_0_0_0_ = __local_0_6_0_;
-        Result_Out = __local_0_0_0_;
+        _VL_Reactive_.Reactive.ToObservable_Sequence._Operations_.Update_H<Sanford.Multimedia.Midi.ChannelMessage>(toObservable, messages, Send_In, out toObservable, out result);
+        Result_Out = result;
         ControllersOut_P __setAtToken1__ = this;
         if (this.__GetContext__().IsImmutable)
         {
             ControllersOut_P __patchAtToken1__;
             // The cached spread is compared by reference; when the builder returned the cached
             // instance and the sink is unchanged, this instance is reused.
-            if (object.Equals(__cp_Result_Out_1_0_, this.__cp_FwaHYLXBxg4OEl8hhlYY3a) && object.Equals(__local_0_3_0_, __p_EWSiMiUlONUOEIweO7NZVK))
+            if (object.Equals(messages, this.__cp_FwaHYLXBxg4OEl8hhlYY3a) && object.Equals(toObservable, __p_EWSiMiUlONUOEIweO7NZVK))
             {
                 __patchAtToken1__ = __setAtToken1__;
             }
             else
             {
                 __patchAtToken1__ = new ControllersOut_P(this);
-                __patchAtToken1__.__cp_FwaHYLXBxg4OEl8hhlYY3a = __cp_Result_Out_1_0_;
-                __patchAtToken1__.__p_EWSiMiUlONUOEIweO7NZVK = __local_0_3_0_;
+                __patchAtToken1__.__cp_FwaHYLXBxg4OEl8hhlYY3a = messages;
+                __patchAtToken1__.__p_EWSiMiUlONUOEIweO7NZVK = toObservable;
             }
             __setAtToken1__ = __patchAtToken1__;
         }
         else
         {
-            this.__cp_FwaHYLXBxg4OEl8hhlYY3a = __cp_Result_Out_1_0_;
-            this.__p_EWSiMiUlONUOEIweO7NZVK = __local_0_3_0_;
+            this.__cp_FwaHYLXBxg4OEl8hhlYY3a = messages;
+            this.__p_EWSiMiUlONUOEIweO7NZVK = toObservable;
         }
         return __setAtToken1__;
     }
@@ -136,11 +132,10 @@ public sealed class ControllersOut_P : VL.Core.PatchedObject<ControllersOut_P>, 
     public ControllersOut_P __Create__([VL.Core.Import.Pin(Name="Node Context", Visibility=VL.Model.PinVisibility.OnlyInspector)] VL.Core.NodeContext Node_Context)
     {
         System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-        VL.Core.NodeContext __local_3_1_0_ = Node_Context;
-        VL.Lib.Reactive.ToObservableSequence<Sanford.Multimedia.Midi.ChannelMessage> __local_2_0_0_ = this.__p_EWSiMiUlONUOEIweO7NZVK;
-        _VL_Reactive_.Reactive.ToObservable_Sequence._Operations_.Create_H<Sanford.Multimedia.Midi.ChannelMessage>(__local_3_1_0_.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "EWTtPzLrKNLJINzuK4EMMA"), out __local_2_0_0_);
+        VL.Lib.Reactive.ToObservableSequence<Sanford.Multimedia.Midi.ChannelMessage> toObservable = this.__p_EWSiMiUlONUOEIweO7NZVK;
+        _VL_Reactive_.Reactive.ToObservable_Sequence._Operations_.Create_H<Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "EWTtPzLrKNLJINzuK4EMMA"), out toObservable);
         ControllersOut_P __result__ = this;
-        this.__p_EWSiMiUlONUOEIweO7NZVK = __local_2_0_0_;
+        this.__p_EWSiMiUlONUOEIweO7NZVK = toObservable;
         // The cache starts as an empty spread so that the first Update has a spread to hand to the
         // builder.
         this.__cp_FwaHYLXBxg4OEl8hhlYY3a = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();

@@ -62,8 +62,8 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             // Ties the context to this definition so that the sub-contexts created in __Create__
             // get stable ids.
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "Ed25AxbANPYR4zqvQKSgGs");
-            ChannelMessageFilter_P result = new ChannelMessageFilter_P(Node_Context, VL.Core.PatchedObject.NewIdentity());
-            return result.__Create__(Node_Context);
+            ChannelMessageFilter_P instance = new ChannelMessageFilter_P(Node_Context, VL.Core.PatchedObject.NewIdentity());
+            return instance.__Create__(Node_Context);
         }
         
         /// <summary>
@@ -103,96 +103,89 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         [return: VL.Core.Import.PinAttribute(IsState=true)]
         public ChannelMessageFilter_P Update([VL.Core.Import.PinAttribute(Name="Value")] System.IObservable<Sanford.Multimedia.Midi.IMidiMessage> Value_In, [VL.AppServices.CompilerServices.SerializedDefaultValueAttribute("Controller", false), VL.Core.Import.PinAttribute(Name="Command")] Sanford.Multimedia.Midi.ChannelCommand Command_In, [VL.Core.Import.PinAttribute(Name="Result")] out System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> Result_Out)
         {
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> v = this.Result;
-            System.IObservable<Sanford.Multimedia.Midi.IMidiMessage> s = Value_In;
-            _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>> d = this.__p_ACpLpJxFYSJNCOATRpujTt;
-            bool f;
-            bool g;
-            d = d.Update(s, out f, out g);
-            Sanford.Multimedia.Midi.ChannelCommand a = Command_In;
-            _CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand> b = this.__p_QlF2aNTbYXgK9vEYsYxUu2;
-            bool h;
-            bool i;
-            b = b.Update(a, out h, out i);
-            bool j;
+            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> previousResult = this.Result;
+            _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>> changedValue = this.__p_ACpLpJxFYSJNCOATRpujTt;
+            bool valueChanged;
+            bool valueUnchanged;
+            changedValue = changedValue.Update(Value_In, out valueChanged, out valueUnchanged);
+            _CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand> changedCommand = this.__p_QlF2aNTbYXgK9vEYsYxUu2;
+            bool commandChanged;
+            bool commandUnchanged;
+            changedCommand = changedCommand.Update(Command_In, out commandChanged, out commandUnchanged);
+            bool rebuild;
             // Rebuild only when the input or the command changed. On other frames the existing
             // chain stays in place and nothing is resubscribed.
-            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(f, h, out j);
-            Sanford.Multimedia.Midi.ChannelCommand Input_2_10 = Command_In;
+            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(valueChanged, commandChanged, out rebuild);
             // Upcast to IObservable<object> so that OfType can pick out channel messages from any
             // MIDI message type.
-            System.IObservable<object> k = default(System.IObservable<object>);
-            k = Value_In;
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> l = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> m = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
-            VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage> n = this.__p_IHQPwWhogJKOwJscgxaj3s;
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> o = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> p = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
-            ChannelMessageFilter_P q = default(ChannelMessageFilter_P);
-            if (j)
+            System.IObservable<object> untypedMessages = default(System.IObservable<object>);
+            untypedMessages = Value_In;
+            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> newResult = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
+            VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage> observableSwitch = this.__p_IHQPwWhogJKOwJscgxaj3s;
+            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> switchOutput = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
+            ChannelMessageFilter_P instance = default(ChannelMessageFilter_P);
+            if (rebuild)
             {
-                System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> r = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
-                _VL_Reactive_.Reactive.Observable._Operations_.OfType<Sanford.Multimedia.Midi.ChannelMessage>(k, out r);
+                System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> channelMessages = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
+                _VL_Reactive_.Reactive.Observable._Operations_.OfType<Sanford.Multimedia.Midi.ChannelMessage>(untypedMessages, out channelMessages);
                 // Runs for every incoming message, possibly outside an app frame, so it makes the
                 // app host current only when no frame is active.
-                System.Func<Sanford.Multimedia.Midi.ChannelMessage, bool> t = new System.Func<Sanford.Multimedia.Midi.ChannelMessage, bool>((Sanford.Multimedia.Midi.ChannelMessage Arg_In_16) =>
+                System.Func<Sanford.Multimedia.Midi.ChannelMessage, bool> predicate = new System.Func<Sanford.Multimedia.Midi.ChannelMessage, bool>((Sanford.Multimedia.Midi.ChannelMessage message) =>
                 {
-                    using (VL.Core.AppHost.Frame __f = this.__GetAppHost__().MakeCurrentIfNone())
+                    using (VL.Core.AppHost.Frame frame = this.__GetAppHost__().MakeCurrentIfNone())
                     {
-                        Sanford.Multimedia.Midi.ChannelCommand e = default(Sanford.Multimedia.Midi.ChannelCommand);
-                        _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Command(Arg_In_16, out e);
-                        // Compares against Input_2_10, which is the command captured when the
+                        Sanford.Multimedia.Midi.ChannelCommand command = default(Sanford.Multimedia.Midi.ChannelCommand);
+                        _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Command(message, out command);
+                        // Compares against Command_In, which is the command captured when the
                         // chain was built, not the current pin value.
-                        return (e == Input_2_10);
+                        return (command == Command_In);
                     }
                 }
                 );
-                System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> u = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
-                _VL_Reactive_.Reactive.Observable._Operations_.Where<Sanford.Multimedia.Midi.ChannelMessage>(r, t, out u);
-                l = u;
+                System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> filtered = default(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>);
+                _VL_Reactive_.Reactive.Observable._Operations_.Where<Sanford.Multimedia.Midi.ChannelMessage>(channelMessages, predicate, out filtered);
+                newResult = filtered;
             }
             else
             {
                 // With no change, the previously stored Result is reused, so the switch keeps its
                 // current subscription.
-                l = v;
+                newResult = previousResult;
             }
-            m = l;
-            n = this.__p_IHQPwWhogJKOwJscgxaj3s;
-            // j tells the switch whether to take m as its new source. The output o is what
-            // downstream nodes subscribe to.
-            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Update<Sanford.Multimedia.Midi.ChannelMessage>(n, m, j, out n, out o);
-            p = o;
-            Result_Out = p;
-            q = this;
+            observableSwitch = this.__p_IHQPwWhogJKOwJscgxaj3s;
+            // rebuild tells the switch whether to take newResult as its new source. The output
+            // switchOutput is what downstream nodes subscribe to.
+            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Update<Sanford.Multimedia.Midi.ChannelMessage>(observableSwitch, newResult, rebuild, out observableSwitch, out switchOutput);
+            Result_Out = switchOutput;
+            instance = this;
             // In an immutable context the instance is never mutated. A copy is made, but only if a
             // field actually changed.
             if (this.__GetContext__().IsImmutable)
             {
-                ChannelMessageFilter_P v_this = default(ChannelMessageFilter_P);
-                if (((object.Equals(d, this.__p_ACpLpJxFYSJNCOATRpujTt) && object.Equals(b, this.__p_QlF2aNTbYXgK9vEYsYxUu2)) 
-                            && (object.Equals(m, this.Result) && object.Equals(n, this.__p_IHQPwWhogJKOwJscgxaj3s))))
+                ChannelMessageFilter_P updatedInstance = default(ChannelMessageFilter_P);
+                if (((object.Equals(changedValue, this.__p_ACpLpJxFYSJNCOATRpujTt) && object.Equals(changedCommand, this.__p_QlF2aNTbYXgK9vEYsYxUu2)) 
+                            && (object.Equals(newResult, this.Result) && object.Equals(observableSwitch, this.__p_IHQPwWhogJKOwJscgxaj3s))))
                 {
-                    v_this = q;
+                    updatedInstance = instance;
                 }
                 else
                 {
-                    v_this = new ChannelMessageFilter_P(this);
-                    v_this.__p_ACpLpJxFYSJNCOATRpujTt = d;
-                    v_this.__p_QlF2aNTbYXgK9vEYsYxUu2 = b;
-                    v_this.Result = m;
-                    v_this.__p_IHQPwWhogJKOwJscgxaj3s = n;
+                    updatedInstance = new ChannelMessageFilter_P(this);
+                    updatedInstance.__p_ACpLpJxFYSJNCOATRpujTt = changedValue;
+                    updatedInstance.__p_QlF2aNTbYXgK9vEYsYxUu2 = changedCommand;
+                    updatedInstance.Result = newResult;
+                    updatedInstance.__p_IHQPwWhogJKOwJscgxaj3s = observableSwitch;
                 }
-                q = v_this;
+                instance = updatedInstance;
             }
             else
             {
-                this.__p_ACpLpJxFYSJNCOATRpujTt = d;
-                this.__p_QlF2aNTbYXgK9vEYsYxUu2 = b;
-                this.Result = m;
-                this.__p_IHQPwWhogJKOwJscgxaj3s = n;
+                this.__p_ACpLpJxFYSJNCOATRpujTt = changedValue;
+                this.__p_QlF2aNTbYXgK9vEYsYxUu2 = changedCommand;
+                this.Result = newResult;
+                this.__p_IHQPwWhogJKOwJscgxaj3s = observableSwitch;
             }
-            return q;
+            return instance;
         }
         
         /// <summary>
@@ -210,26 +203,22 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             // Guards against stack overflow when nested patches create each other.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            VL.Core.NodeContext v = Node_Context;
-            _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>> s = this.__p_ACpLpJxFYSJNCOATRpujTt;
-            VL.Core.NodeContext d = v.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "ACpLpJxFYSJNCOATRpujTt");
-            bool f = true;
+            _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>> changedValue = this.__p_ACpLpJxFYSJNCOATRpujTt;
+            VL.Core.NodeContext changedValueContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "ACpLpJxFYSJNCOATRpujTt");
             // The true flag is passed to Changed at creation, which determines how it reports its
             // first update.
-            s = _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(d, f);
-            _CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand> g = this.__p_QlF2aNTbYXgK9vEYsYxUu2;
-            VL.Core.NodeContext a = v.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "QlT9aENrBGvI5fWWlVrTc9");
-            bool b = true;
-            g = _CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(a, b);
-            VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage> h = this.__p_IHQPwWhogJKOwJscgxaj3s;
-            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<Sanford.Multimedia.Midi.ChannelMessage>(v.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "IHQPwWhogJKOwJscgxaj3s"), out h);
-            ChannelMessageFilter_P i = this;
-            this.__p_ACpLpJxFYSJNCOATRpujTt = s;
-            this.__p_QlF2aNTbYXgK9vEYsYxUu2 = g;
-            this.__p_IHQPwWhogJKOwJscgxaj3s = h;
+            changedValue = _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedValueContext, true);
+            _CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand> changedCommand = this.__p_QlF2aNTbYXgK9vEYsYxUu2;
+            VL.Core.NodeContext changedCommandContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "QlT9aENrBGvI5fWWlVrTc9");
+            changedCommand = _CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedCommandContext, true);
+            VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage> observableSwitch = this.__p_IHQPwWhogJKOwJscgxaj3s;
+            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "IHQPwWhogJKOwJscgxaj3s"), out observableSwitch);
+            this.__p_ACpLpJxFYSJNCOATRpujTt = changedValue;
+            this.__p_QlF2aNTbYXgK9vEYsYxUu2 = changedCommand;
+            this.__p_IHQPwWhogJKOwJscgxaj3s = observableSwitch;
             // Result starts as the default observable until the first rebuild replaces it.
             this.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
-            return i;
+            return this;
         }
         
         /// <summary>
@@ -242,13 +231,12 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         [return: VL.Core.Import.PinAttribute(IsState=true)]
         public ChannelMessageFilter_P __CreateDefault__()
         {
-            ChannelMessageFilter_P v = this;
             this.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
             this.__p_ACpLpJxFYSJNCOATRpujTt = _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             this.__p_QlF2aNTbYXgK9vEYsYxUu2 = _CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             // The default instance has no switch, so Dispose must tolerate a null field here.
             this.__p_IHQPwWhogJKOwJscgxaj3s = null;
-            return v;
+            return this;
         }
         
         /// <summary>
@@ -274,7 +262,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         /// </summary>
         void System.IDisposable.Dispose()
         {
-            using (VL.Core.AppHost.Frame __f = this.__GetAppHost__().MakeCurrentIfNone())
+            using (VL.Core.AppHost.Frame frame = this.__GetAppHost__().MakeCurrentIfNone())
             {
                 this.Dispose();
             }
@@ -338,24 +326,24 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         /// </returns>
         internal ChannelMessageFilter_P __WITH__(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> Result, _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>> __p_ACpLpJxFYSJNCOATRpujTt, _CoreLibBasics_.Control.Changed_P<Sanford.Multimedia.Midi.ChannelCommand> __p_QlF2aNTbYXgK9vEYsYxUu2, VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage> __p_IHQPwWhogJKOwJscgxaj3s)
         {
-            ChannelMessageFilter_P result = this;
+            ChannelMessageFilter_P instance = this;
             if (this.__GetContext__().IsImmutable)
             {
-                ChannelMessageFilter_P v_this = default(ChannelMessageFilter_P);
+                ChannelMessageFilter_P updatedInstance = default(ChannelMessageFilter_P);
                 if (((object.Equals(Result, this.Result) && object.Equals(__p_ACpLpJxFYSJNCOATRpujTt, this.__p_ACpLpJxFYSJNCOATRpujTt)) 
                             && (object.Equals(__p_QlF2aNTbYXgK9vEYsYxUu2, this.__p_QlF2aNTbYXgK9vEYsYxUu2) && object.Equals(__p_IHQPwWhogJKOwJscgxaj3s, this.__p_IHQPwWhogJKOwJscgxaj3s))))
                 {
-                    v_this = result;
+                    updatedInstance = instance;
                 }
                 else
                 {
-                    v_this = new ChannelMessageFilter_P(this);
-                    v_this.Result = Result;
-                    v_this.__p_ACpLpJxFYSJNCOATRpujTt = __p_ACpLpJxFYSJNCOATRpujTt;
-                    v_this.__p_QlF2aNTbYXgK9vEYsYxUu2 = __p_QlF2aNTbYXgK9vEYsYxUu2;
-                    v_this.__p_IHQPwWhogJKOwJscgxaj3s = __p_IHQPwWhogJKOwJscgxaj3s;
+                    updatedInstance = new ChannelMessageFilter_P(this);
+                    updatedInstance.Result = Result;
+                    updatedInstance.__p_ACpLpJxFYSJNCOATRpujTt = __p_ACpLpJxFYSJNCOATRpujTt;
+                    updatedInstance.__p_QlF2aNTbYXgK9vEYsYxUu2 = __p_QlF2aNTbYXgK9vEYsYxUu2;
+                    updatedInstance.__p_IHQPwWhogJKOwJscgxaj3s = __p_IHQPwWhogJKOwJscgxaj3s;
                 }
-                result = v_this;
+                instance = updatedInstance;
             }
             else
             {
@@ -364,7 +352,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
                 this.__p_QlF2aNTbYXgK9vEYsYxUu2 = __p_QlF2aNTbYXgK9vEYsYxUu2;
                 this.__p_IHQPwWhogJKOwJscgxaj3s = __p_IHQPwWhogJKOwJscgxaj3s;
             }
-            return result;
+            return instance;
         }
         
         /// <summary>

@@ -41,8 +41,8 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         public static ChannelFilter_P Create([VL.Core.Import.PinAttribute(Name=@"Node Context", Visibility=(VL.Model.PinVisibility) (2))] VL.Core.NodeContext Node_Context)
         {
             Node_Context = Node_Context.WithDefinitionId(@"JzJFIntts4AMlaOlsmHyRh", @"JDwybunU4vvLJS7iN9VWSd");
-            var nodeInstance = new ChannelFilter_P(Node_Context, VL.Core.PatchedObject.NewIdentity());
-            return nodeInstance.__Create__(Node_Context);
+            var instance = new ChannelFilter_P(Node_Context, VL.Core.PatchedObject.NewIdentity());
+            return instance.__Create__(Node_Context);
         }
         
         [VL.Core.CompilerServices.CreateDefaultAttribute()]
@@ -76,107 +76,99 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         [VL.Core.CompilerServices.ShowCategoryAttribute(true)]
         public ChannelFilter_P Update([VL.Core.Import.PinAttribute(Name=@"Value")] System.IObservable<Sanford.Multimedia.Midi.IMidiMessage> Value_In,[VL.Core.Import.PinAttribute(Name=@"Channel")] int Channel_In,[VL.Core.Import.PinAttribute(Name=@"Result")] out System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> Result_Out)
         {
-            var var_v = this.Result;
-            var var_x = Value_In;
-            var var_as = this.__p_V5AfNyyb9fDM10Evnj8tQo;
-            bool var_by;
-            bool var_do;
+            var previousResult = this.Result;
+            var changedValue = this.__p_V5AfNyyb9fDM10Evnj8tQo;
+            bool valueChanged;
+            bool valueUnchanged;
             // Both change detectors are updated on every call, before the rebuild decision, so
             // each tracks its own previous value frame by frame.
-            var_as = var_as.Update(var_x, out var_by, out var_do);
-            var var_eh = Channel_In;
-            var var_x0 = this.__p_EAACJq6o7MPNiFh8DTkibe;
-            bool var_ej;
-            bool var_ek;
-            var_x0 = var_x0.Update(var_eh, out var_ej, out var_ek);
-            bool var_el;
+            changedValue = changedValue.Update(Value_In, out valueChanged, out valueUnchanged);
+            var changedChannel = this.__p_EAACJq6o7MPNiFh8DTkibe;
+            bool channelChanged;
+            bool channelUnchanged;
+            changedChannel = changedChannel.Update(Channel_In, out channelChanged, out channelUnchanged);
+            bool rebuild;
             // Either change alone is enough to trigger a rebuild.
-            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(var_by, var_ej, out var_el);
-            var var_InputChannel = Channel_In;
-            var var_em = Value_In;
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> var_en;
-            VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage> var_ep;
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> var_eq;
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> var_er;
-            var var_es = this;
+            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(valueChanged, channelChanged, out rebuild);
+            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> newResult;
+            VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage> observableSwitch;
+            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> switchOutput;
+            var instance = this;
             // The filter is rebuilt only when the input stream or the channel changed this frame.
             // Otherwise the stream built earlier, kept in Result, is reused, so unchanged frames
             // allocate no new Rx chain.
-            if (var_el)
+            if (rebuild)
             {
-                System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> var_et;
+                System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> channelMessages;
                 // Only channel messages pass. Other message kinds on the input stream are dropped
                 // before the channel test.
-                _VL_Reactive_.Reactive.Observable._Operations_.OfType<Sanford.Multimedia.Midi.ChannelMessage>(var_em, out var_et);
+                _VL_Reactive_.Reactive.Observable._Operations_.OfType<Sanford.Multimedia.Midi.ChannelMessage>(Value_In, out channelMessages);
                 // The predicate captures Channel_In as it was when the chain was built. A later
                 // channel change only takes effect because the channel is tracked as a change
                 // trigger and forces a rebuild.
-                System.Func<Sanford.Multimedia.Midi.ChannelMessage, bool> var_eu = (Arg_In_16) => 
+                System.Func<Sanford.Multimedia.Midi.ChannelMessage, bool> predicate = (message) => 
                                                                                         {
                                                                                           // Messages can arrive on a MIDI or worker thread.
                                                                                           // The app host is made current for the predicate
                                                                                           // call unless a frame is already current there.
-                                                                                          using (VL.Core.AppHost.Frame var_073_worker_thread = base.__GetAppHost__().MakeCurrentIfNone()) 
+                                                                                          using (VL.Core.AppHost.Frame frame = base.__GetAppHost__().MakeCurrentIfNone()) 
                                                                                           {
                                                                                               
-                                                                                              int var_ey;
-                                                                                              _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.MidiChannel(Arg_In_16, out var_ey);
-                                                                                              bool var_ez;
-                                                                                              _CoreLibBasics_.Primitive.Integer32._Operations_.OperatorEquals(var_ey, var_InputChannel, out var_ez);
-                                                                                              return var_ez;
+                                                                                              int channel;
+                                                                                              _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.MidiChannel(message, out channel);
+                                                                                              bool isOnChannel;
+                                                                                              _CoreLibBasics_.Primitive.Integer32._Operations_.OperatorEquals(channel, Channel_In, out isOnChannel);
+                                                                                              return isOnChannel;
                                                                                           }
                                                                                       }
                     ;
-                System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> var_ev;
-                _VL_Reactive_.Reactive.Observable._Operations_.Where(var_et, var_eu, out var_ev);
-                var_en = var_ev;
+                System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> filtered;
+                _VL_Reactive_.Reactive.Observable._Operations_.Where(channelMessages, predicate, out filtered);
+                newResult = filtered;
             }
             else
             {
                 // Result holds the last inner filtered stream, not the switched output given on
                 // the Result pin.
-                var_en = var_v;
+                newResult = previousResult;
             }
-            var var_eo = var_en;
-            var var_ew = this.__p_FmtQHDhecWJP4m8PApWIEr;
+            var previousSwitch = this.__p_FmtQHDhecWJP4m8PApWIEr;
             // The switch gets the rebuild flag and the current stream. Result_Out is the switch's
             // output rather than the inner stream, so downstream subscribers can keep one
             // subscription while the inner filter is replaced.
-            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Update(var_ew, var_eo, var_el, out var_ep, out var_eq);
-            var var_fa = var_eq;
-            var_er = var_fa;
-            Result_Out = var_er;
-            var_es = this;
+            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Update(previousSwitch, newResult, rebuild, out observableSwitch, out switchOutput);
+            Result_Out = switchOutput;
+            instance = this;
             // In an immutable context, a changed field yields a new copy carrying the new fields
             // and leaves this instance untouched. If nothing changed, the same instance is
             // returned. In a mutable context the fields are written in place.
             if (this.__GetContext__().IsImmutable)
             {
-                ChannelFilter_P var_fb;
+                ChannelFilter_P updatedInstance;
                 // Identity of the node is kept only when all four stored values compare equal with
                 // object.Equals. A rebuilt stream is a new object, so any rebuild produces a copy.
-                if (object.Equals(var_as, this.__p_V5AfNyyb9fDM10Evnj8tQo) && object.Equals(var_x0, this.__p_EAACJq6o7MPNiFh8DTkibe) && object.Equals(var_en, this.Result) && object.Equals(var_ep, this.__p_FmtQHDhecWJP4m8PApWIEr))
+                if (object.Equals(changedValue, this.__p_V5AfNyyb9fDM10Evnj8tQo) && object.Equals(changedChannel, this.__p_EAACJq6o7MPNiFh8DTkibe) && object.Equals(newResult, this.Result) && object.Equals(observableSwitch, this.__p_FmtQHDhecWJP4m8PApWIEr))
                 {
-                    var_fb = var_es;
+                    updatedInstance = instance;
                 }
                 else
                 {
-                    var_fb = new ChannelFilter_P(this);
-                    var_fb.__p_V5AfNyyb9fDM10Evnj8tQo = var_as;
-                    var_fb.__p_EAACJq6o7MPNiFh8DTkibe = var_x0;
-                    var_fb.Result = var_en;
-                    var_fb.__p_FmtQHDhecWJP4m8PApWIEr = var_ep;
+                    updatedInstance = new ChannelFilter_P(this);
+                    updatedInstance.__p_V5AfNyyb9fDM10Evnj8tQo = changedValue;
+                    updatedInstance.__p_EAACJq6o7MPNiFh8DTkibe = changedChannel;
+                    updatedInstance.Result = newResult;
+                    updatedInstance.__p_FmtQHDhecWJP4m8PApWIEr = observableSwitch;
                 }
-                var_es = var_fb;
+                instance = updatedInstance;
             }
             else
             {
-                this.__p_V5AfNyyb9fDM10Evnj8tQo = var_as;
-                this.__p_EAACJq6o7MPNiFh8DTkibe = var_x0;
-                this.Result = var_en;
-                this.__p_FmtQHDhecWJP4m8PApWIEr = var_ep;
+                this.__p_V5AfNyyb9fDM10Evnj8tQo = changedValue;
+                this.__p_EAACJq6o7MPNiFh8DTkibe = changedChannel;
+                this.Result = newResult;
+                this.__p_FmtQHDhecWJP4m8PApWIEr = observableSwitch;
             }
-            return var_es;
+            return instance;
         }
         
         [VL.Core.Import.SmellAttribute((VL.Core.SymbolSmell) (8))]
@@ -185,40 +177,35 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             // This guards against stack overflow when deeply nested patches create each other.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var var_a = Node_Context;
-            var var_as = this.__p_V5AfNyyb9fDM10Evnj8tQo;
+            var changedValue = this.__p_V5AfNyyb9fDM10Evnj8tQo;
             // Each helper gets its own sub-context, keyed by its element id under this definition.
-            var var_at = var_a.CreateSubContext(@"JzJFIntts4AMlaOlsmHyRh", @"V5AfNyyb9fDM10Evnj8tQo");
-            bool var_au = true;
-            var_as = _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(var_at, var_au);
-            var var_av = this.__p_EAACJq6o7MPNiFh8DTkibe;
-            var var_aw = var_a.CreateSubContext(@"JzJFIntts4AMlaOlsmHyRh", @"EAACJq6o7MPNiFh8DTkibe");
-            bool var_ax = true;
-            var_av = _CoreLibBasics_.Control.Changed_P<int>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(var_aw, var_ax);
-            var var_ay = this.__p_FmtQHDhecWJP4m8PApWIEr;
-            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<Sanford.Multimedia.Midi.ChannelMessage>(var_a.CreateSubContext(@"JzJFIntts4AMlaOlsmHyRh", @"FmtQHDhecWJP4m8PApWIEr"), out var_ay);
-            var var_bb = this;
-            var_bb.__p_V5AfNyyb9fDM10Evnj8tQo = var_as;
-            var_bb.__p_EAACJq6o7MPNiFh8DTkibe = var_av;
-            var_bb.__p_FmtQHDhecWJP4m8PApWIEr = var_ay;
+            var changedValueContext = Node_Context.CreateSubContext(@"JzJFIntts4AMlaOlsmHyRh", @"V5AfNyyb9fDM10Evnj8tQo");
+            changedValue = _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedValueContext, true);
+            var changedChannel = this.__p_EAACJq6o7MPNiFh8DTkibe;
+            var changedChannelContext = Node_Context.CreateSubContext(@"JzJFIntts4AMlaOlsmHyRh", @"EAACJq6o7MPNiFh8DTkibe");
+            changedChannel = _CoreLibBasics_.Control.Changed_P<int>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedChannelContext, true);
+            var observableSwitch = this.__p_FmtQHDhecWJP4m8PApWIEr;
+            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext(@"JzJFIntts4AMlaOlsmHyRh", @"FmtQHDhecWJP4m8PApWIEr"), out observableSwitch);
+            this.__p_V5AfNyyb9fDM10Evnj8tQo = changedValue;
+            this.__p_EAACJq6o7MPNiFh8DTkibe = changedChannel;
+            this.__p_FmtQHDhecWJP4m8PApWIEr = observableSwitch;
             // Result starts as a default stream, so the non-rebuild branch of Update never hands a
             // null inner stream to the switch.
-            var_bb.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
-            return var_bb;
+            this.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
+            return this;
         }
         
         [VL.Core.Import.SmellAttribute((VL.Core.SymbolSmell) (8))]
         [return: VL.Core.Import.PinAttribute(IsState=true)]
         public ChannelFilter_P __CreateDefault__()
         {
-            var var_a = this;
-            var_a.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
-            var_a.__p_V5AfNyyb9fDM10Evnj8tQo = _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
-            var_a.__p_EAACJq6o7MPNiFh8DTkibe = _CoreLibBasics_.Control.Changed_P<int>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
+            this.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
+            this.__p_V5AfNyyb9fDM10Evnj8tQo = _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
+            this.__p_EAACJq6o7MPNiFh8DTkibe = _CoreLibBasics_.Control.Changed_P<int>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             // The default instance has no switch. Dispose passes this field to the shielded helper
             // whether it is null or not.
-            var_a.__p_FmtQHDhecWJP4m8PApWIEr = null;
-            return var_a;
+            this.__p_FmtQHDhecWJP4m8PApWIEr = null;
+            return this;
         }
         
         public void Dispose()
@@ -241,7 +228,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             // Disposal through IDisposable makes the app host current first, because the caller
             // may be on any thread.
-            using(VL.Core.AppHost.Frame var_074_dispose_thread = base.__GetAppHost__().MakeCurrentIfNone())
+            using(VL.Core.AppHost.Frame frame = base.__GetAppHost__().MakeCurrentIfNone())
             {
                 Dispose();
             }
@@ -276,25 +263,25 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         
         internal ChannelFilter_P __WITH__(System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> Result, _CoreLibBasics_.Control.Changed_P<System.IObservable<Sanford.Multimedia.Midi.IMidiMessage>> __p_V5AfNyyb9fDM10Evnj8tQo, _CoreLibBasics_.Control.Changed_P<int> __p_EAACJq6o7MPNiFh8DTkibe, VL.Lib.Reactive.ToObservableSwitch<Sanford.Multimedia.Midi.ChannelMessage> __p_FmtQHDhecWJP4m8PApWIEr)
         {
-            ChannelFilter_P var_c = this;
+            ChannelFilter_P instance = this;
             if (this.__GetContext__().IsImmutable)
             {
-                ChannelFilter_P var_ah;
+                ChannelFilter_P updatedInstance;
                 // As in Update, an unchanged set of values returns this instance, and any
                 // difference produces a copy in an immutable context.
                 if (object.Equals(Result, this.Result) && object.Equals(__p_V5AfNyyb9fDM10Evnj8tQo, this.__p_V5AfNyyb9fDM10Evnj8tQo) && object.Equals(__p_EAACJq6o7MPNiFh8DTkibe, this.__p_EAACJq6o7MPNiFh8DTkibe) && object.Equals(__p_FmtQHDhecWJP4m8PApWIEr, this.__p_FmtQHDhecWJP4m8PApWIEr))
                 {
-                    var_ah = var_c;
+                    updatedInstance = instance;
                 }
                 else
                 {
-                    var_ah = new ChannelFilter_P(this);
-                    var_ah.Result = Result;
-                    var_ah.__p_V5AfNyyb9fDM10Evnj8tQo = __p_V5AfNyyb9fDM10Evnj8tQo;
-                    var_ah.__p_EAACJq6o7MPNiFh8DTkibe = __p_EAACJq6o7MPNiFh8DTkibe;
-                    var_ah.__p_FmtQHDhecWJP4m8PApWIEr = __p_FmtQHDhecWJP4m8PApWIEr;
+                    updatedInstance = new ChannelFilter_P(this);
+                    updatedInstance.Result = Result;
+                    updatedInstance.__p_V5AfNyyb9fDM10Evnj8tQo = __p_V5AfNyyb9fDM10Evnj8tQo;
+                    updatedInstance.__p_EAACJq6o7MPNiFh8DTkibe = __p_EAACJq6o7MPNiFh8DTkibe;
+                    updatedInstance.__p_FmtQHDhecWJP4m8PApWIEr = __p_FmtQHDhecWJP4m8PApWIEr;
                 }
-                var_c = var_ah;
+                instance = updatedInstance;
             }
             else
             {
@@ -303,7 +290,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
                 this.__p_EAACJq6o7MPNiFh8DTkibe = __p_EAACJq6o7MPNiFh8DTkibe;
                 this.__p_FmtQHDhecWJP4m8PApWIEr = __p_FmtQHDhecWJP4m8PApWIEr;
             }
-            return var_c;
+            return instance;
         }
         
         protected override object __ReadProperty__(string key)

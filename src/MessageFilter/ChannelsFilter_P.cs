@@ -35,8 +35,8 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         public static ChannelsFilter_P Create([global::VL.Core.Import.PinAttribute(Name = "Node Context", Visibility = global::VL.Model.PinVisibility.Optional)] global::VL.Core.NodeContext Node_Context)
         {
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "UL74typsYwGJDhN3Gb4Pht");
-            var result = new ChannelsFilter_P(Node_Context, global::VL.Core.PatchedObject.NewIdentity());
-            return result.__Create__(Node_Context);
+            var instance = new ChannelsFilter_P(Node_Context, global::VL.Core.PatchedObject.NewIdentity());
+            return instance.__Create__(Node_Context);
         }
         
         [global::VL.Core.CompilerServices.CreateDefaultAttribute()]
@@ -70,101 +70,93 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         [return: global::VL.Core.Import.PinAttribute(IsState = true)]
         public ChannelsFilter_P Update([global::VL.Core.Import.PinAttribute(Name = "Value")] global::System.IObservable<global::Sanford.Multimedia.Midi.IMidiMessage> Value_In, [global::VL.Core.Import.PinAttribute(Name = "Channels")] global::VL.Lib.Collections.Spread<int> Channels_In, [global::VL.Core.Import.PinAttribute(Name = "Result")] out global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Result_Out)
         {
-            var Result = this.Result;
-            var Input_1 = Value_In;
-            var p_T65IYaHkijvNmLASvTehUB = __p_T65IYaHkijvNmLASvTehUB;
-            bool Update_71;
-            bool UpdateEvent_57;
-            // Each Changed_P instance keeps the previous value, so both Update_71 here and
-            // Update_72 below compare against the last frame's input; the returned instance must
-            // be stored back or the next comparison uses outdated state.
-            p_T65IYaHkijvNmLASvTehUB = p_T65IYaHkijvNmLASvTehUB.Update(Input_1, out Update_71, out UpdateEvent_57);
-            var Input_10 = Channels_In;
-            var p_HcIYcUPnxuoOjgzV1rkaTs = __p_HcIYcUPnxuoOjgzV1rkaTs;
-            bool Update_72;
-            bool UpdateEvent_58;
-            p_HcIYcUPnxuoOjgzV1rkaTs = p_HcIYcUPnxuoOjgzV1rkaTs.Update(Input_10, out Update_72, out UpdateEvent_58);
-            global::System.Boolean Updated_48;
+            var previousResult = this.Result;
+            var changedValue = __p_T65IYaHkijvNmLASvTehUB;
+            bool valueChanged;
+            bool valueUnchanged;
+            // Each Changed_P instance keeps the previous value, so both valueChanged here and
+            // channelsChanged below compare against the last frame's input; the returned instance
+            // must be stored back or the next comparison uses outdated state.
+            changedValue = changedValue.Update(Value_In, out valueChanged, out valueUnchanged);
+            var changedChannels = __p_HcIYcUPnxuoOjgzV1rkaTs;
+            bool channelsChanged;
+            bool channelsUnchanged;
+            changedChannels = changedChannels.Update(Channels_In, out channelsChanged, out channelsUnchanged);
+            global::System.Boolean rebuild;
             // The filter must be rebuilt when either the input stream or the channel set changes;
             // rebuilding on only one would leave a stale stream or a stale channel set captured in
             // the predicate.
-            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(Update_71, Update_72, out Updated_48);
-            var Input_11 = Channels_In;
-            var Input_16 = Value_In;
-            global::System.IObservable<object> ObservableTo_5 = Input_16;
-            global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Result_34;
-            if (Updated_48)
+            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(valueChanged, channelsChanged, out rebuild);
+            global::System.IObservable<object> untypedMessages = Value_In;
+            global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> newResult;
+            if (rebuild)
             {
-                global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Downcast_4;
+                global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> channelMessages;
                 // Only channel messages survive this downcast; any other IMidiMessage on the input
                 // stream is dropped before the channel test runs.
-                _VL_Reactive_.Reactive.Observable._Operations_.OfType<global::Sanford.Multimedia.Midi.ChannelMessage>(ObservableTo_5, out Downcast_4);
-                global::System.Func<global::Sanford.Multimedia.Midi.ChannelMessage, bool> Func_72 = (Arg_In_16) =>
+                _VL_Reactive_.Reactive.Observable._Operations_.OfType<global::Sanford.Multimedia.Midi.ChannelMessage>(untypedMessages, out channelMessages);
+                global::System.Func<global::Sanford.Multimedia.Midi.ChannelMessage, bool> predicate = (message) =>
                 {
                     // Messages can arrive on a thread outside the node's own evaluation, so the
                     // app host is made current if none is active before VL operations run; the
                     // frame is released when the predicate returns.
-                    using (global::VL.Core.AppHost.Frame _vl__temp_5 = __GetAppHost__().MakeCurrentIfNone())
+                    using (global::VL.Core.AppHost.Frame frame = __GetAppHost__().MakeCurrentIfNone())
                     {
-                        int MidiChannel_4;
-                        _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.MidiChannel(Arg_In_16, out MidiChannel_4);
-                        bool Contains_5;
+                        int channel;
+                        _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.MidiChannel(message, out channel);
+                        bool isListedChannel;
                         // The closure captures the Channels spread from the Update call that built
                         // this pipeline, not the field, so later spreads only take effect once
-                        // Updated_48 rebuilds the Where. An empty spread makes Contains false for
+                        // rebuild recreates the Where. An empty spread makes Contains false for
                         // every message, so nothing passes.
-                        _VL_Collections_.Collections.Spread._Operations_.Contains<int>(Input_11, MidiChannel_4, out Contains_5);
-                        return Contains_5;
+                        _VL_Collections_.Collections.Spread._Operations_.Contains<int>(Channels_In, channel, out isListedChannel);
+                        return isListedChannel;
                     }
                 };
-                global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Where_7;
-                _VL_Reactive_.Reactive.Observable._Operations_.Where<global::Sanford.Multimedia.Midi.ChannelMessage>(Downcast_4, Func_72, out Where_7);
-                Result_34 = Where_7;
+                global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> filtered;
+                _VL_Reactive_.Reactive.Observable._Operations_.Where<global::Sanford.Multimedia.Midi.ChannelMessage>(channelMessages, predicate, out filtered);
+                newResult = filtered;
                 
             }
             else
             {
                 // With no change, the previously built stream is reused, so subscribers are not
                 // resubscribed every frame.
-                Result_34 = Result;
+                newResult = previousResult;
                 
             }
-            var _Node_26 = Result_34;
-            var Input_18 = _Node_26;
-            var p_DcoiAmZACOHQKvny5Ke2Ga = __p_DcoiAmZACOHQKvny5Ke2Ga;
-            global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> _Output_24;
-            // Updated_48 tells the switch to drop its current subscription and switch to Input_18;
+            var observableSwitch = __p_DcoiAmZACOHQKvny5Ke2Ga;
+            global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> switchOutput;
+            // rebuild tells the switch to drop its current subscription and switch to newResult;
             // when it is false the switch keeps forwarding the stream it already holds, so
             // Result_Out stays the same object across frames.
-            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Update<global::Sanford.Multimedia.Midi.ChannelMessage>(p_DcoiAmZACOHQKvny5Ke2Ga, Input_18, Updated_48, out p_DcoiAmZACOHQKvny5Ke2Ga, out _Output_24);
-            Result_Out = _Output_24;
-            var _Output_39 = this;
-            var _PatchOutput_3 = this;
-            ChannelsFilter_P _State_22;
+            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Update<global::Sanford.Multimedia.Midi.ChannelMessage>(observableSwitch, newResult, rebuild, out observableSwitch, out switchOutput);
+            Result_Out = switchOutput;
+            ChannelsFilter_P instance;
             // In an immutable context a new instance is returned only when some state differs; if
             // all four states are equal, this same instance is returned so callers can detect "no
             // change" by reference.
             if (__GetContext__().IsImmutable)
             {
-                _State_22 = ((global::System.Object.Equals(p_T65IYaHkijvNmLASvTehUB, __p_T65IYaHkijvNmLASvTehUB) && global::System.Object.Equals(p_HcIYcUPnxuoOjgzV1rkaTs, __p_HcIYcUPnxuoOjgzV1rkaTs) && global::System.Object.Equals(_Node_26, Result) && global::System.Object.Equals(p_DcoiAmZACOHQKvny5Ke2Ga, __p_DcoiAmZACOHQKvny5Ke2Ga)) ? _Output_39 : new ChannelsFilter_P(this)
+                instance = ((global::System.Object.Equals(changedValue, __p_T65IYaHkijvNmLASvTehUB) && global::System.Object.Equals(changedChannels, __p_HcIYcUPnxuoOjgzV1rkaTs) && global::System.Object.Equals(newResult, previousResult) && global::System.Object.Equals(observableSwitch, __p_DcoiAmZACOHQKvny5Ke2Ga)) ? this : new ChannelsFilter_P(this)
                 {
-                    __p_T65IYaHkijvNmLASvTehUB = p_T65IYaHkijvNmLASvTehUB,
-                    __p_HcIYcUPnxuoOjgzV1rkaTs = p_HcIYcUPnxuoOjgzV1rkaTs,
-                    Result = _Node_26,
-                    __p_DcoiAmZACOHQKvny5Ke2Ga = p_DcoiAmZACOHQKvny5Ke2Ga
+                    __p_T65IYaHkijvNmLASvTehUB = changedValue,
+                    __p_HcIYcUPnxuoOjgzV1rkaTs = changedChannels,
+                    Result = newResult,
+                    __p_DcoiAmZACOHQKvny5Ke2Ga = observableSwitch
                 });
             }
             else
             {
                 // In a mutable context the state is written in place and the same instance is
                 // returned.
-                __p_T65IYaHkijvNmLASvTehUB = p_T65IYaHkijvNmLASvTehUB;
-                __p_HcIYcUPnxuoOjgzV1rkaTs = p_HcIYcUPnxuoOjgzV1rkaTs;
-                this.Result = _Node_26;
-                __p_DcoiAmZACOHQKvny5Ke2Ga = p_DcoiAmZACOHQKvny5Ke2Ga;
-                _State_22 = _PatchOutput_3;
+                __p_T65IYaHkijvNmLASvTehUB = changedValue;
+                __p_HcIYcUPnxuoOjgzV1rkaTs = changedChannels;
+                this.Result = newResult;
+                __p_DcoiAmZACOHQKvny5Ke2Ga = observableSwitch;
+                instance = this;
             }
-            return _State_22;
+            return instance;
         }
         
         [global::VL.Core.Import.SmellAttribute(global::VL.Core.SymbolSmell.Hot)]
@@ -174,40 +166,35 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             // Throws InsufficientExecutionStackException before stack overflow when nested patches
             // create each other deeply.
             global::System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var context = Node_Context;
-            var p_T65IYaHkijvNmLASvTehUB = __p_T65IYaHkijvNmLASvTehUB;
-            var context_p_T65IYaHkijvNmLASvTehUB = context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "T60LHlYefqmFoKIRpWbqUT");
+            var changedValue = __p_T65IYaHkijvNmLASvTehUB;
+            var changedValueContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "T60LHlYefqmFoKIRpWbqUT");
             // true marks these as created through Create, as opposed to CreateDefault.
-            var isDefaultOrCreate_p_T65IYaHkijvNmLASvTehUB = true;
-            p_T65IYaHkijvNmLASvTehUB = global::_CoreLibBasics_.Control.Changed_P<global::System.IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(context_p_T65IYaHkijvNmLASvTehUB, isDefaultOrCreate_p_T65IYaHkijvNmLASvTehUB);
-            var p_HcIYcUPnxuoOjgzV1rkaTs = __p_HcIYcUPnxuoOjgzV1rkaTs;
-            var context_p_HcIYcUPnxuoOjgzV1rkaTs = context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "HcIYcUPnxuoOjgzV1rkaTs");
-            var isDefaultOrCreate_p_HcIYcUPnxuoOjgzV1rkaTs = true;
-            p_HcIYcUPnxuoOjgzV1rkaTs = global::_CoreLibBasics_.Control.Changed_P<global::VL.Lib.Collections.Spread<int>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(context_p_HcIYcUPnxuoOjgzV1rkaTs, isDefaultOrCreate_p_HcIYcUPnxuoOjgzV1rkaTs);
-            var p_DcoiAmZACOHQKvny5Ke2Ga = __p_DcoiAmZACOHQKvny5Ke2Ga;
-            global::_VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<global::Sanford.Multimedia.Midi.ChannelMessage>(context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "DcvfDbMVXAUIGzdp3Kt2Zx"), out p_DcoiAmZACOHQKvny5Ke2Ga);
-            var _Create_2 = this;
-            __p_T65IYaHkijvNmLASvTehUB = p_T65IYaHkijvNmLASvTehUB;
-            __p_HcIYcUPnxuoOjgzV1rkaTs = p_HcIYcUPnxuoOjgzV1rkaTs;
-            __p_DcoiAmZACOHQKvny5Ke2Ga = p_DcoiAmZACOHQKvny5Ke2Ga;
+            changedValue = global::_CoreLibBasics_.Control.Changed_P<global::System.IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedValueContext, true);
+            var changedChannels = __p_HcIYcUPnxuoOjgzV1rkaTs;
+            var changedChannelsContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "HcIYcUPnxuoOjgzV1rkaTs");
+            changedChannels = global::_CoreLibBasics_.Control.Changed_P<global::VL.Lib.Collections.Spread<int>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedChannelsContext, true);
+            var observableSwitch = __p_DcoiAmZACOHQKvny5Ke2Ga;
+            global::_VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<global::Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "DcvfDbMVXAUIGzdp3Kt2Zx"), out observableSwitch);
+            __p_T65IYaHkijvNmLASvTehUB = changedValue;
+            __p_HcIYcUPnxuoOjgzV1rkaTs = changedChannels;
+            __p_DcoiAmZACOHQKvny5Ke2Ga = observableSwitch;
             // Result starts as the default observable, so Update can hand it back before any
             // change has been seen.
             Result = global::_VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<global::Sanford.Multimedia.Midi.ChannelMessage>();
-            return _Create_2;
+            return this;
         }
         
         [global::VL.Core.Import.SmellAttribute(global::VL.Core.SymbolSmell.Hot)]
         [return: global::VL.Core.Import.PinAttribute(IsState = true)]
         public ChannelsFilter_P __CreateDefault__()
         {
-            var _CreateDefault_2 = this;
             Result = global::_VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<global::Sanford.Multimedia.Midi.ChannelMessage>();
             __p_T65IYaHkijvNmLASvTehUB = global::_CoreLibBasics_.Control.Changed_P<global::System.IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             __p_HcIYcUPnxuoOjgzV1rkaTs = global::_CoreLibBasics_.Control.Changed_P<global::VL.Lib.Collections.Spread<int>>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             // A default instance holds no switch; state that has not passed through __Create__ has
             // a null switch.
             __p_DcoiAmZACOHQKvny5Ke2Ga = null;
-            return _CreateDefault_2;
+            return this;
         }
         
         public void Dispose()
@@ -229,7 +216,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             // Disposal may run from outside the node's own evaluation, so the app host is made
             // current if none is active before the public Dispose runs.
-            using (global::VL.Core.AppHost.Frame _vl__temp_5 = __GetAppHost__().MakeCurrentIfNone())
+            using (global::VL.Core.AppHost.Frame frame = __GetAppHost__().MakeCurrentIfNone())
             {
                 this.Dispose();
             }
@@ -266,13 +253,12 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         
         internal ChannelsFilter_P __WITH__(global::System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Result, global::_CoreLibBasics_.Control.Changed_P<global::System.IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>> __p_T65IYaHkijvNmLASvTehUB, global::_CoreLibBasics_.Control.Changed_P<global::VL.Lib.Collections.Spread<int>> __p_HcIYcUPnxuoOjgzV1rkaTs, global::VL.Lib.Reactive.ToObservableSwitch<global::Sanford.Multimedia.Midi.ChannelMessage> __p_DcoiAmZACOHQKvny5Ke2Ga)
         {
-            var _This_1 = this;
-            ChannelsFilter_P _Output_2 = this;
+            ChannelsFilter_P instance = this;
             if (__GetContext__().IsImmutable)
             {
                 // Same rule as in Update: equal values return this instance, so unchanged data
                 // keeps its identity.
-                _Output_2 = ((global::System.Object.Equals(Result, this.Result) && global::System.Object.Equals(__p_T65IYaHkijvNmLASvTehUB, this.__p_T65IYaHkijvNmLASvTehUB) && global::System.Object.Equals(__p_HcIYcUPnxuoOjgzV1rkaTs, this.__p_HcIYcUPnxuoOjgzV1rkaTs) && global::System.Object.Equals(__p_DcoiAmZACOHQKvny5Ke2Ga, this.__p_DcoiAmZACOHQKvny5Ke2Ga)) ? _This_1 : new ChannelsFilter_P(this)
+                instance = ((global::System.Object.Equals(Result, this.Result) && global::System.Object.Equals(__p_T65IYaHkijvNmLASvTehUB, this.__p_T65IYaHkijvNmLASvTehUB) && global::System.Object.Equals(__p_HcIYcUPnxuoOjgzV1rkaTs, this.__p_HcIYcUPnxuoOjgzV1rkaTs) && global::System.Object.Equals(__p_DcoiAmZACOHQKvny5Ke2Ga, this.__p_DcoiAmZACOHQKvny5Ke2Ga)) ? this : new ChannelsFilter_P(this)
                 {
                     Result = Result,
                     __p_T65IYaHkijvNmLASvTehUB = __p_T65IYaHkijvNmLASvTehUB,
@@ -287,7 +273,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
                 this.__p_HcIYcUPnxuoOjgzV1rkaTs = __p_HcIYcUPnxuoOjgzV1rkaTs;
                 this.__p_DcoiAmZACOHQKvny5Ke2Ga = __p_DcoiAmZACOHQKvny5Ke2Ga;
             }
-            return _Output_2;
+            return instance;
         }
         
         protected override object __ReadProperty__(string key)

@@ -47,8 +47,8 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             #pragma warning disable CS0618
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "HbgA7jp188eBe1yDSenJD6");
             #pragma warning restore CS0618
-            var value = new Controllers_P(Node_Context, NewIdentity());
-            return value.__Create__(Node_Context);
+            var instance = new Controllers_P(Node_Context, NewIdentity());
+            return instance.__Create__(Node_Context);
         }
 
         [CreateDefault]
@@ -85,62 +85,60 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         [return: VL.Core.Import.Pin(IsState = true)]
         public Controllers_P Update([VL.Core.Import.Pin(Name = "Value")]IObservable<Sanford.Multimedia.Midi.IMidiMessage> @Value_In, [VL.Core.Import.Pin(Name = "Controllers")]Spread<int> @Controllers_In, [VL.Core.Import.Pin(Name = "Result")]out IObservable<Sanford.Multimedia.Midi.ChannelMessage> @Result_Out)
         {
-            var result = this.Result;
-            var output_ASYzaFUlMn1PDOo7mLSWjQ = __p_ASYzaFUlMn1PDOo7mLSWjQ;
-            output_ASYzaFUlMn1PDOo7mLSWjQ = output_ASYzaFUlMn1PDOo7mLSWjQ.Update(Value_In, out var isChanged_ASYzaFUlMn1PDOo7mLSWjQ, out var isChangeUpdate_ASYzaFUlMn1PDOo7mLSWjQ);
-            var output_ARf1mkZ5izhLPxPPQPnZg5 = __p_ARf1mkZ5izhLPxPPQPnZg5;
-            output_ARf1mkZ5izhLPxPPQPnZg5 = output_ARf1mkZ5izhLPxPPQPnZg5.Update(Controllers_In, out var isChanged_ARf1mkZ5izhLPxPPQPnZg5, out var isChangeUpdate_ARf1mkZ5izhLPxPPQPnZg5);
+            var previousResult = this.Result;
+            var changedValue = __p_ASYzaFUlMn1PDOo7mLSWjQ;
+            changedValue = changedValue.Update(Value_In, out var valueChanged, out var valueUnchanged);
+            var changedControllers = __p_ARf1mkZ5izhLPxPPQPnZg5;
+            changedControllers = changedControllers.Update(Controllers_In, out var controllersChanged, out var controllersUnchanged);
             // Either input changing is enough to rebuild; the Changed_P nodes keep the previous
             // value to compare against, so their state must be written back below.
-            OR(isChanged_ASYzaFUlMn1PDOo7mLSWjQ, isChanged_ARf1mkZ5izhLPxPPQPnZg5, out var IfChanged_10);
-            var Input_10 = Controllers_In;
-            IObservable<object> Input_15 = Value_In;
-            var Input_12 = result;
-            IObservable<Sanford.Multimedia.Midi.ChannelMessage> resultObservable;
+            OR(valueChanged, controllersChanged, out var rebuild);
+            IObservable<object> untypedMessages = Value_In;
+            IObservable<Sanford.Multimedia.Midi.ChannelMessage> newResult;
             // The filter pipeline is rebuilt only when the input stream or the controller list
             // changed; otherwise the previously built observable is reused, so no new Where chain
             // is allocated per frame.
-            if (IfChanged_10)
+            if (rebuild)
             {
                 // Non-channel messages such as system messages are dropped here, before the
                 // predicate, because Command and Data1 only exist on ChannelMessage.
-                OfType<Sanford.Multimedia.Midi.ChannelMessage>(Input_15, out var CastedInput_13);
+                OfType<Sanford.Multimedia.Midi.ChannelMessage>(untypedMessages, out var channelMessages);
                 // The predicate runs on whatever thread the MIDI source pushes from, not in the
                 // node's update, so it makes the app host current itself before touching VL state.
-                Func<Sanford.Multimedia.Midi.ChannelMessage, bool> fun = (Arg_In_16) =>
+                Func<Sanford.Multimedia.Midi.ChannelMessage, bool> predicate = (message) =>
                 {
-                    using var appHost = __GetAppHost__().MakeCurrentIfNone();
-                    var Controller_24 = __slot_TrP1WJ4uMRNPNiIZEg6hMy;
-                    Command(Arg_In_16, out var Last_Command_18);
+                    using var frame = __GetAppHost__().MakeCurrentIfNone();
+                    var controllerCommand = __slot_TrP1WJ4uMRNPNiIZEg6hMy;
+                    Command(message, out var command);
                     // A message passes only if it is a control-change message and its Data1, the
                     // controller number, is in the list; both conditions must hold, so other
                     // channel messages with a matching Data1 are dropped.
-                    var Compare_20 = Last_Command_18 == Controller_24;
-                    Data1(Arg_In_16, out var Last_Data1_19);
-                    // Input_10 is captured by the closure, so the list in effect is the one
+                    var isControlChange = command == controllerCommand;
+                    Data1(message, out var controller);
+                    // Controllers_In is captured by the closure, so the list in effect is the one
                     // present when the pipeline was last rebuilt; a changed list takes effect
-                    // because its change also sets IfChanged_10. An empty list lets no message
+                    // because its change also sets rebuild. An empty list lets no message
                     // through.
-                    Contains<int>(Input_10, Last_Data1_19, out var Contains_25);
-                    AND(Compare_20, Contains_25, out var Result_26);
-                    return Result_26;
+                    Contains<int>(Controllers_In, controller, out var isListedController);
+                    AND(isControlChange, isListedController, out var passes);
+                    return passes;
                 };
-                Where<Sanford.Multimedia.Midi.ChannelMessage>(CastedInput_13, fun, out var Where_21);
-                resultObservable = Where_21;
+                Where<Sanford.Multimedia.Midi.ChannelMessage>(channelMessages, predicate, out var filtered);
+                newResult = filtered;
             }
             else
             {
-                // Result holds the last built pipeline, so passing it unchanged with IfChanged_10
+                // Result holds the last built pipeline, so passing it unchanged with rebuild
                 // false keeps the switch on the same source.
-                resultObservable = Input_12;
+                newResult = previousResult;
             }
 
-            var output_JTraHUSG86ZNFFMeGR1Qqp = __p_JTraHUSG86ZNFFMeGR1Qqp;
-            // The switch is told to resubscribe only when IfChanged_10 is true; on other frames it
+            var previousSwitch = __p_JTraHUSG86ZNFFMeGR1Qqp;
+            // The switch is told to resubscribe only when rebuild is true; on other frames it
             // keeps its current subscription, so Result_Out stays the same observable and
             // downstream subscribers are not torn down each frame.
-            VLReactiveModule.Reactive.ToObservable_Switch._Operations_.Update<Sanford.Multimedia.Midi.ChannelMessage>(output_JTraHUSG86ZNFFMeGR1Qqp, resultObservable, IfChanged_10, out var output_JTraHUSG86ZNFFMeGR1Qqp_out, out var Last1_JTraHUSG86ZNFFMeGR1Qqp);
-            Result_Out = Last1_JTraHUSG86ZNFFMeGR1Qqp;
+            VLReactiveModule.Reactive.ToObservable_Switch._Operations_.Update<Sanford.Multimedia.Midi.ChannelMessage>(previousSwitch, newResult, rebuild, out var observableSwitch, out var switchOutput);
+            Result_Out = switchOutput;
             var instance = this;
             // In an immutable context the node must not mutate itself: it returns this when
             // nothing changed, else a copy carrying the new state, so older snapshots keep their
@@ -149,23 +147,23 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             {
                 // Equals compares the stored state, not the output; if all four fields match there
                 // is nothing to record and the same instance is returned.
-                if (Equals(output_ASYzaFUlMn1PDOo7mLSWjQ, this.__p_ASYzaFUlMn1PDOo7mLSWjQ) && Equals(output_ARf1mkZ5izhLPxPPQPnZg5, this.__p_ARf1mkZ5izhLPxPPQPnZg5) && Equals(resultObservable, this.Result) && Equals(output_JTraHUSG86ZNFFMeGR1Qqp_out, this.__p_JTraHUSG86ZNFFMeGR1Qqp))
+                if (Equals(changedValue, this.__p_ASYzaFUlMn1PDOo7mLSWjQ) && Equals(changedControllers, this.__p_ARf1mkZ5izhLPxPPQPnZg5) && Equals(newResult, this.Result) && Equals(observableSwitch, this.__p_JTraHUSG86ZNFFMeGR1Qqp))
                     return instance;
                 else
                 {
                     instance = new Controllers_P(this);
-                    instance.__p_ASYzaFUlMn1PDOo7mLSWjQ = output_ASYzaFUlMn1PDOo7mLSWjQ;
-                    instance.__p_ARf1mkZ5izhLPxPPQPnZg5 = output_ARf1mkZ5izhLPxPPQPnZg5;
-                    instance.Result = resultObservable;
-                    instance.__p_JTraHUSG86ZNFFMeGR1Qqp = output_JTraHUSG86ZNFFMeGR1Qqp_out;
+                    instance.__p_ASYzaFUlMn1PDOo7mLSWjQ = changedValue;
+                    instance.__p_ARf1mkZ5izhLPxPPQPnZg5 = changedControllers;
+                    instance.Result = newResult;
+                    instance.__p_JTraHUSG86ZNFFMeGR1Qqp = observableSwitch;
                 }
             }
             else
             {
-                this.__p_ASYzaFUlMn1PDOo7mLSWjQ = output_ASYzaFUlMn1PDOo7mLSWjQ;
-                this.__p_ARf1mkZ5izhLPxPPQPnZg5 = output_ARf1mkZ5izhLPxPPQPnZg5;
-                this.Result = resultObservable;
-                this.__p_JTraHUSG86ZNFFMeGR1Qqp = output_JTraHUSG86ZNFFMeGR1Qqp_out;
+                this.__p_ASYzaFUlMn1PDOo7mLSWjQ = changedValue;
+                this.__p_ARf1mkZ5izhLPxPPQPnZg5 = changedControllers;
+                this.Result = newResult;
+                this.__p_JTraHUSG86ZNFFMeGR1Qqp = observableSwitch;
             }
             return instance;
         }
@@ -176,48 +174,43 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             // Guards against stack overflow when nested patched nodes create each other deeply.
             RuntimeHelpers.EnsureSufficientExecutionStack();
-            var @__NodeContext___ = Node_Context;
-            var @__p_ASYzaFUlMn1PDOo7mLSWjQ = this.__p_ASYzaFUlMn1PDOo7mLSWjQ;
+            var changedValue = this.__p_ASYzaFUlMn1PDOo7mLSWjQ;
             #pragma warning disable CS0618
-            var @__Node_Context__ForOutput_ASYzaFUlMn1PDOo7mLSWjQ__ = __NodeContext___.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "ASAcmNMmId5XYIf0uBCUlX");
+            var changedValueContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "ASAcmNMmId5XYIf0uBCUlX");
             #pragma warning restore CS0618
-            var @__AdaptiveArg__ = true;
             // Each Changed_P gets its own sub-context keyed by its persistent id, so its identity
             // stays stable across recompiles.
-            @__p_ASYzaFUlMn1PDOo7mLSWjQ = Changed_P<IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(@__Node_Context__ForOutput_ASYzaFUlMn1PDOo7mLSWjQ__, @__AdaptiveArg__);
-            var @__p_ARf1mkZ5izhLPxPPQPnZg5 = this.__p_ARf1mkZ5izhLPxPPQPnZg5;
+            changedValue = Changed_P<IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedValueContext, true);
+            var changedControllers = this.__p_ARf1mkZ5izhLPxPPQPnZg5;
             #pragma warning disable CS0618
-            var @__Node_Context__ForOutput_ARf1mkZ5izhLPxPPQPnZg5__ = __NodeContext___.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "ARq2qlE7woxASmCGVDeFj4");
+            var changedControllersContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "ARq2qlE7woxASmCGVDeFj4");
             #pragma warning restore CS0618
-            @__AdaptiveArg__ = true;
-            @__p_ARf1mkZ5izhLPxPPQPnZg5 = Changed_P<Spread<int>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(@__Node_Context__ForOutput_ARf1mkZ5izhLPxPPQPnZg5__, @__AdaptiveArg__);
-            var @__p_JTraHUSG86ZNFFMeGR1Qqp = this.__p_JTraHUSG86ZNFFMeGR1Qqp;
+            changedControllers = Changed_P<Spread<int>>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedControllersContext, true);
+            var observableSwitch = this.__p_JTraHUSG86ZNFFMeGR1Qqp;
             #pragma warning disable CS0618
-            VLReactiveModule.Reactive.ToObservable_Switch._Operations_.Create<Sanford.Multimedia.Midi.ChannelMessage>(__NodeContext___.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "JTmzYYVW56NLQKWlMJ6Irq"), out @__p_JTraHUSG86ZNFFMeGR1Qqp);
+            VLReactiveModule.Reactive.ToObservable_Switch._Operations_.Create<Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "JTmzYYVW56NLQKWlMJ6Irq"), out observableSwitch);
             #pragma warning restore CS0618
-            var instance = this;
-            instance.__p_ASYzaFUlMn1PDOo7mLSWjQ = @__p_ASYzaFUlMn1PDOo7mLSWjQ;
-            instance.__p_ARf1mkZ5izhLPxPPQPnZg5 = @__p_ARf1mkZ5izhLPxPPQPnZg5;
-            instance.__p_JTraHUSG86ZNFFMeGR1Qqp = @__p_JTraHUSG86ZNFFMeGR1Qqp;
+            this.__p_ASYzaFUlMn1PDOo7mLSWjQ = changedValue;
+            this.__p_ARf1mkZ5izhLPxPPQPnZg5 = changedControllers;
+            this.__p_JTraHUSG86ZNFFMeGR1Qqp = observableSwitch;
             // Result starts as the default observable so the first Update has a defined fallback
             // before any pipeline is built.
-            instance.Result = VLReactiveModule.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
+            this.Result = VLReactiveModule.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
 
-            return instance;
+            return this;
         }
 
         [VL.Core.Import.Smell(VL.Core.SymbolSmell.Hidden)]
         [return: VL.Core.Import.Pin(IsState = true)]
         public Controllers_P __CreateDefault__()
         {
-            var instance = this;
-            instance.Result = VLReactiveModule.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
+            this.Result = VLReactiveModule.Reactive.Observable._Operations_.CreateDefault<Sanford.Multimedia.Midi.ChannelMessage>();
             __p_ASYzaFUlMn1PDOo7mLSWjQ = Changed_P<IObservable<Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             __p_ARf1mkZ5izhLPxPPQPnZg5 = Changed_P<Spread<int>>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             // The switch is left default here; only __Create__ builds a real one.
             __p_JTraHUSG86ZNFFMeGR1Qqp = default;
 
-            return instance;
+            return this;
         }
 
         public void Dispose()
@@ -239,7 +232,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         {
             // Dispose through the interface may come from outside a frame, so the app host is made
             // current if none is.
-            using var appHost = __GetAppHost__().MakeCurrentIfNone();
+            using var frame = __GetAppHost__().MakeCurrentIfNone();
             Dispose();
         }
 

@@ -76,92 +76,90 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             [Pin(Name = ("Result"))] out IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Result_Out
         )
         {
-            var Result_local = Result;
-            var __p_TjSfUxpjWVJPowFnBlBw8E_local = __p_TjSfUxpjWVJPowFnBlBw8E;
-            bool Changed_Out_1;
-            bool ShouldEvaluate_Out_2;
-            _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>> Update_3_3_3_3_3 = __p_TjSfUxpjWVJPowFnBlBw8E_local.Update(Value_In, out Changed_Out_1, out ShouldEvaluate_Out_2);
-            bool Changed_4_2;
-            bool ShouldEvaluate_7_3;
-            _CoreLibBasics_.Control.Changed_P<int> Update_8_4_4_4_4 = __p_JQp3TkHDWcMPEbkciB9uzK.Update(Note_In, out Changed_4_2, out ShouldEvaluate_7_3);
-            bool Or_11_3;
-            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(Changed_Out_1, Changed_4_2, out Or_11_3);
-            // The note number is captured when the chain is built, so a chain compares against the
-            // note that was current when it was built, not a later one.
-            var Input_2_10 = Note_In;
-            var Value_local = Value_In;
-            IObservable<object> value_16_3 = Value_local;
-            IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> value_16_4;
+            var previousResult = Result;
+            var previousChangedValue = __p_TjSfUxpjWVJPowFnBlBw8E;
+            bool valueChanged;
+            bool valueUnchanged;
+            _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>> changedValue = previousChangedValue.Update(Value_In, out valueChanged, out valueUnchanged);
+            bool noteChanged;
+            bool noteUnchanged;
+            _CoreLibBasics_.Control.Changed_P<int> changedNote = __p_JQp3TkHDWcMPEbkciB9uzK.Update(Note_In, out noteChanged, out noteUnchanged);
+            bool rebuild;
+            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(valueChanged, noteChanged, out rebuild);
+            IObservable<object> untypedMessages = Value_In;
+            IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> newResult;
             // The filtered stream is rebuilt only when the input stream reference or the note
             // number changed since the last call; both change flags are computed first, because
             // either one alone forces a rebuild.
-            if(Or_11_3)
+            if(rebuild)
             {
-                IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> OfType_17_9;
+                IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> channelMessages;
                 // OfType drops every message that is not a channel message, such as system or meta
                 // messages, before the predicate runs, so the predicate only ever sees channel
                 // messages.
-                _VL_Reactive_.Reactive.Observable._Operations_.OfType<global::Sanford.Multimedia.Midi.ChannelMessage>(value_16_3, out OfType_17_9);
+                _VL_Reactive_.Reactive.Observable._Operations_.OfType<global::Sanford.Multimedia.Midi.ChannelMessage>(untypedMessages, out channelMessages);
+                // The note number is captured when the chain is built, so a chain compares against
+                // the note that was current when it was built, not a later one.
                 // A message passes only when its command is note-on or note-off and its first data
                 // byte equals the chosen note; for note 60, a note-on with Data1 60 passes and a
                 // note-on with Data1 61 is dropped.
-                Func<global::Sanford.Multimedia.Midi.ChannelMessage, Boolean> lambda_18_4 = (Arg_In_16) =>
+                Func<global::Sanford.Multimedia.Midi.ChannelMessage, Boolean> predicate = (message) =>
                 {
                     // The predicate runs on whatever thread the source emits on, so it makes this
                     // node's app host current for that call when none is current there.
-                    using(global::VL.Core.AppHost.Frame __appHostFrame__ = base.__GetAppHost__().MakeCurrentIfNone()) {
-                        var SNSZgGSQ7IQQUR4BD3pRyy_local = __slot_SNSZgGSQ7IQQUR4BD3pRyy;
-                        var ChNDYPfl2QtNx1rVns2FQD_local = __slot_ChNDYPfl2QtNx1rVns2FQD;
-                        global::Sanford.Multimedia.Midi.ChannelCommand Command_20_10;
-                        _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Command(Arg_In_16, out Command_20_10);
-                        var Equal_21_8 = Command_20_10 == SNSZgGSQ7IQQUR4BD3pRyy_local;
-                        var Equal_22_8 = Command_20_10 == ChNDYPfl2QtNx1rVns2FQD_local;
-                        bool Or_23_8;
-                        _CoreLibBasics_.Primitive.Boolean._Operations_.OR(Equal_21_8, Equal_22_8, out Or_23_8);
-                        int Data1_24_9;
-                        _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Data1(Arg_In_16, out Data1_24_9);
-                        bool Operator_Equals_25_8;
-                        _CoreLibBasics_.Primitive.Integer32._Operations_.OperatorEquals(Data1_24_9, Input_2_10, out Operator_Equals_25_8);
-                        bool AND_26_7;
-                        _CoreLibBasics_.Primitive.Boolean._Operations_.AND(Or_23_8, Operator_Equals_25_8, out AND_26_7);
-                        return AND_26_7;
+                    using(global::VL.Core.AppHost.Frame frame = base.__GetAppHost__().MakeCurrentIfNone()) {
+                        var noteOn = __slot_SNSZgGSQ7IQQUR4BD3pRyy;
+                        var noteOff = __slot_ChNDYPfl2QtNx1rVns2FQD;
+                        global::Sanford.Multimedia.Midi.ChannelCommand command;
+                        _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Command(message, out command);
+                        var isNoteOn = command == noteOn;
+                        var isNoteOff = command == noteOff;
+                        bool isNoteCommand;
+                        _CoreLibBasics_.Primitive.Boolean._Operations_.OR(isNoteOn, isNoteOff, out isNoteCommand);
+                        int note;
+                        _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Data1(message, out note);
+                        bool isChosenNote;
+                        _CoreLibBasics_.Primitive.Integer32._Operations_.OperatorEquals(note, Note_In, out isChosenNote);
+                        bool passes;
+                        _CoreLibBasics_.Primitive.Boolean._Operations_.AND(isNoteCommand, isChosenNote, out passes);
+                        return passes;
                     }
                 };
-                IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Where_19_9;
-                _VL_Reactive_.Reactive.Observable._Operations_.Where<global::Sanford.Multimedia.Midi.ChannelMessage>(OfType_17_9, lambda_18_4, out Where_19_9);
-                value_16_4 = Where_19_9;
+                IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> filtered;
+                _VL_Reactive_.Reactive.Observable._Operations_.Where<global::Sanford.Multimedia.Midi.ChannelMessage>(channelMessages, predicate, out filtered);
+                newResult = filtered;
             }
             else
             {
                 // Without a change, the stream built on the last rebuild is passed on as it is, so
                 // subscribers keep a single filtered chain instead of a new one each frame.
-                value_16_4 = Result_local;
+                newResult = previousResult;
             }
-            var Update_13_3_3_3_3 = __p_H6QgIxsu6RPMtzUMc3FDOo;
-            IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> Result_14_2;
+            var observableSwitch = __p_H6QgIxsu6RPMtzUMc3FDOo;
+            IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> switchOutput;
             // The switch receives the rebuild flag, so it moves over to the new chain only on
             // frames where the input stream or the note number changed; on other frames it keeps
             // the chain it already holds.
-            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Update<global::Sanford.Multimedia.Midi.ChannelMessage>(Update_13_3_3_3_3, value_16_4, Or_11_3, out Update_13_3_3_3_3, out Result_14_2);
+            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Update<global::Sanford.Multimedia.Midi.ChannelMessage>(observableSwitch, newResult, rebuild, out observableSwitch, out switchOutput);
 
-            Result_Out = Result_14_2;
-            var ____result_____ = this;
+            Result_Out = switchOutput;
+            var instance = this;
             // In an immutable context a changed state produces a new instance and leaves this one
             // untouched; when none of the four state values differ, the same instance is returned.
             if(__GetContext__().IsImmutable)
             {
-            	if (object.Equals(Update_3_3_3_3_3, __p_TjSfUxpjWVJPowFnBlBw8E) &&object.Equals(Update_8_4_4_4_4, __p_JQp3TkHDWcMPEbkciB9uzK) &&object.Equals(value_16_4, Result) &&object.Equals(Update_13_3_3_3_3, __p_H6QgIxsu6RPMtzUMc3FDOo)) { } else {
-            		____result_____ = new Note_P(this);
-            		____result_____.__p_TjSfUxpjWVJPowFnBlBw8E = Update_3_3_3_3_3; ____result_____.__p_JQp3TkHDWcMPEbkciB9uzK = Update_8_4_4_4_4; ____result_____.Result = value_16_4; ____result_____.__p_H6QgIxsu6RPMtzUMc3FDOo = Update_13_3_3_3_3;
+            	if (object.Equals(changedValue, __p_TjSfUxpjWVJPowFnBlBw8E) &&object.Equals(changedNote, __p_JQp3TkHDWcMPEbkciB9uzK) &&object.Equals(newResult, Result) &&object.Equals(observableSwitch, __p_H6QgIxsu6RPMtzUMc3FDOo)) { } else {
+            		instance = new Note_P(this);
+            		instance.__p_TjSfUxpjWVJPowFnBlBw8E = changedValue; instance.__p_JQp3TkHDWcMPEbkciB9uzK = changedNote; instance.Result = newResult; instance.__p_H6QgIxsu6RPMtzUMc3FDOo = observableSwitch;
             	}
             }
             else
             {
             	// In a mutable context the state is written back in place, and this same instance
             	// is returned.
-            	__p_TjSfUxpjWVJPowFnBlBw8E = Update_3_3_3_3_3; __p_JQp3TkHDWcMPEbkciB9uzK = Update_8_4_4_4_4; Result = value_16_4; __p_H6QgIxsu6RPMtzUMc3FDOo = Update_13_3_3_3_3;
+            	__p_TjSfUxpjWVJPowFnBlBw8E = changedValue; __p_JQp3TkHDWcMPEbkciB9uzK = changedNote; Result = newResult; __p_H6QgIxsu6RPMtzUMc3FDOo = observableSwitch;
             }
-            return ____result_____;
+            return instance;
         }
 
         [Smell(SymbolSmell.Hidden)]
@@ -174,23 +172,21 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             // Throws early when the stack is nearly exhausted, rather than overflowing while
             // nested nodes are created.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var context_29279UaZBVZMNp9VOe3l3x_local = Node_Context;
-            var __p_TjSfUxpjWVJPowFnBlBw8E_local = __p_TjSfUxpjWVJPowFnBlBw8E;
+            var changedValue = __p_TjSfUxpjWVJPowFnBlBw8E;
             // Each change detector gets its own sub-context, keyed by its persistent id, so its
             // identity stays stable across rebuilds.
-            __p_TjSfUxpjWVJPowFnBlBw8E_local = _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.Create<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(((NodeContext)context_29279UaZBVZMNp9VOe3l3x_local.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "TjGoOmtvONFCttNrUaRa2V")), true);
-            var __p_JQp3TkHDWcMPEbkciB9uzK_local = __p_JQp3TkHDWcMPEbkciB9uzK;
-            __p_JQp3TkHDWcMPEbkciB9uzK_local = _CoreLibBasics_.Control.Changed_P<int>.Create<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(((NodeContext)context_29279UaZBVZMNp9VOe3l3x_local.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "JQz3JmDQLyAMHgdrxF7fdA")), true);
-            var __p_H6QgIxsu6RPMtzUMc3FDOo_local = __p_H6QgIxsu6RPMtzUMc3FDOo;
-            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<global::Sanford.Multimedia.Midi.ChannelMessage>(((NodeContext)context_29279UaZBVZMNp9VOe3l3x_local.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "H6HqUfpa6QKGndFTg2JNBv")), out __p_H6QgIxsu6RPMtzUMc3FDOo_local);
-            var ____result_____ = this;
-            __p_TjSfUxpjWVJPowFnBlBw8E = __p_TjSfUxpjWVJPowFnBlBw8E_local;
-            __p_JQp3TkHDWcMPEbkciB9uzK = __p_JQp3TkHDWcMPEbkciB9uzK_local;
-            __p_H6QgIxsu6RPMtzUMc3FDOo = __p_H6QgIxsu6RPMtzUMc3FDOo_local;
+            changedValue = _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.Create<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "TjGoOmtvONFCttNrUaRa2V"), true);
+            var changedNote = __p_JQp3TkHDWcMPEbkciB9uzK;
+            changedNote = _CoreLibBasics_.Control.Changed_P<int>.Create<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "JQz3JmDQLyAMHgdrxF7fdA"), true);
+            var observableSwitch = __p_H6QgIxsu6RPMtzUMc3FDOo;
+            _VL_Reactive_.Reactive.ToObservable_Switch._Operations_.Create<global::Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "H6HqUfpa6QKGndFTg2JNBv"), out observableSwitch);
+            __p_TjSfUxpjWVJPowFnBlBw8E = changedValue;
+            __p_JQp3TkHDWcMPEbkciB9uzK = changedNote;
+            __p_H6QgIxsu6RPMtzUMc3FDOo = observableSwitch;
             // Result starts as a default observable, so a frame with no change before the first
             // rebuild still has a stream to hand to the switch.
             Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<global::Sanford.Multimedia.Midi.ChannelMessage>();
-            return ____result_____;
+            return this;
         }
 
         [Smell(SymbolSmell.Hidden)]
@@ -199,13 +195,12 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         (
         )
         {
-            var t = this;
-            t.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<global::Sanford.Multimedia.Midi.ChannelMessage>();
-            t.__p_TjSfUxpjWVJPowFnBlBw8E = _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
-            t.__p_JQp3TkHDWcMPEbkciB9uzK = _CoreLibBasics_.Control.Changed_P<int>.CreateDefault<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
+            this.Result = _VL_Reactive_.Reactive.Observable._Operations_.CreateDefault<global::Sanford.Multimedia.Midi.ChannelMessage>();
+            this.__p_TjSfUxpjWVJPowFnBlBw8E = _CoreLibBasics_.Control.Changed_P<IObservable<global::Sanford.Multimedia.Midi.IMidiMessage>>.CreateDefault<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
+            this.__p_JQp3TkHDWcMPEbkciB9uzK = _CoreLibBasics_.Control.Changed_P<int>.CreateDefault<_VL_IO_Midi_.__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             // The default instance gets no switch; it is only created through __Create__.
-            t.__p_H6QgIxsu6RPMtzUMc3FDOo = default;
-            return t;
+            this.__p_H6QgIxsu6RPMtzUMc3FDOo = default;
+            return this;
         }
 
         public void Dispose()
@@ -227,7 +222,7 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
         void System.IDisposable.Dispose()
         {
             // Makes the app host current for explicit disposal from outside the node graph.
-            using(global::VL.Core.AppHost.Frame __appHostFrame__ = base.__GetAppHost__().MakeCurrentIfNone()) {
+            using(global::VL.Core.AppHost.Frame frame = base.__GetAppHost__().MakeCurrentIfNone()) {
                 this.Dispose();
             }
         }
@@ -278,19 +273,19 @@ namespace _VL_IO_Midi_.IO.Midi.MessageFilter
             VL.Lib.Reactive.ToObservableSwitch<global::Sanford.Multimedia.Midi.ChannelMessage> __p_H6QgIxsu6RPMtzUMc3FDOo
         )
         {
-            var t = this;
+            var instance = this;
             if(__GetContext__().IsImmutable)
             {
             	if (object.Equals(Result, this.Result) &&object.Equals(__p_TjSfUxpjWVJPowFnBlBw8E, this.__p_TjSfUxpjWVJPowFnBlBw8E) &&object.Equals(__p_JQp3TkHDWcMPEbkciB9uzK, this.__p_JQp3TkHDWcMPEbkciB9uzK) &&object.Equals(__p_H6QgIxsu6RPMtzUMc3FDOo, this.__p_H6QgIxsu6RPMtzUMc3FDOo)) { } else {
-            		t = new Note_P(this);
-            		t.Result = Result; t.__p_TjSfUxpjWVJPowFnBlBw8E = __p_TjSfUxpjWVJPowFnBlBw8E; t.__p_JQp3TkHDWcMPEbkciB9uzK = __p_JQp3TkHDWcMPEbkciB9uzK; t.__p_H6QgIxsu6RPMtzUMc3FDOo = __p_H6QgIxsu6RPMtzUMc3FDOo;
+            		instance = new Note_P(this);
+            		instance.Result = Result; instance.__p_TjSfUxpjWVJPowFnBlBw8E = __p_TjSfUxpjWVJPowFnBlBw8E; instance.__p_JQp3TkHDWcMPEbkciB9uzK = __p_JQp3TkHDWcMPEbkciB9uzK; instance.__p_H6QgIxsu6RPMtzUMc3FDOo = __p_H6QgIxsu6RPMtzUMc3FDOo;
             	}
             }
             else
             {
             	this.Result = Result; this.__p_TjSfUxpjWVJPowFnBlBw8E = __p_TjSfUxpjWVJPowFnBlBw8E; this.__p_JQp3TkHDWcMPEbkciB9uzK = __p_JQp3TkHDWcMPEbkciB9uzK; this.__p_H6QgIxsu6RPMtzUMc3FDOo = __p_H6QgIxsu6RPMtzUMc3FDOo;
             }
-            return t;
+            return instance;
         }
 
         protected override object __ReadProperty__(string key)

@@ -65,23 +65,20 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             global::System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
             
-            var _this = this;
-            var _nodeCtx_MnmZ66TN = Node_Context;
             // The device list is read once at creation so Names has a value before any hardware
             // change event arrives.
-            _VL_IO_Midi_.IO.Midi.MidiDeviceUtils._Operations_.GetInputDeviceNames(out Spread<string> InitialResult_RfDlbEv60bGMx0xecULost);
-            HoldLatest<Spread<string>> HoldLatest_VJ0kdgMB8icMcTJxx67syO = this.__p_VJ0kdgMB8icMcTJxx67syO;
-            var HoldLatest_VJ0kdgMB8icMcTJxx67syO_nodeCtx = _nodeCtx_MnmZ66TN.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "VJ6wnoVZ0irBhQJgt95qjL");
+            _VL_IO_Midi_.IO.Midi.MidiDeviceUtils._Operations_.GetInputDeviceNames(out Spread<string> names);
+            HoldLatest<Spread<string>> holdLatest = this.__p_VJ0kdgMB8icMcTJxx67syO;
+            var holdLatestContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "VJ6wnoVZ0irBhQJgt95qjL");
             // The shared static empty spread is the starting value of HoldLatest, used until the
             // first refresh result arrives.
-            var v_gNJsCMJFqo7Na5SMmzxQNd6 = __v_RfDlbEv60bGMx0xecULost;
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<Spread<string>>(HoldLatest_VJ0kdgMB8icMcTJxx67syO_nodeCtx, v_gNJsCMJFqo7Na5SMmzxQNd6, out HoldLatest_VJ0kdgMB8icMcTJxx67syO);
-            ForEach<object, IReadOnlyList<System.Management.ManagementBaseObject>, Spread<string>> ForEach_HtKpUdhYOYSO2cAMLJaEcb = this.__p_HtKpUdhYOYSO2cAMLJaEcb;
-            var ForEach_HtKpUdhYOYSO2cAMLJaEcb_nodeCtx = _nodeCtx_MnmZ66TN.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "HtLeZxcWNPSV0sHVMRuKbp");
-            _VL_Reactive_.Reactive.ForEach._Operations_.Create_H<object, IReadOnlyList<System.Management.ManagementBaseObject>, Spread<string>>(ForEach_HtKpUdhYOYSO2cAMLJaEcb_nodeCtx, out ForEach_HtKpUdhYOYSO2cAMLJaEcb);
-            this.Device_Names = InitialResult_RfDlbEv60bGMx0xecULost;
-            this.__p_VJ0kdgMB8icMcTJxx67syO = HoldLatest_VJ0kdgMB8icMcTJxx67syO;
-            this.__p_HtKpUdhYOYSO2cAMLJaEcb = ForEach_HtKpUdhYOYSO2cAMLJaEcb;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<Spread<string>>(holdLatestContext, __v_RfDlbEv60bGMx0xecULost, out holdLatest);
+            ForEach<object, IReadOnlyList<System.Management.ManagementBaseObject>, Spread<string>> forEach = this.__p_HtKpUdhYOYSO2cAMLJaEcb;
+            var forEachContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "HtLeZxcWNPSV0sHVMRuKbp");
+            _VL_Reactive_.Reactive.ForEach._Operations_.Create_H<object, IReadOnlyList<System.Management.ManagementBaseObject>, Spread<string>>(forEachContext, out forEach);
+            this.Device_Names = names;
+            this.__p_VJ0kdgMB8icMcTJxx67syO = holdLatest;
+            this.__p_HtKpUdhYOYSO2cAMLJaEcb = forEach;
             return this;
         }
         /// <summary>
@@ -91,12 +88,11 @@ namespace _VL_IO_Midi_.IO.Midi
         [return: global::VL.Core.Import.Pin(IsState = true)]
         public ListInputDevices_P __CreateDefault__()
         {
-            var _this = this;
             // The default state has an empty name list and no reactive helpers; Dispose then
             // passes nulls to the shielded dispose calls.
-            _this.Device_Names = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<string>();
-            _this.__p_HtKpUdhYOYSO2cAMLJaEcb = null;
-            _this.__p_VJ0kdgMB8icMcTJxx67syO = null;
+            this.Device_Names = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<string>();
+            this.__p_HtKpUdhYOYSO2cAMLJaEcb = null;
+            this.__p_VJ0kdgMB8icMcTJxx67syO = null;
             return this;
         }
         public void Dispose()
@@ -114,7 +110,7 @@ namespace _VL_IO_Midi_.IO.Midi
         }
         void IDisposable.Dispose()
         {
-            using (var ____frame = __GetAppHost__().MakeCurrentIfNone())
+            using (var frame = __GetAppHost__().MakeCurrentIfNone())
                 Dispose();
         }
         /// <summary>
@@ -126,93 +122,85 @@ namespace _VL_IO_Midi_.IO.Midi
         [return: VL.Core.Import.Pin(IsState = true)]
         public ListInputDevices_P Update([VL.Core.Import.Pin(Name = "Names")] out VL.Lib.Collections.Spread<string> Names_Out)
         {
-            global::VL.Core.NodeContext nc_9 = base.__GetContext__();
+            global::VL.Core.NodeContext nodeContext = base.__GetContext__();
             // The stored list is the fallback output when no new value arrived during this frame.
-            global::VL.Lib.Collections.Spread<string> local_Names_Out = this.Device_Names;
-            global::System.IObservable<global::System.Collections.Generic.IReadOnlyList<global::System.Management.ManagementBaseObject>> local_Ev;
+            global::VL.Lib.Collections.Spread<string> previousNames = this.Device_Names;
+            global::System.IObservable<global::System.Collections.Generic.IReadOnlyList<global::System.Management.ManagementBaseObject>> hardwareChanged;
             // This event fires when hardware changes; every change triggers a fresh read of the
             // device names.
-            global::_CoreLibBasics_.System.Windows._Operations_.HardwareChanged(out local_Ev);
-            global::VL.Lib.Reactive.ForEach<object, global::System.Collections.Generic.IReadOnlyList<global::System.Management.ManagementBaseObject>, global::VL.Lib.Collections.Spread<string>> local_p_5 = this.__p_HtKpUdhYOYSO2cAMLJaEcb;
-            bool patchedUpdateEnabled_as = false;
+            global::_CoreLibBasics_.System.Windows._Operations_.HardwareChanged(out hardwareChanged);
+            global::VL.Lib.Reactive.ForEach<object, global::System.Collections.Generic.IReadOnlyList<global::System.Management.ManagementBaseObject>, global::VL.Lib.Collections.Spread<string>> forEach = this.__p_HtKpUdhYOYSO2cAMLJaEcb;
             // Runs once per hardware-change event, possibly outside the main loop, so the app host
             // is made current before reading the devices. The state object passes through
             // unchanged; only the new names list matters.
-            global::System.Func<object, global::System.Collections.Generic.IReadOnlyList<global::System.Management.ManagementBaseObject>, global::System.Tuple<object, global::VL.Lib.Collections.Spread<string>>> by = (s_6, In_Arg_2_7) =>
+            global::System.Func<object, global::System.Collections.Generic.IReadOnlyList<global::System.Management.ManagementBaseObject>, global::System.Tuple<object, global::VL.Lib.Collections.Spread<string>>> action = (state, Arg_2_In) =>
             
             {
-                using (var ____frame = base.__GetAppHost__().MakeCurrentIfNone())
+                using (var frame = base.__GetAppHost__().MakeCurrentIfNone())
                 {
-                    var s = global::VL.AppServices.CompilationHelper.Restore<__DK6GLz2qLj4MRp2QuJWwzD>(s_6, nc_9);
-                    global::VL.Lib.Collections.Spread<string> local_d;
-                    global::_VL_IO_Midi_.IO.Midi.MidiDeviceUtils._Operations_.GetInputDeviceNames(out local_d);
-                    return global::System.Tuple.Create<object, global::VL.Lib.Collections.Spread<string>>(s, local_d);
+                    var restoredState = global::VL.AppServices.CompilationHelper.Restore<ForEachState>(state, nodeContext);
+                    global::VL.Lib.Collections.Spread<string> names;
+                    global::_VL_IO_Midi_.IO.Midi.MidiDeviceUtils._Operations_.GetInputDeviceNames(out names);
+                    return global::System.Tuple.Create<object, global::VL.Lib.Collections.Spread<string>>(restoredState, names);
                 }
             }
 
             ;
             // Builds the empty per-event state object the ForEach needs.
-            global::System.Func<object> create5 = () =>
+            global::System.Func<object> createState = () =>
             {
-                using (var ____frame = base.__GetAppHost__().MakeCurrentIfNone())
+                using (var frame = base.__GetAppHost__().MakeCurrentIfNone())
                 {
-                    return new __DK6GLz2qLj4MRp2QuJWwzD();
+                    return new ForEachState();
                 }
             }
 
             ;
-            var call_as = local_p_5;
-            var call_Ev = local_Ev;
             // Passed as false here, so ForEach does not run patched update logic on its own.
-            var call_patchedUpdateEnabled_as = patchedUpdateEnabled_as;
             
-            global::System.IObservable<global::VL.Lib.Collections.Spread<string>> result_as;
-            _VL_Reactive_.Reactive.ForEach._Operations_.Update_H<object, global::System.Collections.Generic.IReadOnlyList<global::System.Management.ManagementBaseObject>, global::VL.Lib.Collections.Spread<string>>(call_as, call_Ev, call_patchedUpdateEnabled_as, create5, by, out local_p_5, out result_as);
-            global::VL.Lib.Reactive.HoldLatest<global::VL.Lib.Collections.Spread<string>> local_p_6 = this.__p_VJ0kdgMB8icMcTJxx67syO;
-            var call_p = local_p_6;
-            var call_Ev_onNext = result_as;
-            var patchedUpdateEnabled_p = false;
+            global::System.IObservable<global::VL.Lib.Collections.Spread<string>> namesChanged;
+            _VL_Reactive_.Reactive.ForEach._Operations_.Update_H<object, global::System.Collections.Generic.IReadOnlyList<global::System.Management.ManagementBaseObject>, global::VL.Lib.Collections.Spread<string>>(forEach, hardwareChanged, false, createState, action, out forEach, out namesChanged);
+            global::VL.Lib.Reactive.HoldLatest<global::VL.Lib.Collections.Spread<string>> holdLatest = this.__p_VJ0kdgMB8icMcTJxx67syO;
             
             // HoldLatest keeps the most recent list pushed by the event stream, so results from
             // background events are collected for the next frame.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<global::VL.Lib.Collections.Spread<string>>(call_p, call_Ev_onNext, patchedUpdateEnabled_p, out local_p_6);
-            global::VL.Lib.Collections.Spread<string> local_value;
-            bool local_isNew;
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<global::VL.Lib.Collections.Spread<string>>(local_p_6, out local_p_6, out local_value, out local_isNew);
-            global::VL.Lib.Collections.Spread<string> local_Result;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<global::VL.Lib.Collections.Spread<string>>(holdLatest, namesChanged, false, out holdLatest);
+            global::VL.Lib.Collections.Spread<string> latestNames;
+            bool isNew;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<global::VL.Lib.Collections.Spread<string>>(holdLatest, out holdLatest, out latestNames, out isNew);
+            global::VL.Lib.Collections.Spread<string> deviceNames;
             // isNew is true only in the first Update after a new list arrived; otherwise the
             // previous names are returned, so the output stays stable between events.
-            if (local_isNew) {
-                local_Result = local_value;
+            if (isNew) {
+                deviceNames = latestNames;
             } else {
-                local_Result = local_Names_Out;
+                deviceNames = previousNames;
             }
-            global::VL.Lib.Collections.Spread<string> local_Names_Out_8 = local_Result;
-            Names_Out = local_Names_Out_8;
-            var _this = this;
+            Names_Out = deviceNames;
+            var result = this;
             // In an immutable context the object is copied only when some field actually changed;
             // if all three are equal, the same instance is returned.
             if (this.__GetContext__().IsImmutable) {
-                ListInputDevices_P local__this;
+                ListInputDevices_P newNode;
                 // Equality is checked with object.Equals, so for spreads a new list with the same
                 // names only avoids a copy if Spread equality treats them as equal.
-                if (object.Equals(local_p_5, this.__p_HtKpUdhYOYSO2cAMLJaEcb) && object.Equals(local_p_6, this.__p_VJ0kdgMB8icMcTJxx67syO) && object.Equals(local_Names_Out_8, this.Device_Names)) {
-                    local__this = _this;
+                if (object.Equals(forEach, this.__p_HtKpUdhYOYSO2cAMLJaEcb) && object.Equals(holdLatest, this.__p_VJ0kdgMB8icMcTJxx67syO) && object.Equals(deviceNames, this.Device_Names)) {
+                    newNode = result;
                 } else {
-                    local__this = new ListInputDevices_P(this);
-                    local__this.__p_HtKpUdhYOYSO2cAMLJaEcb = local_p_5;
-                    local__this.__p_VJ0kdgMB8icMcTJxx67syO = local_p_6;
-                    local__this.Device_Names = local_Names_Out_8;
+                    newNode = new ListInputDevices_P(this);
+                    newNode.__p_HtKpUdhYOYSO2cAMLJaEcb = forEach;
+                    newNode.__p_VJ0kdgMB8icMcTJxx67syO = holdLatest;
+                    newNode.Device_Names = deviceNames;
                 }
-                _this = local__this;
+                result = newNode;
             } else {
                 // In a mutable context the fields are overwritten in place and this same instance
                 // is returned.
-                this.__p_HtKpUdhYOYSO2cAMLJaEcb = local_p_5;
-                this.__p_VJ0kdgMB8icMcTJxx67syO = local_p_6;
-                this.Device_Names = local_Names_Out_8;
+                this.__p_HtKpUdhYOYSO2cAMLJaEcb = forEach;
+                this.__p_VJ0kdgMB8icMcTJxx67syO = holdLatest;
+                this.Device_Names = deviceNames;
             }
-            return _this;
+            return result;
         }
         /// <summary>
         /// Reads the names of the input devices again.
@@ -225,32 +213,32 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // Reads the devices right away, without waiting for a hardware change event; the next
             // Update still prefers a newer value from HoldLatest if one arrived.
-            _VL_IO_Midi_.IO.Midi.MidiDeviceUtils._Operations_.GetInputDeviceNames(out global::VL.Lib.Collections.Spread<string> local_Names_Out_8);
-            var _this = this;
+            _VL_IO_Midi_.IO.Midi.MidiDeviceUtils._Operations_.GetInputDeviceNames(out global::VL.Lib.Collections.Spread<string> names);
+            var result = this;
             if (this.__GetContext__().IsImmutable) {
-                ListInputDevices_P local__this;
+                ListInputDevices_P newNode;
                 // If the list is unchanged, no copy is made in an immutable context.
-                if (object.Equals(local_Names_Out_8, this.Device_Names)) {
-                    local__this = _this;
+                if (object.Equals(names, this.Device_Names)) {
+                    newNode = result;
                 } else {
-                    local__this = new ListInputDevices_P(this);
-                    local__this.Device_Names = local_Names_Out_8;
+                    newNode = new ListInputDevices_P(this);
+                    newNode.Device_Names = names;
                 }
-                _this = local__this;
+                result = newNode;
             } else {
-                this.Device_Names = local_Names_Out_8;
+                this.Device_Names = names;
             }
-            return _this;
+            return result;
         }
         /// <summary>
         /// Empty state object for the ForEach; it holds no data, so copying and disposing it do
         /// nothing.
         /// </summary>
         [global::System.Serializable]
-         sealed class __DK6GLz2qLj4MRp2QuJWwzD : global::System.IDisposable
+         sealed class ForEachState : global::System.IDisposable
         {
-            public __DK6GLz2qLj4MRp2QuJWwzD() {}
-            public __DK6GLz2qLj4MRp2QuJWwzD(__DK6GLz2qLj4MRp2QuJWwzD other) {}
+            public ForEachState() {}
+            public ForEachState(ForEachState other) {}
             void global::System.IDisposable.Dispose() {}
         }
         public ListInputDevices_P() {}
@@ -283,26 +271,26 @@ namespace _VL_IO_Midi_.IO.Midi
             VL.Lib.Reactive.HoldLatest<VL.Lib.Collections.Spread<string>> __p_VJ0kdgMB8icMcTJxx67syO
         )
         {
-            var instance = this;
+            var result = this;
             // Same copy-on-change rule as Update: a new object is made in an immutable context
             // only when a value differs.
             if (this.__GetContext__().IsImmutable) {
-                ListInputDevices_P local_instance;
+                ListInputDevices_P newNode;
                 if (object.Equals(Device_Names, this.Device_Names) && object.Equals(__p_HtKpUdhYOYSO2cAMLJaEcb, this.__p_HtKpUdhYOYSO2cAMLJaEcb) && object.Equals(__p_VJ0kdgMB8icMcTJxx67syO, this.__p_VJ0kdgMB8icMcTJxx67syO)) {
-                    local_instance = instance;
+                    newNode = result;
                 } else {
-                    local_instance = new ListInputDevices_P(this);
-                    local_instance.Device_Names = Device_Names;
-                    local_instance.__p_HtKpUdhYOYSO2cAMLJaEcb = __p_HtKpUdhYOYSO2cAMLJaEcb;
-                    local_instance.__p_VJ0kdgMB8icMcTJxx67syO = __p_VJ0kdgMB8icMcTJxx67syO;
+                    newNode = new ListInputDevices_P(this);
+                    newNode.Device_Names = Device_Names;
+                    newNode.__p_HtKpUdhYOYSO2cAMLJaEcb = __p_HtKpUdhYOYSO2cAMLJaEcb;
+                    newNode.__p_VJ0kdgMB8icMcTJxx67syO = __p_VJ0kdgMB8icMcTJxx67syO;
                 }
-                instance = local_instance;
+                result = newNode;
             } else {
                 this.Device_Names = Device_Names;
                 this.__p_HtKpUdhYOYSO2cAMLJaEcb = __p_HtKpUdhYOYSO2cAMLJaEcb;
                 this.__p_VJ0kdgMB8icMcTJxx67syO = __p_VJ0kdgMB8icMcTJxx67syO;
             }
-            return instance;
+            return result;
         }
         protected override object __ReadProperty__(string key)
         {

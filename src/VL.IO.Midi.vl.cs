@@ -71,7 +71,7 @@ namespace _VL_IO_Midi_.IO.Midi
             // A non-null value here means CreateDefault was re-entered while building an instance
             // on this thread. The nested call is reported as recursive and does not start another
             // construction.
-            if ((object)__instanceBeingConstructed__ != null)
+            if (__instanceBeingConstructed__ != null)
             {
                 return VL.AppServices.CompilationHelper.ReportRecursive<_VL_IO_Midi_.IO.Midi.ListOutputDevices_P>(__instanceBeingConstructed__);
             }
@@ -104,17 +104,16 @@ namespace _VL_IO_Midi_.IO.Midi
             // ManagementBaseObject payload itself is ignored.
             _CoreLibBasics_.System.Windows._Operations_.HardwareChanged(out hardwareChanged);
             VL.Lib.Reactive.ForEach<object, System.Collections.Generic.IReadOnlyList<System.Management.ManagementBaseObject>, VL.Lib.Collections.Spread<string>> forEach = this.__p_CepMV3wN53VMJ2sB52SwAn;
-            bool reset = false;
             // Runs for every hardware-change event, so the name query happens off the frame call.
             // The app host is made current for the query and released when the block ends.
-            System.Func<object, System.Collections.Generic.IReadOnlyList<System.Management.ManagementBaseObject>, System.Tuple<object, VL.Lib.Collections.Spread<string>>> action = (s, Arg_2_In) =>
+            System.Func<object, System.Collections.Generic.IReadOnlyList<System.Management.ManagementBaseObject>, System.Tuple<object, VL.Lib.Collections.Spread<string>>> action = (state, Arg_2_In) =>
             {
                 using (VL.Core.AppHost.Frame frame = this.__GetAppHost__().MakeCurrentIfNone())
                 {
-                    _VL_IO_Midi_.IO.Midi.ListOutputDevices_P.ForEachState state = VL.AppServices.CompilationHelper.Restore<ForEachState>(s, nodeContext);
+                    _VL_IO_Midi_.IO.Midi.ListOutputDevices_P.ForEachState restoredState = VL.AppServices.CompilationHelper.Restore<ForEachState>(state, nodeContext);
                     VL.Lib.Collections.Spread<string> names;
                     _VL_IO_Midi_.IO.Midi.MidiDeviceUtils._Operations_.GetOutputDeviceNames(out names);
-                    return System.Tuple.Create<object, VL.Lib.Collections.Spread<string>>((object)state, names);
+                    return System.Tuple.Create<object, VL.Lib.Collections.Spread<string>>(restoredState, names);
                 }
             };
             System.Func<object> createState = () =>
@@ -127,17 +126,17 @@ namespace _VL_IO_Midi_.IO.Midi
             System.IObservable<VL.Lib.Collections.Spread<string>> namesChanged;
             // Reset is always false, so the per-subscription state persists for the node's
             // lifetime.
-            _VL_Reactive_.Reactive.ForEach._Operations_.Update_H<object, System.Collections.Generic.IReadOnlyList<System.Management.ManagementBaseObject>, VL.Lib.Collections.Spread<string>>(forEach, hardwareChanged, reset, createState, action, out forEach, out namesChanged);
+            _VL_Reactive_.Reactive.ForEach._Operations_.Update_H<object, System.Collections.Generic.IReadOnlyList<System.Management.ManagementBaseObject>, VL.Lib.Collections.Spread<string>>(forEach, hardwareChanged, false, createState, action, out forEach, out namesChanged);
             VL.Lib.Reactive.HoldLatest<VL.Lib.Collections.Spread<string>> holdLatest = this.__p_OyP4ICc41sLMmRGLLDqJKx;
             // The second argument is false, so the held value is kept rather than cleared.
             _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<VL.Lib.Collections.Spread<string>>(holdLatest, namesChanged, false, out holdLatest);
             VL.Lib.Collections.Spread<string> latestNames;
-            bool hasLatest;
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<VL.Lib.Collections.Spread<string>>(holdLatest, out holdLatest, out latestNames, out hasLatest);
+            bool isNew;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<VL.Lib.Collections.Spread<string>>(holdLatest, out holdLatest, out latestNames, out isNew);
             VL.Lib.Collections.Spread<string> deviceNames;
-            // Until the first hardware-change result arrives, hasLatest is false and the names
+            // Until the first hardware-change result arrives, isNew is false and the names
             // read at creation or by Refresh are output.
-            if (hasLatest)
+            if (isNew)
             {
                 deviceNames = latestNames;
             }
@@ -152,7 +151,7 @@ namespace _VL_IO_Midi_.IO.Midi
             // callers can compare by reference.
             if (base.__GetContext__().IsImmutable)
             {
-                if (!(object.Equals((object)forEach, (object)this.__p_CepMV3wN53VMJ2sB52SwAn) && object.Equals((object)holdLatest, (object)this.__p_OyP4ICc41sLMmRGLLDqJKx) && object.Equals((object)deviceNames, (object)this.Device_Names)))
+                if (!(object.Equals(forEach, this.__p_CepMV3wN53VMJ2sB52SwAn) && object.Equals(holdLatest, this.__p_OyP4ICc41sLMmRGLLDqJKx) && object.Equals(deviceNames, this.Device_Names)))
                 {
                     result = new _VL_IO_Midi_.IO.Midi.ListOutputDevices_P(this);
                     result.__p_CepMV3wN53VMJ2sB52SwAn = forEach;
@@ -180,7 +179,7 @@ namespace _VL_IO_Midi_.IO.Midi
             _VL_IO_Midi_.IO.Midi.ListOutputDevices_P result = this;
             if (base.__GetContext__().IsImmutable)
             {
-                if (!object.Equals((object)names, (object)this.Device_Names))
+                if (!object.Equals(names, this.Device_Names))
                 {
                     result = new _VL_IO_Midi_.IO.Midi.ListOutputDevices_P(this);
                     result.Device_Names = names;
@@ -213,7 +212,7 @@ namespace _VL_IO_Midi_.IO.Midi
             this.Device_Names = names;
             this.__p_OyP4ICc41sLMmRGLLDqJKx = holdLatest;
             this.__p_CepMV3wN53VMJ2sB52SwAn = forEach;
-            return (_VL_IO_Midi_.IO.Midi.ListOutputDevices_P)this;
+            return this;
         }
         
         [VL.Core.Import.SmellAttribute((VL.Core.SymbolSmell)12)]
@@ -225,7 +224,7 @@ namespace _VL_IO_Midi_.IO.Midi
             this.Device_Names = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<System.String>();
             this.__p_CepMV3wN53VMJ2sB52SwAn = null;
             this.__p_OyP4ICc41sLMmRGLLDqJKx = null;
-            return (_VL_IO_Midi_.IO.Midi.ListOutputDevices_P)this;
+            return this;
         }
         
         public void Dispose()
@@ -237,8 +236,8 @@ namespace _VL_IO_Midi_.IO.Midi
             }
             finally
             {
-                VL.AppServices.CompilationHelper.ShieldedDisposeForManagedFields((object)this.__p_CepMV3wN53VMJ2sB52SwAn);
-                VL.AppServices.CompilationHelper.ShieldedDisposeForManagedFields((object)this.__p_OyP4ICc41sLMmRGLLDqJKx);
+                VL.AppServices.CompilationHelper.ShieldedDisposeForManagedFields(this.__p_CepMV3wN53VMJ2sB52SwAn);
+                VL.AppServices.CompilationHelper.ShieldedDisposeForManagedFields(this.__p_OyP4ICc41sLMmRGLLDqJKx);
             }
         
         }
@@ -263,7 +262,7 @@ namespace _VL_IO_Midi_.IO.Midi
         /// Shallow copy used by the immutable update path. The ForEach and HoldLatest instances are
         /// shared with the source, not duplicated.
         /// </summary>
-        public ListOutputDevices_P(_VL_IO_Midi_.IO.Midi.ListOutputDevices_P other) : base((VL.Core.PatchedObject)other)
+        public ListOutputDevices_P(_VL_IO_Midi_.IO.Midi.ListOutputDevices_P other) : base(other)
         {
             this.Device_Names = other.Device_Names;
             this.__p_CepMV3wN53VMJ2sB52SwAn = other.__p_CepMV3wN53VMJ2sB52SwAn;
@@ -281,7 +280,7 @@ namespace _VL_IO_Midi_.IO.Midi
             _VL_IO_Midi_.IO.Midi.ListOutputDevices_P result = this;
             if (base.__GetContext__().IsImmutable)
             {
-                if (!(object.Equals((object)Device_Names, (object)this.Device_Names) && object.Equals((object)__p_CepMV3wN53VMJ2sB52SwAn, (object)this.__p_CepMV3wN53VMJ2sB52SwAn) && object.Equals((object)__p_OyP4ICc41sLMmRGLLDqJKx, (object)this.__p_OyP4ICc41sLMmRGLLDqJKx)))
+                if (!(object.Equals(Device_Names, this.Device_Names) && object.Equals(__p_CepMV3wN53VMJ2sB52SwAn, this.__p_CepMV3wN53VMJ2sB52SwAn) && object.Equals(__p_OyP4ICc41sLMmRGLLDqJKx, this.__p_OyP4ICc41sLMmRGLLDqJKx)))
                 {
                     result = new _VL_IO_Midi_.IO.Midi.ListOutputDevices_P(this);
                     result.Device_Names = Device_Names;
@@ -302,17 +301,17 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             if (key == "Device_Names")
             {
-                return (object)this.Device_Names;
+                return this.Device_Names;
             }
             
             if (key == "__p_CepMV3wN53VMJ2sB52SwAn")
             {
-                return (object)this.__p_CepMV3wN53VMJ2sB52SwAn;
+                return this.__p_CepMV3wN53VMJ2sB52SwAn;
             }
             
             if (key == "__p_OyP4ICc41sLMmRGLLDqJKx")
             {
-                return (object)this.__p_OyP4ICc41sLMmRGLLDqJKx;
+                return this.__p_OyP4ICc41sLMmRGLLDqJKx;
             }
             
             return null;
@@ -358,7 +357,7 @@ namespace _VL_IO_Midi_.IO.Midi
         [return: VL.Core.Import.PinAttribute(IsState = true)]
         public static _VL_IO_Midi_.IO.Midi.NoteWatcher_P CreateDefault()
         {
-            if ((object)__instanceBeingConstructed__ != null)
+            if (__instanceBeingConstructed__ != null)
             {
                 return VL.AppServices.CompilationHelper.ReportRecursive<_VL_IO_Midi_.IO.Midi.NoteWatcher_P>(__instanceBeingConstructed__);
             }
@@ -424,7 +423,7 @@ namespace _VL_IO_Midi_.IO.Midi
             {
                 // Reference equality on the immutable dictionary decides whether a new node is
                 // needed. Messages that change nothing return the same instance.
-                if (!object.Equals((object)updatedDictionary, (object)this.Note_Dictionary))
+                if (!object.Equals(updatedDictionary, this.Note_Dictionary))
                 {
                     result = new _VL_IO_Midi_.IO.Midi.NoteWatcher_P(this);
                     result.Note_Dictionary = updatedDictionary;
@@ -444,7 +443,7 @@ namespace _VL_IO_Midi_.IO.Midi
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
             // Creation and the default both start with an empty dictionary, so no notes are held.
             this.Note_Dictionary = _VL_Collections_.Collections.Dictionary._Operations_.CreateDefault<System.Int32, _VL_IO_Midi_.IO.Midi.MidiNote_R>();
-            return (_VL_IO_Midi_.IO.Midi.NoteWatcher_P)this;
+            return this;
         }
         
         [VL.Core.Import.SmellAttribute((VL.Core.SymbolSmell)12)]
@@ -452,7 +451,7 @@ namespace _VL_IO_Midi_.IO.Midi
         public _VL_IO_Midi_.IO.Midi.NoteWatcher_P __CreateDefault__()
         {
             this.Note_Dictionary = _VL_Collections_.Collections.Dictionary._Operations_.CreateDefault<System.Int32, _VL_IO_Midi_.IO.Midi.MidiNote_R>();
-            return (_VL_IO_Midi_.IO.Midi.NoteWatcher_P)this;
+            return this;
         }
         
         public void Dispose()
@@ -478,7 +477,7 @@ namespace _VL_IO_Midi_.IO.Midi
         /// The dictionary is immutable, so sharing it between copies cannot let a change to one
         /// affect the other.
         /// </summary>
-        public NoteWatcher_P(_VL_IO_Midi_.IO.Midi.NoteWatcher_P other) : base((VL.Core.PatchedObject)other)
+        public NoteWatcher_P(_VL_IO_Midi_.IO.Midi.NoteWatcher_P other) : base(other)
         {
             this.Note_Dictionary = other.Note_Dictionary;
         }
@@ -493,7 +492,7 @@ namespace _VL_IO_Midi_.IO.Midi
             _VL_IO_Midi_.IO.Midi.NoteWatcher_P result = this;
             if (base.__GetContext__().IsImmutable)
             {
-                if (!object.Equals((object)Note_Dictionary, (object)this.Note_Dictionary))
+                if (!object.Equals(Note_Dictionary, this.Note_Dictionary))
                 {
                     result = new _VL_IO_Midi_.IO.Midi.NoteWatcher_P(this);
                     result.Note_Dictionary = Note_Dictionary;
@@ -510,7 +509,7 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             if (key == "Note_Dictionary")
             {
-                return (object)this.Note_Dictionary;
+                return this.Note_Dictionary;
             }
             
             return null;

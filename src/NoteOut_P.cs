@@ -57,79 +57,72 @@ namespace _VL_IO_Midi_.IO.Midi {
             // The stored note-off is snapshotted here, before the branch below overwrites it. The
             // falling-edge path must send the old value, not the one built from this frame's
             // inputs.
-            var localOff_Message = Off_Message;
-            var localinput = Play_In;
-            var localp_N1ROmlf0W80O8kQNElYrei = __p_N1ROmlf0W80O8kQNElYrei;
-            bool localrising;
-            bool localfalling;
-            localp_N1ROmlf0W80O8kQNElYrei = localp_N1ROmlf0W80O8kQNElYrei.Update(localinput, out localrising, out localfalling);
-            bool localtog_out;
+            var storedNoteOff = Off_Message;
+            var togEdge = __p_N1ROmlf0W80O8kQNElYrei;
+            bool rising;
+            bool falling;
+            togEdge = togEdge.Update(Play_In, out rising, out falling);
+            bool playToggled;
             // True on either edge of Play. Frames where Play does not change take the else branch,
             // which keeps the stored note-off unchanged.
-            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(localrising, localfalling, out localtog_out);
-            var localNoteOn_Channel = Channel_In;
-            var localNoteOn_NoteNumber = Note_Number_In;
-            var localNote_On_Velocity = Velocity_In;
-            global::Sanford.Multimedia.Midi.ChannelMessage localNoteOff;
-            global::Sanford.Multimedia.Midi.ChannelMessage localdefaultMessage;
-            global::VL.Lib.Reactive.ToObservable<global::Sanford.Multimedia.Midi.ChannelMessage> localp_CdHO4PEjIo2LPPQ7sDM8OO;
-            System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> localpatchedObservable;
-            System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> localObservable;
-            var _result_ = this;
-            if (localtog_out)
+            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(rising, falling, out playToggled);
+            global::Sanford.Multimedia.Midi.ChannelMessage noteOff;
+            global::Sanford.Multimedia.Midi.ChannelMessage message;
+            global::VL.Lib.Reactive.ToObservable<global::Sanford.Multimedia.Midi.ChannelMessage> toObservable;
+            System.IObservable<global::Sanford.Multimedia.Midi.ChannelMessage> observable;
+            var result = this;
+            if (playToggled)
             {
-                global::Sanford.Multimedia.Midi.ChannelMessage localNoteOn;
-                _VL_IO_Midi_.IO.Midi.Messages._Operations_.NoteOn(localNoteOn_Channel, localNoteOn_NoteNumber, localNote_On_Velocity, out localNoteOn);
-                global::Sanford.Multimedia.Midi.ChannelMessage localResult;
-                _VL_IO_Midi_.IO.Midi.Messages._Operations_.NoteOff_NoteOn(localNoteOn, out localResult);
+                global::Sanford.Multimedia.Midi.ChannelMessage noteOn;
+                _VL_IO_Midi_.IO.Midi.Messages._Operations_.NoteOn(Channel_In, Note_Number_In, Velocity_In, out noteOn);
+                global::Sanford.Multimedia.Midi.ChannelMessage newNoteOff;
+                _VL_IO_Midi_.IO.Midi.Messages._Operations_.NoteOff_NoteOn(noteOn, out newNoteOff);
                 // The note-off is rebuilt from the current channel, note and velocity on every
                 // edge, including the falling one. Example: play on with note 60 stores off(60).
                 // If the note changes to 64 and play turns off, off(60) is sent and off(64) is
                 // stored, to be replaced again by the next rising edge.
-                localNoteOff = localResult;
-                var localOne = localOff_Message;
-                global::Sanford.Multimedia.Midi.ChannelMessage localResult_1;
-                // When falling is true this picks the previously stored note-off (localOne),
+                noteOff = newNoteOff;
+                global::Sanford.Multimedia.Midi.ChannelMessage selectedMessage;
+                // When falling is true this picks the previously stored note-off (storedNoteOff),
                 // otherwise the freshly built note-on. That way play-on emits the note-on and
                 // play-off emits the note-off that matches the note actually started.
-                _CoreLibBasics_.Control._Operations_.Switch_Boolean<global::Sanford.Multimedia.Midi.ChannelMessage>(localfalling, localNoteOn, localOne, out localResult_1);
-                localdefaultMessage = localResult_1;
+                _CoreLibBasics_.Control._Operations_.Switch_Boolean<global::Sanford.Multimedia.Midi.ChannelMessage>(falling, noteOn, storedNoteOff, out selectedMessage);
+                message = selectedMessage;
             }
             else
             {
                 // This placeholder is passed to the observable node below together with a false
                 // flag. It is only a filler value for the required input.
-                localdefaultMessage = _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.CreateDefault();
-                localNoteOff = localOff_Message;
+                message = _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.CreateDefault();
+                noteOff = storedNoteOff;
             }
-            localp_CdHO4PEjIo2LPPQ7sDM8OO = _result_.__p_CdHO4PEjIo2LPPQ7sDM8OO;
-            // The message is pushed into the stream only on frames where localtog_out is true, so
+            toObservable = result.__p_CdHO4PEjIo2LPPQ7sDM8OO;
+            // The message is pushed into the stream only on frames where playToggled is true, so
             // at most one message goes out per frame. The returned node replaces the field value
             // for the next frame.
-            _VL_Reactive_.Reactive.ToObservable._Operations_.Update_H<global::Sanford.Multimedia.Midi.ChannelMessage>(localp_CdHO4PEjIo2LPPQ7sDM8OO, localdefaultMessage, localtog_out, out localp_CdHO4PEjIo2LPPQ7sDM8OO, out localpatchedObservable);
-            localObservable = localpatchedObservable;
-            Result_Out = localObservable;
+            _VL_Reactive_.Reactive.ToObservable._Operations_.Update_H<global::Sanford.Multimedia.Midi.ChannelMessage>(toObservable, message, playToggled, out toObservable, out observable);
+            Result_Out = observable;
             // In an immutable context the instance is never mutated. A copy is returned when any
             // state changed, and the same instance is returned otherwise.
             if (this.__GetContext__().IsImmutable)
             {
                 // All three state values must match. Comparing only the inner nodes would lose a
                 // changed note-off.
-                if (global::System.Object.Equals(localp_N1ROmlf0W80O8kQNElYrei, _result_.__p_N1ROmlf0W80O8kQNElYrei) && global::System.Object.Equals(localp_CdHO4PEjIo2LPPQ7sDM8OO, _result_.__p_CdHO4PEjIo2LPPQ7sDM8OO) && global::System.Object.Equals(localNoteOff, _result_.Off_Message))
+                if (global::System.Object.Equals(togEdge, result.__p_N1ROmlf0W80O8kQNElYrei) && global::System.Object.Equals(toObservable, result.__p_CdHO4PEjIo2LPPQ7sDM8OO) && global::System.Object.Equals(noteOff, result.Off_Message))
                 {
-                    return _result_;
+                    return result;
                 }
-                _result_ = new NoteOut_P(this);
-                _result_.__p_N1ROmlf0W80O8kQNElYrei = localp_N1ROmlf0W80O8kQNElYrei;
-                _result_.__p_CdHO4PEjIo2LPPQ7sDM8OO = localp_CdHO4PEjIo2LPPQ7sDM8OO;
-                _result_.Off_Message = localNoteOff;
-                return _result_;
+                result = new NoteOut_P(this);
+                result.__p_N1ROmlf0W80O8kQNElYrei = togEdge;
+                result.__p_CdHO4PEjIo2LPPQ7sDM8OO = toObservable;
+                result.Off_Message = noteOff;
+                return result;
             }
             // In a mutable context, state is written back in place and this instance is returned.
-            __p_N1ROmlf0W80O8kQNElYrei = localp_N1ROmlf0W80O8kQNElYrei;
-            __p_CdHO4PEjIo2LPPQ7sDM8OO = localp_CdHO4PEjIo2LPPQ7sDM8OO;
-            this.Off_Message = localNoteOff;
-            return _result_;
+            __p_N1ROmlf0W80O8kQNElYrei = togEdge;
+            __p_CdHO4PEjIo2LPPQ7sDM8OO = toObservable;
+            this.Off_Message = noteOff;
+            return result;
         }
         #endregion
 
@@ -141,26 +134,23 @@ namespace _VL_IO_Midi_.IO.Midi {
             // This throws if the stack is nearly exhausted, instead of overflowing during deeply
             // nested node creation.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var localNode_Context = Node_Context;
-            var localp_CdHO4PEjIo2LPPQ7sDM8OO = __p_CdHO4PEjIo2LPPQ7sDM8OO;
+            var toObservable = __p_CdHO4PEjIo2LPPQ7sDM8OO;
             // Each inner node gets its own sub-context, keyed by its persistent id.
-            _VL_Reactive_.Reactive.ToObservable._Operations_.Create_H<global::Sanford.Multimedia.Midi.ChannelMessage>(localNode_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "CdVB7SBzUa2HVAS8eBC6VZ"), out localp_CdHO4PEjIo2LPPQ7sDM8OO);
-            var localp_N1ROmlf0W80O8kQNElYrei = __p_N1ROmlf0W80O8kQNElYrei;
-            localp_N1ROmlf0W80O8kQNElYrei = global::_CoreLibBasics_.Control.TogEdge_P.Create(localNode_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "N1FKjhp0O46B6jTAOqTjad"));
-            var localResult = this;
-            __p_CdHO4PEjIo2LPPQ7sDM8OO = localp_CdHO4PEjIo2LPPQ7sDM8OO;
-            __p_N1ROmlf0W80O8kQNElYrei = localp_N1ROmlf0W80O8kQNElYrei;
+            _VL_Reactive_.Reactive.ToObservable._Operations_.Create_H<global::Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "CdVB7SBzUa2HVAS8eBC6VZ"), out toObservable);
+            var togEdge = __p_N1ROmlf0W80O8kQNElYrei;
+            togEdge = global::_CoreLibBasics_.Control.TogEdge_P.Create(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "N1FKjhp0O46B6jTAOqTjad"));
+            __p_CdHO4PEjIo2LPPQ7sDM8OO = toObservable;
+            __p_N1ROmlf0W80O8kQNElYrei = togEdge;
             // Starts with a default message as the stored note-off, so the first falling edge has
             // a value to emit even if no rising edge was seen.
             this.Off_Message = _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.CreateDefault();
-            return localResult;
+            return this;
         }
 
         [global::VL.Core.Import.Smell(global::VL.Core.SymbolSmell.Represent2D)]
         [return: global::VL.Core.Import.Pin(IsState=true)]
         public NoteOut_P __CreateDefault__()
         {
-            var localResult = this;
             // Same initial note-off as in __Create__.
             this.Off_Message = _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.CreateDefault();
 
@@ -169,7 +159,7 @@ namespace _VL_IO_Midi_.IO.Midi {
             // The default instance has no observable node. It is only a placeholder and is not
             // meant to run Update.
             this.__p_CdHO4PEjIo2LPPQ7sDM8OO = null;
-            return localResult;
+            return this;
         }
         #endregion
 

@@ -190,7 +190,6 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // Throws rather than overflowing the stack when creation is nested too deeply.
             RuntimeHelpers.EnsureSufficientExecutionStack();
-            var @this = this;
             // All six fields start as default spreads so the first Update compares against
             // non-null values.
             __slot_I8Nq2njiCKQL8JdQs2HSPN = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
@@ -199,21 +198,20 @@ namespace _VL_IO_Midi_.IO.Midi
             __cp_CxULihE9tBgL3WF0lJTZqt = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
             __cp_N0pvJZscuZEQMCjAVUiRmD = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
             __cp_Hlj57YBsZH6OjfYnsXo09D = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
-            return @this;
+            return this;
         }
 
         [Smell(SymbolSmell.Obsolete)]
         [return: Pin(IsState = true)]
         public ListDevices_P __CreateDefault__()
         {
-            var @this = this;
             __slot_I8Nq2njiCKQL8JdQs2HSPN = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
             __slot_F5JemYWhLZ4NZA2VSg4CY2 = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
             __cp_TVdl9dbxBc3NT3IW8Oyh7t = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
             __cp_CxULihE9tBgL3WF0lJTZqt = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
             __cp_N0pvJZscuZEQMCjAVUiRmD = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
             __cp_Hlj57YBsZH6OjfYnsXo09D = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<String>();
-            return @this;
+            return this;
         }
 
         public void Dispose()
@@ -239,7 +237,7 @@ namespace _VL_IO_Midi_.IO.Midi
         /// Copies field references only; the spreads themselves are shared between the copy and the
         /// original.
         /// </summary>
-        public ListDevices_P(ListDevices_P other) : base((PatchedObject)other)
+        public ListDevices_P(ListDevices_P other) : base(other)
         {
             __slot_I8Nq2njiCKQL8JdQs2HSPN = other.__slot_I8Nq2njiCKQL8JdQs2HSPN;
             __slot_F5JemYWhLZ4NZA2VSg4CY2 = other.__slot_F5JemYWhLZ4NZA2VSg4CY2;

@@ -96,108 +96,104 @@ namespace _VL_IO_Midi_.IO.Midi
         [return: VL.Core.Import.Pin(IsState = true)]
         public ControllersState_P Update([VL.Core.Import.PinAttribute(Name = "Value")] System.IObservable<Sanford.Multimedia.Midi.IMidiMessage> Value_In, [VL.Core.Import.PinAttribute(Name = "Controllers")] VL.Lib.Collections.Spread<int> Controllers_In, [VL.Core.Import.PinAttribute(Name = "Result")]out VL.Lib.Collections.Spread<float> Result_Out, [VL.Core.Import.PinAttribute(Name = "On Data")]out bool On_Data_Out)
         {
-            var nc_12 = this.__GetContext__();
-            var controllers_p_15 = this.__p_JgiKrJwNEIOQQ42enEz1ef;
-            var forEach_p_15 = this.__p_VzdLpKbEOIUMpQZDSwgxoK;
-            var holdlatest_p_15 = this.__p_MNjJB58SZdJQTUuk0CirSx;
+            var nodeContext = this.__GetContext__();
+            var controllers = this.__p_JgiKrJwNEIOQQ42enEz1ef;
+            var forEach = this.__p_VzdLpKbEOIUMpQZDSwgxoK;
+            var holdLatest = this.__p_MNjJB58SZdJQTUuk0CirSx;
             // The filter passes on only controller channel messages; the selected controller list
             // is handed to it as well as used for the output below.
-            controllers_p_15 = controllers_p_15.Update(Value_In, Controllers_In, out var channelMessage_15_Out);
-            _VL_Reactive_.Reactive.ForEach._Operations_.Update_H<object, Sanford.Multimedia.Midi.ChannelMessage, System.Collections.Immutable.ImmutableDictionary<int,float>>(forEach_p_15, channelMessage_15_Out, false, () =>
+            controllers = controllers.Update(Value_In, Controllers_In, out var channelMessages);
+            _VL_Reactive_.Reactive.ForEach._Operations_.Update_H<object, Sanford.Multimedia.Midi.ChannelMessage, System.Collections.Immutable.ImmutableDictionary<int,float>>(forEach, channelMessages, false, () =>
             {
-                using (var FA_CreateDefault = this.__GetAppHost__().MakeCurrentIfNone())
+                using (var frame = this.__GetAppHost__().MakeCurrentIfNone())
                 {
                     // Each subscription starts from an empty dictionary, so controller values from
                     // before a resubscription are not carried over.
                     return new ForEachState() { Values = _VL_Collections_.Collections.Dictionary._Operations_.CreateDefault<int,float>() };
                 }
-            }, (s_9, Arg_2_In_10) =>
+            }, (state, message) =>
             {
-                using (var FA_InvokeNodeCore = this.__GetAppHost__().MakeCurrentIfNone())
+                using (var frame = this.__GetAppHost__().MakeCurrentIfNone())
                 {
-                    var s_9_9 = VL.AppServices.CompilationHelper.Restore<ForEachState>(s_9, nc_12);
-                    var values_9 = s_9_9.Values;
-                    _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Data1(Arg_2_In_10, out var data1_10);
-                    _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Data2(Arg_2_In_10, out var data2_10);
+                    var loopState = VL.AppServices.CompilationHelper.Restore<ForEachState>(state, nodeContext);
+                    var values = loopState.Values;
+                    _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Data1(message, out var data1);
+                    _VL_IO_Midi_.IO.Midi.Messages.ChannelMessage._Operations_.Data2(message, out var data2);
                     // Converts the raw MIDI data byte to a normalized float before storing, so
                     // stored values are never raw integers.
-                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MidiIntToFloat(data2_10, out var result_10);
+                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MidiIntToFloat(data2, out var value);
                     // Data1 is the controller number and keys the map; Data2 is the value. SetItem
                     // replaces the earlier entry for the same controller, so only the latest value
                     // per controller is kept and the map grows by at most one key per distinct
                     // controller number.
-                    var setitem_5 = values_9.SetItem((data1_10), (result_10));
+                    var updatedValues = values.SetItem((data1), (value));
 
-                    var Result_10 = setitem_5;
-                    var result_10_10 = Result_10;
-                    var fa_9 = this.__GetContext__().IsImmutable;
-                    var s_9_11 = s_9_9;
-                    if (fa_9)
+                    var isImmutable = this.__GetContext__().IsImmutable;
+                    var resultState = loopState;
+                    if (isImmutable)
                     {
                         {
-                            var next = s_9_9;
+                            var next = loopState;
                             // In an immutable context a new ForEachState is allocated only when
                             // the dictionary actually changed; SetItem with an identical key and
                             // value can return the same instance, in which case the existing state
                             // is reused.
-                            if (!object.Equals((setitem_5), (s_9_9.Values)))
+                            if (!object.Equals((updatedValues), (loopState.Values)))
                             {
-                                next = new ForEachState(s_9_9);
-                                next.Values = setitem_5;
+                                next = new ForEachState(loopState);
+                                next.Values = updatedValues;
                             }
-                            s_9_11 = next;
+                            resultState = next;
                         }
                     }
                     else
                     {
                         // In a mutable context the state object is updated in place, so the
                         // returned tuple carries the same instance that was passed in.
-                        s_9_9.Values = setitem_5;
+                        loopState.Values = updatedValues;
                     }
                     // The first item is the accumulator state fed back into the next message; the
                     // second is the dictionary emitted downstream to HoldLatest.
-                    return System.Tuple.Create((object)s_9_11, result_10_10);
+                    return System.Tuple.Create((object)resultState, updatedValues);
                 }
-            }, out forEach_p_15, out var imdictionary_B);
+            }, out forEach, out var results);
             // HoldLatest keeps the most recent dictionary emitted by the stream so it can be read
             // synchronously on each Update, independent of when messages arrive.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<System.Collections.Immutable.ImmutableDictionary<int,float>>(holdlatest_p_15, imdictionary_B, false, out holdlatest_p_15);
-            // On_Data_15_Out reports whether a new dictionary arrived since the last read;
-            // latest_Out falls back to the initial empty dictionary until the first message.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<System.Collections.Immutable.ImmutableDictionary<int,float>>(holdlatest_p_15, out holdlatest_p_15, out var latest_Out, out var On_Data_15_Out);
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<System.Collections.Immutable.ImmutableDictionary<int,float>>(holdLatest, results, false, out holdLatest);
+            // onData reports whether a new dictionary arrived since the last read;
+            // latest falls back to the initial empty dictionary until the first message.
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<System.Collections.Immutable.ImmutableDictionary<int,float>>(holdLatest, out holdLatest, out var latest, out var onData);
             // The builder reuses the previous result spread; if the committed spread equals the
             // cached one it can be returned unchanged, which keeps the state comparison below from
             // seeing a change.
-            var builder_Value_15 = VL.Core.Utils.CollectionBuilders.GetBuilder<float>(this.__cp_VVfYoHmgi66NMzcFeMfMn3, 16);
-            VL.Lib.Collections.Spread<float> result_SPREAD_15;
+            var builder = VL.Core.Utils.CollectionBuilders.GetBuilder<float>(this.__cp_VVfYoHmgi66NMzcFeMfMn3, 16);
+            VL.Lib.Collections.Spread<float> result;
             try
             {
                 var i = 0;
-                var __this_span_15 = Controllers_In.AsSpan();
-                for (var i_loopLength_15 = __this_span_15.Length; i < i_loopLength_15; i++)
+                var span = Controllers_In.AsSpan();
+                for (var length = span.Length; i < length; i++)
                 {
-                    var controller = __this_span_15[i];
+                    var controller = span[i];
 
                     // A controller with no message received yet yields 0 (default float), so an
                     // unseen controller is indistinguishable from one sent value 0. Order and
                     // duplicates in Controllers_In are kept: [7, 7, 10] gives three outputs.
-                    var r_item_15 = latest_Out.TryGetValue(controller, out var r_item_15_out) ? r_item_15_out : default;
+                    var value = latest.TryGetValue(controller, out var storedValue) ? storedValue : default;
 
-                    builder_Value_15.Add(r_item_15);
+                    builder.Add(value);
                 }
             }
             finally
             {
                 // Commit runs in finally so the builder is always released, even if a lookup
                 // throws.
-                result_SPREAD_15 = builder_Value_15.Commit();
+                result = builder.Commit();
             }
-            var r_15 = result_SPREAD_15;
-            var result3_15 = On_Data_15_Out;
 
 
-            Result_Out = r_15;
-            On_Data_Out = result3_15;
+            Result_Out = result;
+            On_Data_Out = onData;
 
             {
                 ControllersState_P next_S = this;
@@ -208,21 +204,21 @@ namespace _VL_IO_Midi_.IO.Midi
                 {
                     // Reference or value equality through object.Equals decides whether a new
                     // state object is needed.
-                    if (!object.Equals(controllers_p_15, this.__p_JgiKrJwNEIOQQ42enEz1ef) || !object.Equals(forEach_p_15, this.__p_VzdLpKbEOIUMpQZDSwgxoK) || !object.Equals(holdlatest_p_15, this.__p_MNjJB58SZdJQTUuk0CirSx) || !object.Equals(r_15, this.__cp_VVfYoHmgi66NMzcFeMfMn3))
+                    if (!object.Equals(controllers, this.__p_JgiKrJwNEIOQQ42enEz1ef) || !object.Equals(forEach, this.__p_VzdLpKbEOIUMpQZDSwgxoK) || !object.Equals(holdLatest, this.__p_MNjJB58SZdJQTUuk0CirSx) || !object.Equals(result, this.__cp_VVfYoHmgi66NMzcFeMfMn3))
                     {
                         next_S = new ControllersState_P(this);
-                        next_S.__p_JgiKrJwNEIOQQ42enEz1ef = controllers_p_15;
-                        next_S.__p_VzdLpKbEOIUMpQZDSwgxoK = forEach_p_15;
-                        next_S.__p_MNjJB58SZdJQTUuk0CirSx = holdlatest_p_15;
-                        next_S.__cp_VVfYoHmgi66NMzcFeMfMn3 = r_15;
+                        next_S.__p_JgiKrJwNEIOQQ42enEz1ef = controllers;
+                        next_S.__p_VzdLpKbEOIUMpQZDSwgxoK = forEach;
+                        next_S.__p_MNjJB58SZdJQTUuk0CirSx = holdLatest;
+                        next_S.__cp_VVfYoHmgi66NMzcFeMfMn3 = result;
                     }
                 }
                 else
                 {
-                    this.__p_JgiKrJwNEIOQQ42enEz1ef = controllers_p_15;
-                    this.__p_VzdLpKbEOIUMpQZDSwgxoK = forEach_p_15;
-                    this.__p_MNjJB58SZdJQTUuk0CirSx = holdlatest_p_15;
-                    this.__cp_VVfYoHmgi66NMzcFeMfMn3 = r_15;
+                    this.__p_JgiKrJwNEIOQQ42enEz1ef = controllers;
+                    this.__p_VzdLpKbEOIUMpQZDSwgxoK = forEach;
+                    this.__p_MNjJB58SZdJQTUuk0CirSx = holdLatest;
+                    this.__cp_VVfYoHmgi66NMzcFeMfMn3 = result;
                 }
                 return next_S;
             }
@@ -234,36 +230,35 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // Throws before the stack overflows when nested creation gets too deep.
             RuntimeHelpers.EnsureSufficientExecutionStack();
-            var nc_22 = Node_Context;
-            var controllers_p_25 = this.__p_JgiKrJwNEIOQQ42enEz1ef;
-            controllers_p_25 = _VL_IO_Midi_.IO.Midi.MessageFilter.Controllers_P.Create(nc_22.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "JgxBgJpBGYUSJ28qfOx1uy"));
-            var Value_p_26 = this.__p_MNjJB58SZdJQTUuk0CirSx;
-            var __v_26 = __v_MnTv7vHPtmONeOoyvguEcn;
+            var controllers = this.__p_JgiKrJwNEIOQQ42enEz1ef;
+            controllers = _VL_IO_Midi_.IO.Midi.MessageFilter.Controllers_P.Create(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "JgxBgJpBGYUSJ28qfOx1uy"));
+            var holdLatest = this.__p_MNjJB58SZdJQTUuk0CirSx;
+            var initialResult = __v_MnTv7vHPtmONeOoyvguEcn;
             // HoldLatest starts with the shared empty dictionary, so Update before any MIDI
             // message yields zeros for every requested controller.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<System.Collections.Immutable.ImmutableDictionary<int,float>>(nc_22.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "MNwEQ43FIcLYNHxc4QtcVs"), __v_26, out Value_p_26);
-            var forEach_28 = this.__p_VzdLpKbEOIUMpQZDSwgxoK;
-            _VL_Reactive_.Reactive.ForEach._Operations_.Create_H<object, Sanford.Multimedia.Midi.ChannelMessage, System.Collections.Immutable.ImmutableDictionary<int,float>>(nc_22.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "VzdLpKbEOIUMpQZDSwgxoK"), out forEach_28);
-            ControllersState_P next_S0 = this;
-            next_S0.__p_JgiKrJwNEIOQQ42enEz1ef = controllers_p_25;
-            next_S0.__p_MNjJB58SZdJQTUuk0CirSx = Value_p_26;
-            next_S0.__p_VzdLpKbEOIUMpQZDSwgxoK = forEach_28;
-            next_S0.__cp_VVfYoHmgi66NMzcFeMfMn3 = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<float>();
-            return next_S0;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<System.Collections.Immutable.ImmutableDictionary<int,float>>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "MNwEQ43FIcLYNHxc4QtcVs"), initialResult, out holdLatest);
+            var forEach = this.__p_VzdLpKbEOIUMpQZDSwgxoK;
+            _VL_Reactive_.Reactive.ForEach._Operations_.Create_H<object, Sanford.Multimedia.Midi.ChannelMessage, System.Collections.Immutable.ImmutableDictionary<int,float>>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "VzdLpKbEOIUMpQZDSwgxoK"), out forEach);
+            ControllersState_P instance = this;
+            instance.__p_JgiKrJwNEIOQQ42enEz1ef = controllers;
+            instance.__p_MNjJB58SZdJQTUuk0CirSx = holdLatest;
+            instance.__p_VzdLpKbEOIUMpQZDSwgxoK = forEach;
+            instance.__cp_VVfYoHmgi66NMzcFeMfMn3 = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<float>();
+            return instance;
         }
     
         [VL.Core.Import.SmellAttribute(VL.Core.SymbolSmell.Internal)]
         [return: VL.Core.Import.Pin(IsState = true)]
         public ControllersState_P __CreateDefault__()
         {
-            var next_S_45 = this;
-            next_S_45.__p_JgiKrJwNEIOQQ42enEz1ef = _VL_IO_Midi_.IO.Midi.MessageFilter.Controllers_P.CreateDefault();
+            var instance = this;
+            instance.__p_JgiKrJwNEIOQQ42enEz1ef = _VL_IO_Midi_.IO.Midi.MessageFilter.Controllers_P.CreateDefault();
             // The default instance has no ForEach or HoldLatest; they are created only in
             // __Create__.
-            next_S_45.__p_VzdLpKbEOIUMpQZDSwgxoK = default;
-            next_S_45.__p_MNjJB58SZdJQTUuk0CirSx = default;
-            next_S_45.__cp_VVfYoHmgi66NMzcFeMfMn3 = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<float>();
-            return next_S_45;
+            instance.__p_VzdLpKbEOIUMpQZDSwgxoK = default;
+            instance.__p_MNjJB58SZdJQTUuk0CirSx = default;
+            instance.__cp_VVfYoHmgi66NMzcFeMfMn3 = _VL_Collections_.Collections.Spread._Operations_.CreateDefault<float>();
+            return instance;
         }
     
         /// <summary>

@@ -62,7 +62,7 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // A non-null marker on this thread means CreateDefault was re-entered while building
             // an instance, which is reported instead of recursing without end.
-            if ((object)instanceBeingConstructed != null)
+            if (instanceBeingConstructed != null)
                 return CompilationHelper.ReportRecursive<NotesState_P>(instanceBeingConstructed);
             try
             {
@@ -86,7 +86,7 @@ namespace _VL_IO_Midi_.IO.Midi
             [Pin(Name = "Result")] out Spread<MidiNote_R> Result_Out,
             [Pin(Name = "On Data")] out bool On_Data_Out)
         {
-            var context = __GetContext__();
+            var nodeContext = __GetContext__();
 
             var ofType = __p_O00YHRVqfqGQYfs42ymLPR;
             ofType = ofType.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(Value_In, out var channelMessages, out _);
@@ -100,7 +100,7 @@ namespace _VL_IO_Midi_.IO.Midi
                 {
                     // The loop state arrives untyped as object; it is restored against the
                     // captured context so the watcher belongs to this node's subcontext.
-                    var loopState = CompilationHelper.Restore<ForEachState>(state, context);
+                    var loopState = CompilationHelper.Restore<ForEachState>(state, nodeContext);
                     var watcher = loopState.NoteWatcher;
                     watcher = watcher.Update(message, out var notes);
                     // In an immutable context the shared loop state is never mutated; a copy is
@@ -110,9 +110,9 @@ namespace _VL_IO_Midi_.IO.Midi
                     {
                         if (!object.Equals(watcher, loopState.NoteWatcher))
                         {
-                            var changed = new ForEachState(loopState);
-                            changed.NoteWatcher = watcher;
-                            loopState = changed;
+                            var next = new ForEachState(loopState);
+                            next.NoteWatcher = watcher;
+                            loopState = next;
                         }
                     }
                     else
@@ -132,7 +132,7 @@ namespace _VL_IO_Midi_.IO.Midi
                 using (__GetAppHost__().MakeCurrentIfNone())
                 {
                     var loopState = new ForEachState();
-                    loopState.NoteWatcher = NoteWatcher_P.Create(context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "R8Za0Hgx4jLD1VzC9TwfbX"));
+                    loopState.NoteWatcher = NoteWatcher_P.Create(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "R8Za0Hgx4jLD1VzC9TwfbX"));
                     return loopState;
                 }
             };
@@ -208,9 +208,9 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // Each field is disposed separately, so a failure in one still lets the others be
             // disposed.
-            CompilationHelper.ShieldedDisposeForManagedFields((object)__p_O00YHRVqfqGQYfs42ymLPR);
-            CompilationHelper.ShieldedDisposeForManagedFields((object)__p_DzatEKPgJYpOI1ke2gHc7C);
-            CompilationHelper.ShieldedDisposeForManagedFields((object)__p_TzxnVMQN5W8M0mvfH5Ft1E);
+            CompilationHelper.ShieldedDisposeForManagedFields(__p_O00YHRVqfqGQYfs42ymLPR);
+            CompilationHelper.ShieldedDisposeForManagedFields(__p_DzatEKPgJYpOI1ke2gHc7C);
+            CompilationHelper.ShieldedDisposeForManagedFields(__p_TzxnVMQN5W8M0mvfH5Ft1E);
         }
 
         void IDisposable.Dispose()
@@ -235,7 +235,7 @@ namespace _VL_IO_Midi_.IO.Midi
         /// The copy shares the three parts by reference; immutable updates then replace only the
         /// fields that changed.
         /// </summary>
-        public NotesState_P(NotesState_P other) : base((PatchedObject)other)
+        public NotesState_P(NotesState_P other) : base(other)
         {
             __p_O00YHRVqfqGQYfs42ymLPR = other.__p_O00YHRVqfqGQYfs42ymLPR;
             __p_DzatEKPgJYpOI1ke2gHc7C = other.__p_DzatEKPgJYpOI1ke2gHc7C;
@@ -309,7 +309,7 @@ namespace _VL_IO_Midi_.IO.Midi
 
             void IDisposable.Dispose()
             {
-                CompilationHelper.ShieldedDisposeForManagedFields((object)NoteWatcher);
+                CompilationHelper.ShieldedDisposeForManagedFields(NoteWatcher);
             }
         }
     }

@@ -32,8 +32,8 @@ namespace _VL_IO_Midi_.IO.Midi
         public static ControllerOut_Integer_P Create([VL.Core.Import.PinAttribute(Name = @"Node Context", Visibility = VL.Model.PinVisibility.Hidden)] VL.Core.NodeContext Node_Context)
         {
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "BXRLQQkJaqkGuOtpG77sDf");
-            var @this = new ControllerOut_Integer_P(Node_Context, NewIdentity());
-            return @this.__Create__(Node_Context);
+            var instance = new ControllerOut_Integer_P(Node_Context, NewIdentity());
+            return instance.__Create__(Node_Context);
         }
     
         [VL.Core.CompilerServices.CreateDefaultAttribute]
@@ -49,10 +49,10 @@ namespace _VL_IO_Midi_.IO.Midi
             }
             try
             {
-                var @this = new ControllerOut_Integer_P(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "BXRLQQkJaqkGuOtpG77sDf"), NewIdentity());
-                __instanceBeingConstructed__ = @this;
+                var instance = new ControllerOut_Integer_P(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "BXRLQQkJaqkGuOtpG77sDf"), NewIdentity());
+                __instanceBeingConstructed__ = instance;
     
-                return @this.__CreateDefault__();
+                return instance.__CreateDefault__();
             }
             finally
             {
@@ -71,59 +71,52 @@ namespace _VL_IO_Midi_.IO.Midi
                                               [VL.AppServices.CompilerServices.SerializedDefaultValueAttribute("True", false)] [VL.Core.Import.PinAttribute(Name = @"Send On Value Changed")] bool Send_On_Value_Changed_In,
                                               [VL.Core.Import.PinAttribute(Name = @"Result")] out System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> Result_Out)
         {
-            var _2 = Value_In;
-            _CoreLibBasics_.Control.Changed_P<int> Changed_P_2 = __p_Kgk2XVmJElCNOtIUJagrFP;
+            _CoreLibBasics_.Control.Changed_P<int> changed = __p_Kgk2XVmJElCNOtIUJagrFP;
             // The second output of Changed is not used here. Only the changed flag drives sending.
-            bool IsChanged_3,_187;
+            bool isChanged,unchanged;
             
             
-            Changed_P_2 = Changed_P_2.Update(_2, out IsChanged_3,out _187);
-            var _3 = Send_On_Value_Changed_In;
+            changed = changed.Update(Value_In, out isChanged,out unchanged);
             // Send condition is (value changed AND Send On Value Changed) OR Send. Example: value
             // 64 stays at 64 with Send false, so nothing is sent. Value 64 goes to 65 with the
             // flag true, so one message is sent. With Send held true, a message is sent on every
             // frame, even when the value is unchanged.
-            _CoreLibBasics_.Primitive.Boolean._Operations_.AND(IsChanged_3, _3, out var _4);
-            var _5 = Send_In;
-            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(_4, _5, out var _6);
-            var _9 = Channel_In;
-            var _7 = Controller_Number_In;
-            var _8 = Value_In;
+            _CoreLibBasics_.Primitive.Boolean._Operations_.AND(isChanged, Send_On_Value_Changed_In, out var sendForChange);
+            _CoreLibBasics_.Primitive.Boolean._Operations_.OR(sendForChange, Send_In, out var shouldSend);
             
             
             // The message is built on every frame, whether or not it is sent. Out-of-range
             // channel, controller or value arguments are handled by Controller_Integer, not by
             // this node.
-            _VL_IO_Midi_.IO.Midi.Messages._Operations_.Controller_Integer(_9, _7, _8, out Sanford.Multimedia.Midi.ChannelMessage ChannelMessage_10);
-            VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> ToObservable_11 = __p_RShPegmRZtjP1a3XiQP02k;
+            _VL_IO_Midi_.IO.Midi.Messages._Operations_.Controller_Integer(Channel_In, Controller_Number_In, Value_In, out Sanford.Multimedia.Midi.ChannelMessage message);
+            VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> toObservable = __p_RShPegmRZtjP1a3XiQP02k;
             // Pushes the message only when the condition is true. Result always returns the same
             // observable from this ToObservable, so subscribers stay attached across frames.
-            _VL_Reactive_.Reactive.ToObservable._Operations_.Update_H<Sanford.Multimedia.Midi.ChannelMessage>(ToObservable_11, ChannelMessage_10, _6, out ToObservable_11, out var IObservable_12);
-            var _10 = IObservable_12;
+            _VL_Reactive_.Reactive.ToObservable._Operations_.Update_H<Sanford.Multimedia.Midi.ChannelMessage>(toObservable, message, shouldSend, out toObservable, out var messages);
             
     
             
-            Result_Out = _10;
+            Result_Out = messages;
             var ret = this;
             // In an immutable context a changed state yields a new instance that the caller must
             // keep. In a mutable context the fields are updated in place.
             if (base.__GetContext__().IsImmutable)
             {
-                if (object.Equals(Changed_P_2, __p_Kgk2XVmJElCNOtIUJagrFP) &&
-                    object.Equals(ToObservable_11, __p_RShPegmRZtjP1a3XiQP02k))
+                if (object.Equals(changed, __p_Kgk2XVmJElCNOtIUJagrFP) &&
+                    object.Equals(toObservable, __p_RShPegmRZtjP1a3XiQP02k))
                 {
                 }
                 else
                 {
                     ret = new ControllerOut_Integer_P(this);
-                    ret.__p_Kgk2XVmJElCNOtIUJagrFP = Changed_P_2;
-                    ret.__p_RShPegmRZtjP1a3XiQP02k = ToObservable_11;
+                    ret.__p_Kgk2XVmJElCNOtIUJagrFP = changed;
+                    ret.__p_RShPegmRZtjP1a3XiQP02k = toObservable;
                 }
             }
             else
             {
-                __p_Kgk2XVmJElCNOtIUJagrFP = Changed_P_2;
-                __p_RShPegmRZtjP1a3XiQP02k = ToObservable_11;
+                __p_Kgk2XVmJElCNOtIUJagrFP = changed;
+                __p_RShPegmRZtjP1a3XiQP02k = toObservable;
             }
             
             return ret;
@@ -136,25 +129,22 @@ namespace _VL_IO_Midi_.IO.Midi
             // Throws InsufficientExecutionStackException on runaway nested creation instead of
             // overflowing the stack.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var __Node_Context_3 = Node_Context;
             
     
             
-            VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> ToObservable_4 = __p_RShPegmRZtjP1a3XiQP02k;
+            VL.Lib.Reactive.ToObservable<Sanford.Multimedia.Midi.ChannelMessage> toObservable = __p_RShPegmRZtjP1a3XiQP02k;
             // The stream is created before the change detector. Both get their own sub-contexts
             // keyed by their ids, so their identities stay stable.
-            _VL_Reactive_.Reactive.ToObservable._Operations_.Create_H<Sanford.Multimedia.Midi.ChannelMessage>(__Node_Context_3.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "RSwYwuaUCzsQ7e5GnJL69i"), out ToObservable_4);
-            _CoreLibBasics_.Control.Changed_P<int> Changed_P_2 = __p_Kgk2XVmJElCNOtIUJagrFP;
-            var _0 = __Node_Context_3.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Kgh7LInMBfEPJbLTSpnoFT");
-            bool _1 = true;
+            _VL_Reactive_.Reactive.ToObservable._Operations_.Create_H<Sanford.Multimedia.Midi.ChannelMessage>(Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "RSwYwuaUCzsQ7e5GnJL69i"), out toObservable);
+            _CoreLibBasics_.Control.Changed_P<int> changed = __p_Kgk2XVmJElCNOtIUJagrFP;
+            var changedContext = Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Kgh7LInMBfEPJbLTSpnoFT");
             
             // The change detector is created once here and carries the previous value from one
             // Update to the next.
-            Changed_P_2 = _CoreLibBasics_.Control.Changed_P<int>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(_0, _1);
-            var _5 = this;
-            __p_RShPegmRZtjP1a3XiQP02k = ToObservable_4;__p_Kgk2XVmJElCNOtIUJagrFP = Changed_P_2;
+            changed = _CoreLibBasics_.Control.Changed_P<int>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(changedContext, true);
+            __p_RShPegmRZtjP1a3XiQP02k = toObservable;__p_Kgk2XVmJElCNOtIUJagrFP = changed;
             
-            return _5;
+            return this;
         }
         
         [VL.Core.Import.SmellAttribute(VL.Core.SymbolSmell.CreatorPatch)]
@@ -162,11 +152,10 @@ namespace _VL_IO_Midi_.IO.Midi
         public ControllerOut_Integer_P __CreateDefault__()
         {
             
-            var _6 = this;
             // The default instance gets a change detector but no stream.
             __p_Kgk2XVmJElCNOtIUJagrFP = _CoreLibBasics_.Control.Changed_P<int>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();__p_RShPegmRZtjP1a3XiQP02k = null;
             
-            return _6;
+            return this;
         }
         
         public void Dispose()
@@ -184,7 +173,7 @@ namespace _VL_IO_Midi_.IO.Midi
         
         void System.IDisposable.Dispose()
         {
-            using (var @__frame__ = base.__GetAppHost__().MakeCurrentIfNone())
+            using (var frame = base.__GetAppHost__().MakeCurrentIfNone())
                 Dispose();
         }
         

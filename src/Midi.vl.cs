@@ -72,124 +72,117 @@ namespace _VL_IO_Midi_.IO.Midi
     public _VL_IO_Midi_.IO.Midi.BindToMidi_Model_P Update([VL.Core.Import.PinAttribute(Name = "Input")] MIDI_C Input_In, [VL.Core.Import.PinAttribute(Name = "Channel")] VL.Lib.Reactive.IChannel Channel_In, [VL.Core.Import.PinAttribute(Name = "Model")] _VL_IO_Midi_.IO.Midi.ResolvedBindingModel_R Model_In)
     {
       
-      VL.Core.NodeContext __localNodeContext__ = base.__GetContext__();
-      MIDI_C __v_Input_In_1 = Input_In;
-      VL.Lib.Reactive.IChannel __v_Channel_In_2;
-      System.Type __v_Type_3;
+      VL.Core.NodeContext nodeContext = base.__GetContext__();
+      VL.Lib.Reactive.IChannel channelCopy;
+      System.Type valueType;
       // Reads the CLR type of the channel's values; this type is the only cache key, so the
       // binding depends on it alone.
-      _VL_Reactive_.Reactive.Channel_Ungeneric._Operations_.ClrTypeOfValues(Channel_In, out __v_Channel_In_2, out __v_Type_3);
-      _VL_IO_Midi_.IO.Midi.ResolvedBindingModel_R __v_Model_In_4 = Model_In;
+      _VL_Reactive_.Reactive.Channel_Ungeneric._Operations_.ClrTypeOfValues(Channel_In, out channelCopy, out valueType);
       
       int __state__ = 0;
-      VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<System.Type>, System.ValueTuple<IMidiBinding_NonGeneric_I>> __v0;
-      var __v1 = true;
-      var __v2 = __cache_PfaS1plD7MjQDX6QmmNS2i;
-      if (__v2 is null)
+      var disposePrevious = true;
+      var cache = __cache_PfaS1plD7MjQDX6QmmNS2i;
+      if (cache is null)
       {
-        __v2 = new VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<System.Type>, System.ValueTuple<IMidiBinding_NonGeneric_I>>(System.ValueTuple.Create<IMidiBinding_NonGeneric_I>(null!));
+        cache = new VL.AppServices.CompilerServices.Intrinsics.CacheManager<System.ValueTuple<System.Type>, System.ValueTuple<IMidiBinding_NonGeneric_I>>(System.ValueTuple.Create<IMidiBinding_NonGeneric_I>(null!));
       }
-      __v0 = __v2;
-      var __v3 = System.ValueTuple.Create<System.Type>(__v_Type_3);
-      var __v4 = __v0.Outputs;
+      var cacheKey = System.ValueTuple.Create<System.Type>(valueType);
+      var outputs = cache.Outputs;
       // The binding is rebuilt only when the channel's value type differs from the cached one;
       // with the same type the cached binding is kept and only updated below.
-      if (__state__ != 0 || __v0.InputsChanged(__v3))
+      if (__state__ != 0 || cache.InputsChanged(cacheKey))
       {
         // The previous binding is disposed before a new one is built, so a type change never
         // leaves two bindings open on the same input.
-        if (__v1)
-          __v0.DisposeOutputs();
+        if (disposePrevious)
+          cache.DisposeOutputs();
         
         // Restores the per-cache state holding the type-argument spread, so an unchanged spread
         // can be reused instead of reallocated on every rebuild.
-        var __v5 = VL.AppServices.CompilationHelper.Restore<_VL_IO_Midi_.IO.Midi.BindToMidi_Model_P.__DdQD7gYoB83P5rrubT1YU2>(__v0.State, __localNodeContext__);
-        if (__v5 is null)
+        var cacheState = VL.AppServices.CompilationHelper.Restore<_VL_IO_Midi_.IO.Midi.BindToMidi_Model_P.CacheState>(cache.State, nodeContext);
+        if (cacheState is null)
         {
-        __v5 = new _VL_IO_Midi_.IO.Midi.BindToMidi_Model_P.__DdQD7gYoB83P5rrubT1YU2
+        cacheState = new _VL_IO_Midi_.IO.Midi.BindToMidi_Model_P.CacheState
         {
         	__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6 = null!,
         };}
         
-        var __v6 = __slot_HmOpKxNRULjNn21rIm8u8q;
+        var bindingTypeName = __slot_HmOpKxNRULjNn21rIm8u8q;
         // Looks up the generic binding type by the name held in the slot field; renaming that
         // string changes which type is built.
-        _System_Reflection_.System.Reflection.IVLFactory._Operations_.GetTypeByName(_System_Reflection_.System.Reflection.IVLFactory._Operations_.CreateDefault_H(), __v6, out var __v8, out var __v9);
-        _System_Reflection_.System.Reflection.IVLFactory._Operations_.GetTypeInfo(_System_Reflection_.System.Reflection.IVLFactory._Operations_.CreateDefault_H(), __v9, out var __v11, out var __v12);
+        _System_Reflection_.System.Reflection.IVLFactory._Operations_.GetTypeByName(_System_Reflection_.System.Reflection.IVLFactory._Operations_.CreateDefault_H(), bindingTypeName, out var lookupFactory, out var bindingClrType);
+        _System_Reflection_.System.Reflection.IVLFactory._Operations_.GetTypeInfo(_System_Reflection_.System.Reflection.IVLFactory._Operations_.CreateDefault_H(), bindingClrType, out var genericInfoFactory, out var genericBindingType);
         
-        var __v13 = __v_Type_3;
         // The channel's value type becomes the single type argument, so a channel of float builds
         // the binding closed over float.
-        _System_Reflection_.System.Reflection.IVLFactory._Operations_.GetTypeInfo(_System_Reflection_.System.Reflection.IVLFactory._Operations_.CreateDefault_H(), __v13, out var __v15, out var __v16);
+        _System_Reflection_.System.Reflection.IVLFactory._Operations_.GetTypeInfo(_System_Reflection_.System.Reflection.IVLFactory._Operations_.CreateDefault_H(), valueType, out var argumentInfoFactory, out var valueTypeInfo);
         // The builder starts from the spread kept in the state and expects one item, so an equal
         // result can keep the previous spread instance.
-        var __v17 = VL.Core.Utils.CollectionBuilders.GetBuilder(__v5.__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6, 1);
-        __v17.Add(__v16);
-        var __v18 = __v17.Commit();
-        _VL_Collections_.Collections.Spread._Operations_.Cons<VL.Core.IVLTypeInfo>(__v18, out var __v20);
-        System.Collections.Generic.IReadOnlyList<VL.Core.IVLTypeInfo> __v21 = __v20;
+        var builder = VL.Core.Utils.CollectionBuilders.GetBuilder(cacheState.__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6, 1);
+        builder.Add(valueTypeInfo);
+        var typeArguments = builder.Commit();
+        _VL_Collections_.Collections.Spread._Operations_.Cons<VL.Core.IVLTypeInfo>(typeArguments, out var consedTypeArguments);
+        System.Collections.Generic.IReadOnlyList<VL.Core.IVLTypeInfo> typeArgumentList = consedTypeArguments;
         // Closes the generic binding type over the one-element type list, for example MidiBinding
         // over a channel of int gives its int variant.
-        var __v22 = __v12.MakeGenericType(__v21);
-        var __v23 = __v_OZp0jOd9u8dLIfFGnMDelf;
-        var __v24 = null as System.Collections.Generic.IReadOnlyDictionary<string, System.Object>;
+        var bindingType = genericBindingType.MakeGenericType(typeArgumentList);
+        var instanceContext = __v_OZp0jOd9u8dLIfFGnMDelf;
         // The created instance is cast to the non-generic binding interface, so every closed
         // variant is stored and updated the same way.
-        _CoreLibBasics_.Primitive.Object._Operations_.HardCast<IMidiBinding_NonGeneric_I>(__v22.CreateInstance(__v23, __v24), out var __v26);
+        _CoreLibBasics_.Primitive.Object._Operations_.HardCast<IMidiBinding_NonGeneric_I>(bindingType.CreateInstance(instanceContext, null as System.Collections.Generic.IReadOnlyDictionary<string, System.Object>), out var newBinding);
         // In an immutable context the state is copied only when the spread changed; otherwise the
         // existing state object is kept as is.
         if (base.__GetContext__().IsImmutable)
         {
-        __v5 = global::System.Object.Equals(__v18, __v5.__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6) ? __v5 : new _VL_IO_Midi_.IO.Midi.BindToMidi_Model_P.__DdQD7gYoB83P5rrubT1YU2(__v5)
+        cacheState = global::System.Object.Equals(typeArguments, cacheState.__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6) ? cacheState : new _VL_IO_Midi_.IO.Midi.BindToMidi_Model_P.CacheState(cacheState)
         {
-        	__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6 = __v18,
+        	__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6 = typeArguments,
         }
         ;
         }
         else
         {
-        __v5.__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6 = __v18;
+        cacheState.__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6 = typeArguments;
         }
-        __v4 = System.ValueTuple.Create<IMidiBinding_NonGeneric_I>(__v26);
+        outputs = System.ValueTuple.Create<IMidiBinding_NonGeneric_I>(newBinding);
         // The new binding and state are stored in the cache keyed by the type, so the next call
         // compares against this type.
-        __v2 = __v2.Update(__v3, __localNodeContext__.IsImmutable, true, __v5, __v4);
+        cache = cache.Update(cacheKey, nodeContext.IsImmutable, true, cacheState, outputs);
       }
       else
       {
         
         // Without a type change the cache is only told the inputs were seen, which keeps the
         // existing binding alive.
-        __v2.Update(__v3, __localNodeContext__.IsImmutable, true);
+        cache.Update(cacheKey, nodeContext.IsImmutable, true);
       }
       
-      var __v27 = __v4.Item1;
+      var binding = outputs.Item1;
       // The binding can be null, for instance before any build has produced one, so it is updated
       // only when assigned.
-      _CoreLibBasics_.Primitive.Object._Operations_.IsAssigned(__v27, out var __v28, out var __v29);
-      var __v30 = __v27;
-      if (__v28)
+      _CoreLibBasics_.Primitive.Object._Operations_.IsAssigned(binding, out var isAssigned, out var isNotAssigned);
+      if (isAssigned)
       {
         // The binding receives the original channel rather than the copy returned by the type
         // query, together with input and model.
-        __v30.Update(__v_Input_In_1, Channel_In, __v_Model_In_4);
+        binding.Update(Input_In, Channel_In, Model_In);
       }
-      var __v31 = this;
+      var result = this;
       // Immutable contexts return a new node instance only when the cache object changed; mutable
       // ones overwrite the field in place.
       if (base.__GetContext__().IsImmutable)
       {
-        __v31 = global::System.Object.Equals(__v2, __cache_PfaS1plD7MjQDX6QmmNS2i) ? __v31 : new BindToMidi_Model_P(this)
+        result = global::System.Object.Equals(cache, __cache_PfaS1plD7MjQDX6QmmNS2i) ? result : new BindToMidi_Model_P(this)
         {
-        	__cache_PfaS1plD7MjQDX6QmmNS2i = __v2,
+        	__cache_PfaS1plD7MjQDX6QmmNS2i = cache,
         }
         ;
       }
       else
       {
-        __cache_PfaS1plD7MjQDX6QmmNS2i = __v2;
+        __cache_PfaS1plD7MjQDX6QmmNS2i = cache;
       }
-      return __v31;
+      return result;
     }
     
     [VL.Core.Import.SmellAttribute((VL.Core.SymbolSmell)8)]
@@ -295,17 +288,17 @@ namespace _VL_IO_Midi_.IO.Midi
       return null;
     }
     [System.Serializable]
-    private sealed class __DdQD7gYoB83P5rrubT1YU2 : System.IDisposable
+    private sealed class CacheState : System.IDisposable
     {
       
       [VL.AppServices.CompilerServices.ElementAttribute(IsAutoGenerated = true)]
       public VL.Lib.Collections.Spread<VL.Core.IVLTypeInfo> __pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6;
       
-      public __DdQD7gYoB83P5rrubT1YU2()
+      public CacheState()
       {
       }
       
-      public __DdQD7gYoB83P5rrubT1YU2(_VL_IO_Midi_.IO.Midi.BindToMidi_Model_P.__DdQD7gYoB83P5rrubT1YU2 other)
+      public CacheState(_VL_IO_Midi_.IO.Midi.BindToMidi_Model_P.CacheState other)
       {
         this.__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6 = other.__pin_group_Input_In_RZOk81zBmyHPF0aHNQQxg6;
       }

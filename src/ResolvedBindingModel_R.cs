@@ -105,8 +105,8 @@ namespace _VL_IO_Midi_.IO.Midi
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "EUkwzYzOeVlDDWcIZZfGD2").WithIsImmutable(true);
             // Each Create call gets a fresh identity, so two instances built from equal inputs are
             // still distinct objects to the runtime.
-            ResolvedBindingModel_R node = new ResolvedBindingModel_R(Node_Context, PatchedObject.NewIdentity());
-            return node.__Create__(Node_Context, Midi_Channel_In, Midi_Message_Type_In, Midi_Data1_In, Channel_In, Direction_In, Channel_Found_In, Got_Created_Via_Node_In, Model_In, IsDefault_In);
+            ResolvedBindingModel_R instance = new ResolvedBindingModel_R(Node_Context, PatchedObject.NewIdentity());
+            return instance.__Create__(Node_Context, Midi_Channel_In, Midi_Message_Type_In, Midi_Data1_In, Channel_In, Direction_In, Channel_Found_In, Got_Created_Via_Node_In, Model_In, IsDefault_In);
         }
         
         /// <summary>
@@ -131,8 +131,8 @@ namespace _VL_IO_Midi_.IO.Midi
                 
                 try
                 {
-                    var node = __instanceBeingConstructed__ = new ResolvedBindingModel_R(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "EUkwzYzOeVlDDWcIZZfGD2").WithIsImmutable(true), PatchedObject.NewIdentity());
-                    return node.__CreateDefault__();
+                    var instance = __instanceBeingConstructed__ = new ResolvedBindingModel_R(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "EUkwzYzOeVlDDWcIZZfGD2").WithIsImmutable(true), PatchedObject.NewIdentity());
+                    return instance.__CreateDefault__();
                 }
                 finally
                 {
@@ -157,29 +157,21 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // Split exposes every field except Channel_Found and IsDefault; those two are read
             // through Channel_ and IsDefault_ instead.
-            var midi_Channel = Midi_Channel;
-            var midi_Message_Type = Midi_Message_Type;
-            var midi_Data1 = Midi_Data1;
+            var midiChannel = Midi_Channel;
+            var midiMessageType = Midi_Message_Type;
+            var midiData1 = Midi_Data1;
             var direction = Direction;
             var channel = Channel;
-            var got_Created_Via_Node = Got_Created_Via_Node;
+            var gotCreatedViaNode = Got_Created_Via_Node;
             var model = Model;
             
-            var midi_Channel2 = midi_Channel;
-            var midi_Message_Type2 = midi_Message_Type;
-            var midi_Data12 = midi_Data1;
-            var direction2 = direction;
-            var channel2 = channel;
-            var got_Created_Via_Node2 = got_Created_Via_Node;
-            var model2 = model;
-            
-            Midi_Channel_Out = midi_Channel2;
-            Midi_Message_Type_Out = midi_Message_Type2;
-            Midi_Data1_Out = midi_Data12;
-            Direction_Out = direction2;
-            Channel_Out = channel2;
-            Got_Created_Via_Node_Out = got_Created_Via_Node2;
-            Model_Out = model2;
+            Midi_Channel_Out = midiChannel;
+            Midi_Message_Type_Out = midiMessageType;
+            Midi_Data1_Out = midiData1;
+            Direction_Out = direction;
+            Channel_Out = channel;
+            Got_Created_Via_Node_Out = gotCreatedViaNode;
+            Model_Out = model;
             
             // Returning this lets the accessor be chained while leaving the instance unchanged.
             return this;
@@ -196,9 +188,7 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             var model = Model;
             
-            var model2 = model;
-            
-            Model_Out = model2;
+            Model_Out = model;
             
             return this;
         }
@@ -214,14 +204,11 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             // Reads the found flag together with the channel so the caller can decide whether the
             // channel is usable.
-            var channel_Found = Channel_Found;
+            var channelFound = Channel_Found;
             var channel = Channel;
             
-            var channel_Found2 = channel_Found;
-            var channel2 = channel;
-            
-            Channel_Found_Out = channel_Found2;
-            Channel_Out = channel2;
+            Channel_Found_Out = channelFound;
+            Channel_Out = channel;
             
             return this;
         }
@@ -237,9 +224,7 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             var isDefault = IsDefault;
             
-            var isDefault2 = isDefault;
-            
-            IsDefault_Out = isDefault2;
+            IsDefault_Out = isDefault;
             
             return this;
         }
@@ -298,7 +283,7 @@ namespace _VL_IO_Midi_.IO.Midi
         /// </summary>
         void System.IDisposable.Dispose()
         {
-            using (var appHostFrame = __GetAppHost__().MakeCurrentIfNone())
+            using (var frame = __GetAppHost__().MakeCurrentIfNone())
                 Dispose();
         }
         

@@ -21,31 +21,30 @@ namespace _VL_IO_Midi_.IO.Midi.MidiBinding_Generic
         {
             // The two slot values, 16 and 8, go to LL together with the first and second byte. The
             // third byte is added unchanged.
-            uint v = __slot_QLrWa3d1ixgLMTjjMrWF2r;
-            uint s = __slot_PbvgyDzWoteNocgMzxCU59;
-            byte[] d;
-            _VL_Collections_.Collections.Mutable.MutableArray._Operations_.Decons<byte>(Input_In, out d);
+            uint firstShift = __slot_QLrWa3d1ixgLMTjjMrWF2r;
+            uint secondShift = __slot_PbvgyDzWoteNocgMzxCU59;
+            byte[] bytes;
+            _VL_Collections_.Collections.Mutable.MutableArray._Operations_.Decons<byte>(Input_In, out bytes);
             // ValueOrDefault yields 0 for any index past the end, so an empty or short array still
             // produces a number, with zeros for the missing bytes.
-            byte f = VL.Core.CompilerServices.CollectionExtensions.ValueOrDefault<byte>(((System.Collections.Generic.IReadOnlyList<byte>)(d)), 0);
-            byte g = VL.Core.CompilerServices.CollectionExtensions.ValueOrDefault<byte>(((System.Collections.Generic.IReadOnlyList<byte>)(d)), 1);
-            byte a = VL.Core.CompilerServices.CollectionExtensions.ValueOrDefault<byte>(((System.Collections.Generic.IReadOnlyList<byte>)(d)), 2);
-            short b;
+            byte firstByte = VL.Core.CompilerServices.CollectionExtensions.ValueOrDefault<byte>(((System.Collections.Generic.IReadOnlyList<byte>)(bytes)), 0);
+            byte secondByte = VL.Core.CompilerServices.CollectionExtensions.ValueOrDefault<byte>(((System.Collections.Generic.IReadOnlyList<byte>)(bytes)), 1);
+            byte thirdByte = VL.Core.CompilerServices.CollectionExtensions.ValueOrDefault<byte>(((System.Collections.Generic.IReadOnlyList<byte>)(bytes)), 2);
+            short firstByteInt16;
             // A byte widened to Int16 is never negative, so the cast to uint that follows cannot
             // wrap around.
-            _CoreLibBasics_.Primitive.Byte._Operations_.ToInt16(f, out b);
-            uint h;
-            _CoreLibBasics_.Primitive.Integer32_Unsigned._Operations_.LL(((uint)(b)), v, out h);
-            uint i;
-            _CoreLibBasics_.Primitive.Integer32_Unsigned._Operations_.LL(((uint)(g)), s, out i);
-            uint j = a;
-            uint k;
+            _CoreLibBasics_.Primitive.Byte._Operations_.ToInt16(firstByte, out firstByteInt16);
+            uint firstPart;
+            _CoreLibBasics_.Primitive.Integer32_Unsigned._Operations_.LL(((uint)(firstByteInt16)), firstShift, out firstPart);
+            uint secondPart;
+            _CoreLibBasics_.Primitive.Integer32_Unsigned._Operations_.LL(((uint)(secondByte)), secondShift, out secondPart);
+            uint thirdPart = thirdByte;
+            uint sum;
             // The three parts are summed with unsigned addition. The result only identifies a
             // message if the parts produced by LL do not overlap.
-            _CoreLibBasics_.Primitive.Integer32_Unsigned._Operations_.OperatorPlus(h, i, out k);
-            _CoreLibBasics_.Primitive.Integer32_Unsigned._Operations_.OperatorPlus(k, j, out k);
-            uint l = k;
-            Output_Out = l;
+            _CoreLibBasics_.Primitive.Integer32_Unsigned._Operations_.OperatorPlus(firstPart, secondPart, out sum);
+            _CoreLibBasics_.Primitive.Integer32_Unsigned._Operations_.OperatorPlus(sum, thirdPart, out sum);
+            Output_Out = sum;
         }
         
         /// <summary>
@@ -58,42 +57,33 @@ namespace _VL_IO_Midi_.IO.Midi.MidiBinding_Generic
         [VL.Core.Import.SmellAttribute(((VL.Core.SymbolSmell)(16)))]
         public static void Log_ChannelMessage([VL.Core.Import.PinAttribute(Name="Logger")] Microsoft.Extensions.Logging.ILogger Logger_In, [VL.Core.Import.PinAttribute(Name="Binding Type")] string Binding_Type_In, [VL.Core.Import.PinAttribute(Name="Value")] object Value_In, [VL.Core.Import.PinAttribute(Name="Controller")] object Controller_In, [VL.Core.Import.PinAttribute(Name="Channel")] object Channel_In, [VL.Core.Import.PinAttribute(Name="Device")] object Device_In, [VL.Core.Import.PinAttribute(Name="Ok")] bool Ok_In, [VL.Core.Import.PinAttribute(Name="Path")] VL.Lib.Reactive.IChannel Path_In)
         {
-            string v = __slot_NI78K2tO6iGQGhExy0NgoP;
-            string s = __slot_OgXsazzvjP8QdGJMdNF1H9;
-            Microsoft.Extensions.Logging.ILogger d = Logger_In;
-            object f = Binding_Type_In;
-            object g = Value_In;
-            object a = Controller_In;
-            object b = Channel_In;
-            object h = Device_In;
-            bool i = Ok_In;
-            string j = "";
-            string k;
+            string template = __slot_NI78K2tO6iGQGhExy0NgoP;
+            string blockedText = __slot_OgXsazzvjP8QdGJMdNF1H9;
+            string blockedMarker;
             // Ok picks either "(blocked)" or an empty string, so the log line only carries a
             // marker when the two differ.
-            _CoreLibBasics_.Control._Operations_.Switch_Boolean<string>(i, s, j, out k);
-            VL.Lib.Reactive.IChannel l;
-            string m;
+            _CoreLibBasics_.Control._Operations_.Switch_Boolean<string>(Ok_In, blockedText, "", out blockedMarker);
+            VL.Lib.Reactive.IChannel pathChannel;
+            string path;
             // Only the path string of the channel goes into the log. The channel returned
             // alongside it is not used.
-            _VL_Reactive_.Reactive.Channel_Ungeneric._Operations_.Path(Path_In, out l, out m);
+            _VL_Reactive_.Reactive.Channel_Ungeneric._Operations_.Path(Path_In, out pathChannel, out path);
             // The capacity of 7 matches the seven values added below, in template order: binding
             // type, value, controller, channel, device, blocked text, path.
-            VL.Core.Utils.CollectionBuilders.SpreadBuilder<object> n = VL.Core.Utils.CollectionBuilders.GetBuilder<object>(((VL.Lib.Collections.Spread<object>)(default(VL.Lib.Collections.Spread<object>))), 7);
-            n.Add(f);
-            n.Add(g);
-            n.Add(a);
-            n.Add(b);
-            n.Add(h);
-            n.Add(k);
-            n.Add(m);
-            VL.Lib.Collections.Spread<object> o;
-            _VL_Collections_.Collections.Spread._Operations_.Cons<object>(n.Commit(), out o);
-            Microsoft.Extensions.Logging.LogLevel p = __v_BebafyI5zZ2Ot3wXpLuXxh;
-            System.Exception q = default(System.Exception);
+            VL.Core.Utils.CollectionBuilders.SpreadBuilder<object> builder = VL.Core.Utils.CollectionBuilders.GetBuilder<object>(default(VL.Lib.Collections.Spread<object>), 7);
+            builder.Add(Binding_Type_In);
+            builder.Add(Value_In);
+            builder.Add(Controller_In);
+            builder.Add(Channel_In);
+            builder.Add(Device_In);
+            builder.Add(blockedMarker);
+            builder.Add(path);
+            VL.Lib.Collections.Spread<object> arguments;
+            _VL_Collections_.Collections.Spread._Operations_.Cons<object>(builder.Commit(), out arguments);
+            Microsoft.Extensions.Logging.LogLevel logLevel = __v_BebafyI5zZ2Ot3wXpLuXxh;
             // The entry is logged at the configured level, Information by default, with no
             // exception and a default event id.
-            _VL_Logging_.System.Logging.ILogger._Operations_.Log(d, v, p, o, q, default(Microsoft.Extensions.Logging.EventId));
+            _VL_Logging_.System.Logging.ILogger._Operations_.Log(Logger_In, template, logLevel, arguments, default(System.Exception), default(Microsoft.Extensions.Logging.EventId));
         }
         
         /// <summary>

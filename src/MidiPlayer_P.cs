@@ -114,10 +114,10 @@ namespace _VL_IO_Midi_.IO.Midi
             // The file check runs every frame, independent of whether the path changed.
             bool fileExists;
             _CoreLibBasics_.IO.Path._Operations_.FileExists(Filename_In, out fileExists);
-            global::_CoreLibBasics_.Control.Changed_P<VL.Lib.IO.Path> if_Filename_Changed = __p_DKKQz9npBIOPE4c3HjYXgo;
+            global::_CoreLibBasics_.Control.Changed_P<VL.Lib.IO.Path> changed = __p_DKKQz9npBIOPE4c3HjYXgo;
             bool filenameChanged;
-            bool filenameChangedOther;
-            if_Filename_Changed = if_Filename_Changed.Update(Filename_In, out filenameChanged, out filenameChangedOther);
+            bool filenameUnchanged;
+            changed = changed.Update(Filename_In, out filenameChanged, out filenameUnchanged);
             bool reloadRequested;
             // The Changed node is created with its flag set in __Create__, so the very first frame
             // with an existing file loads it without a Reload.
@@ -131,10 +131,10 @@ namespace _VL_IO_Midi_.IO.Midi
             // If a file is reloaded while Play is held, playback is resumed on the new sequence in
             // the same frame instead of waiting for a new Play edge.
             _CoreLibBasics_.Primitive.Boolean._Operations_.AND(reloadRequested, Play_In, out reloadWhilePlaying);
-            global::_CoreLibBasics_.Control.TogEdge_P if_Play_Edge = __p_R29ObFU9gukNzfhfEjfWq7;
+            global::_CoreLibBasics_.Control.TogEdge_P togEdge = __p_R29ObFU9gukNzfhfEjfWq7;
             bool playStarted;
             bool playStopped;
-            if_Play_Edge = if_Play_Edge.Update(Play_In, out playStarted, out playStopped);
+            togEdge = togEdge.Update(Play_In, out playStarted, out playStopped);
             bool seekWhilePlaying;
             // Seeking while Play is held also continues the sequencer, so a jump does not leave
             // playback halted.
@@ -214,8 +214,8 @@ namespace _VL_IO_Midi_.IO.Midi
             // is the default set up in __Create__.
             _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<System.Single>(holdLatestTempo, Tempo_Message_local, load, out holdLatestTempo);
             System.Single bpm;
-            System.Boolean bpmHasValue;
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<System.Single>(holdLatestTempo, out holdLatestTempo, out bpm, out bpmHasValue);
+            System.Boolean bpmArrived;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<System.Single>(holdLatestTempo, out holdLatestTempo, out bpm, out bpmArrived);
 
             Sanford.Multimedia.Midi.Sequencer positionSequencer;
             System.Int32 positionTicks;
@@ -238,15 +238,15 @@ namespace _VL_IO_Midi_.IO.Midi
                 MidiPlayer_P newNode;
                 // The sequencer and the observables are not part of this comparison because Update
                 // never replaces them; it only passes the same sequencer through the operations.
-                if (Object.Equals(if_Filename_Changed, __p_DKKQz9npBIOPE4c3HjYXgo) && Object.Equals(if_Play_Edge, __p_R29ObFU9gukNzfhfEjfWq7) && Object.Equals(holdLatestTempo, __p_NmF8r4NcEKWMsKY4KKBhcI) && Object.Equals(newTempoInfos, Tempo_infos) && Object.Equals(newTimeSignatureInfos, Time_Signature_Infos) && newInverseRelativeLength == Inverse_Relative_Length && newLength == Length)
+                if (Object.Equals(changed, __p_DKKQz9npBIOPE4c3HjYXgo) && Object.Equals(togEdge, __p_R29ObFU9gukNzfhfEjfWq7) && Object.Equals(holdLatestTempo, __p_NmF8r4NcEKWMsKY4KKBhcI) && Object.Equals(newTempoInfos, Tempo_infos) && Object.Equals(newTimeSignatureInfos, Time_Signature_Infos) && newInverseRelativeLength == Inverse_Relative_Length && newLength == Length)
                 {
                     newNode = this;
                 }
                 else
                 {
                     newNode = new MidiPlayer_P(this);
-                    newNode.__p_DKKQz9npBIOPE4c3HjYXgo = if_Filename_Changed;
-                    newNode.__p_R29ObFU9gukNzfhfEjfWq7 = if_Play_Edge;
+                    newNode.__p_DKKQz9npBIOPE4c3HjYXgo = changed;
+                    newNode.__p_R29ObFU9gukNzfhfEjfWq7 = togEdge;
                     newNode.__p_NmF8r4NcEKWMsKY4KKBhcI = holdLatestTempo;
                     newNode.Tempo_infos = newTempoInfos;
                     newNode.Time_Signature_Infos = newTimeSignatureInfos;
@@ -259,8 +259,8 @@ namespace _VL_IO_Midi_.IO.Midi
             {
                 // In a mutable context the new state is written back into this instance and the
                 // same instance is returned.
-                __p_DKKQz9npBIOPE4c3HjYXgo = if_Filename_Changed;
-                __p_R29ObFU9gukNzfhfEjfWq7 = if_Play_Edge;
+                __p_DKKQz9npBIOPE4c3HjYXgo = changed;
+                __p_R29ObFU9gukNzfhfEjfWq7 = togEdge;
                 __p_NmF8r4NcEKWMsKY4KKBhcI = holdLatestTempo;
                 Tempo_infos = newTempoInfos;
                 Time_Signature_Infos = newTimeSignatureInfos;
@@ -281,7 +281,7 @@ namespace _VL_IO_Midi_.IO.Midi
             // Guards against a stack overflow when nested nodes are created recursively.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
 
-            var node_context = Node_Context;
+            var nodeContext = Node_Context;
             var defaultBpm = __slot_RUYeiwY0bvgOX7xLL4AO0p;
 
             var sequencer = new Sanford.Multimedia.Midi.Sequencer();
@@ -305,7 +305,7 @@ namespace _VL_IO_Midi_.IO.Midi
             // (Keep) whether to forward the value, so other meta messages produce no output.
             var metaMessageEvents = VL.Core.EventBridge.FromEventPattern<Sanford.Multimedia.Midi.MetaMessageEventArgs>(sequencer, "MetaMessagePlayed");
             VL.Lib.Reactive.ForEachKeep<System.Object, System.Reactive.EventPattern<Sanford.Multimedia.Midi.MetaMessageEventArgs>, System.Single> forEachKeep;
-            _VL_Reactive_.Reactive.ForEach_Keep._Operations_.Create_H<System.Object, System.Reactive.EventPattern<Sanford.Multimedia.Midi.MetaMessageEventArgs>, System.Single>(node_context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Q9rOut5tifEA121XY1Ux1n"), out forEachKeep);
+            _VL_Reactive_.Reactive.ForEach_Keep._Operations_.Create_H<System.Object, System.Reactive.EventPattern<Sanford.Multimedia.Midi.MetaMessageEventArgs>, System.Single>(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Q9rOut5tifEA121XY1Ux1n"), out forEachKeep);
             // The per-subscription state is never reset by this node.
             var resetState = false;
             var toTempo = new System.Func<System.Object, System.Reactive.EventPattern<Sanford.Multimedia.Midi.MetaMessageEventArgs>, System.Tuple<System.Object, System.Single, System.Boolean>>((state, metaEvent) =>
@@ -314,7 +314,7 @@ namespace _VL_IO_Midi_.IO.Midi
                 {
                     // The state object is restored and handed back unchanged; it carries no data
                     // and only satisfies the keep-state signature.
-                    var restoredState = VL.AppServices.CompilationHelper.Restore<__MOCSwkyTfDDMub5vcaI5op>(state, node_context);
+                    var restoredState = VL.AppServices.CompilationHelper.Restore<ForEachState>(state, nodeContext);
                     Sanford.Multimedia.Midi.MetaMessageEventArgs metaArgs;
                     _VL_Reactive_.Reactive.EventPattern._Operations_.EventArgs<System.Object, Sanford.Multimedia.Midi.MetaMessageEventArgs>(metaEvent, out metaArgs);
                     System.Boolean isTempoMessage;
@@ -328,24 +328,24 @@ namespace _VL_IO_Midi_.IO.Midi
             {
                 using (__GetAppHost__().MakeCurrentIfNone())
                 {
-                    return new __MOCSwkyTfDDMub5vcaI5op();
+                    return new ForEachState();
                 }
             });
             System.IObservable<System.Single> tempoMessage;
             _VL_Reactive_.Reactive.ForEach_Keep._Operations_.Update_H<System.Object, System.Reactive.EventPattern<Sanford.Multimedia.Midi.MetaMessageEventArgs>, System.Single>(forEachKeep, metaMessageEvents, resetState, createState, toTempo, out forEachKeep, out tempoMessage);
             // Created with the initial flag so the first Update counts as a change of filename.
-            var filenameChanged = global::_CoreLibBasics_.Control.Changed_P<VL.Lib.IO.Path>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(node_context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "DKXKx0ddRHXAO6r2RqYIis"), true);
-            var playEdge = global::_CoreLibBasics_.Control.TogEdge_P.Create(node_context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "R22UiTK3avgTddxcSzvEe9"));
+            var changed = global::_CoreLibBasics_.Control.Changed_P<VL.Lib.IO.Path>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "DKXKx0ddRHXAO6r2RqYIis"), true);
+            var togEdge = global::_CoreLibBasics_.Control.TogEdge_P.Create(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "R22UiTK3avgTddxcSzvEe9"));
             VL.Lib.Reactive.HoldLatest<System.Single> holdLatestTempo;
             // 120 BPM is held until the first tempo meta message is played.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<System.Single>(node_context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "NmA2q7CfIKSPkVY5PMQfiX"), defaultBpm, out holdLatestTempo);
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<System.Single>(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "NmA2q7CfIKSPkVY5PMQfiX"), defaultBpm, out holdLatestTempo);
             #region Assignments
             this.Sequencer = sequencer;
             Channel_Messages = channelMessages;
             __p_Q9kSiq8bvzIP460HJ7Yd6e = forEachKeep;
             Tempo_Message = tempoMessage;
-            __p_DKKQz9npBIOPE4c3HjYXgo = filenameChanged;
-            __p_R29ObFU9gukNzfhfEjfWq7 = playEdge;
+            __p_DKKQz9npBIOPE4c3HjYXgo = changed;
+            __p_R29ObFU9gukNzfhfEjfWq7 = togEdge;
             __p_NmF8r4NcEKWMsKY4KKBhcI = holdLatestTempo;
             #endregion end Assignments
             #region Finish Create
@@ -373,10 +373,10 @@ namespace _VL_IO_Midi_.IO.Midi
         {
             try 
             {
-                Sanford.Multimedia.Midi.Sequencer _unused;
+                Sanford.Multimedia.Midi.Sequencer destroyedSequencer;
                 // The sequencer is destroyed first; the finally block then disposes the managed
                 // helper nodes even if Destroy throws.
-                _VL_IO_Midi_.IO.Midi.Sequencer._Operations_.Destroy(this.Sequencer, out _unused);
+                _VL_IO_Midi_.IO.Midi.Sequencer._Operations_.Destroy(this.Sequencer, out destroyedSequencer);
                 return this;
             }
             finally
@@ -584,13 +584,13 @@ namespace _VL_IO_Midi_.IO.Midi
         #endregion
 
         [Serializable]
-        private sealed class __MOCSwkyTfDDMub5vcaI5op : IDisposable
+        private sealed class ForEachState : IDisposable
         {
-            public __MOCSwkyTfDDMub5vcaI5op()
+            public ForEachState()
             {
             }
             
-            public __MOCSwkyTfDDMub5vcaI5op(__MOCSwkyTfDDMub5vcaI5op other)
+            public ForEachState(ForEachState other)
             {
             }
             

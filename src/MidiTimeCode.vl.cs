@@ -35,8 +35,8 @@ namespace _VL_IO_Midi_.IO.Midi
         public static MidiTimeCode_P Create([VL.Core.Import.PinAttribute(Name = @"Node Context", Visibility = VL.Model.PinVisibility.Hidden)] VL.Core.NodeContext Node_Context)
         {
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "ECIfHLT849GNjPzh9YWOCh");
-            var @this = new MidiTimeCode_P(Node_Context, NewIdentity());
-            return @this.__Create__(Node_Context);
+            var nodeInstance = new MidiTimeCode_P(Node_Context, NewIdentity());
+            return nodeInstance.__Create__(Node_Context);
         }
     
         [VL.Core.CompilerServices.CreateDefaultAttribute]
@@ -54,10 +54,10 @@ namespace _VL_IO_Midi_.IO.Midi
             }
             try
             {
-                var @this = new MidiTimeCode_P(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "ECIfHLT849GNjPzh9YWOCh"), NewIdentity());
-                __instanceBeingConstructed__ = @this;
+                var nodeInstance = new MidiTimeCode_P(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "ECIfHLT849GNjPzh9YWOCh"), NewIdentity());
+                __instanceBeingConstructed__ = nodeInstance;
     
-                return @this.__CreateDefault__();
+                return nodeInstance.__CreateDefault__();
             }
             finally
             {
@@ -74,89 +74,84 @@ namespace _VL_IO_Midi_.IO.Midi
         [return: VL.Core.Import.PinAttribute(IsState = true)]
         public MidiTimeCode_P Update([VL.Core.Import.PinAttribute(Name = @"Input")] System.IObservable<Sanford.Multimedia.Midi.IMidiMessage> Input_In,      [VL.Core.Import.PinAttribute(Name = @"Time")] out double Time_Out,      [VL.Core.Import.PinAttribute(Name = @"Frames")] out int Frames_Out)
         {
-            var nc_9 = base.__GetContext__();
+            var nodeContext = base.__GetContext__();
             // This is the single parser created in __Create__. Every message below mutates this
             // same object, and the stream emits that same reference each time rather than a fresh
             // snapshot.
-            var RingRn_7 = __slot_K4iz1rHuYW0Lts2LvmltNm;
+            var parser = __slot_K4iz1rHuYW0Lts2LvmltNm;
     
-        VL.Lib.Reactive.ForEach<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser> IEnumerableObject_2 = __p_M4ZH2yv3Jp3NQeGHX0omqj;
-        System.IObservable<Sanford.Multimedia.Midi.IMidiMessage> _1 = Input_In;
+        VL.Lib.Reactive.ForEach<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser> forEach = __p_M4ZH2yv3Jp3NQeGHX0omqj;
     
         
-        _VL_Reactive_.Reactive.ForEach._Operations_.Update_H<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser>(IEnumerableObject_2, _1, false, () =>
+        _VL_Reactive_.Reactive.ForEach._Operations_.Update_H<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser>(forEach, Input_In, false, () =>
             {
                 using (var @__frame__ = base.__GetAppHost__().MakeCurrentIfNone())
                 {
                     // The per-subscription state carries no data. All timecode state lives in the
                     // shared parser, so restarting a subscription does not reset the time.
-                    return new __IzRnH1dIragPtCgIckr6oy();
+                    return new ForEachState();
                 }
-            },(s_6, Input_1_In_7) =>
+            },(state, message) =>
             {
                 using (var @__frame__ = base.__GetAppHost__().MakeCurrentIfNone())
                 {
-                    var LocalWriter_Out_8 = VL.AppServices.CompilationHelper.Restore<__IzRnH1dIragPtCgIckr6oy>(s_6, nc_9);
-                    var _3 = Input_1_In_7;
+                    var restoredState = VL.AppServices.CompilationHelper.Restore<ForEachState>(state, nodeContext);
                     // Each message advances the parser's internal state. A message that is not
                     // timecode still passes through here and still emits the parser.
-                    RingRn_7.ReceiveMidiMessage(_3);
-                    var _2 = RingRn_7;
+                    parser.ReceiveMidiMessage(message);
         
                     
-             return System.Tuple.Create<object, VL.Lib.IO.Midi.MTCParser>(LocalWriter_Out_8, _2);
+             return System.Tuple.Create<object, VL.Lib.IO.Midi.MTCParser>(restoredState, parser);
                 }
-            }, out IEnumerableObject_2, out var IObservable_7982);
-        VL.Lib.Reactive.HoldLatest<VL.Lib.IO.Midi.MTCParser> IEnumerableObject_8 = __p_KDnzT7bKqvCPYNesPexIj3;
+            }, out forEach, out var parsers);
+        VL.Lib.Reactive.HoldLatest<VL.Lib.IO.Midi.MTCParser> holdLatestParser = __p_KDnzT7bKqvCPYNesPexIj3;
         
         
         // HoldLatest keeps the last parser pushed by the stream. Until the first message arrives
         // it holds the initial value given in __Create__, which is default (null).
-        _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<VL.Lib.IO.Midi.MTCParser>(IEnumerableObject_8, IObservable_7982, false, out IEnumerableObject_8);
-        _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<VL.Lib.IO.Midi.MTCParser>(IEnumerableObject_8, out IEnumerableObject_8, out var _4, out var _5);
+        _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<VL.Lib.IO.Midi.MTCParser>(holdLatestParser, parsers, false, out holdLatestParser);
+        _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<VL.Lib.IO.Midi.MTCParser>(holdLatestParser, out holdLatestParser, out var latestParser, out var parserArrived);
         // The assignment check guards against that null. Before any message arrives, reading Time
         // or Frames would fail.
-        _CoreLibBasics_.Primitive.Object._Operations_.IsAssigned(_4, out var _6,out var _7);
+        _CoreLibBasics_.Primitive.Object._Operations_.IsAssigned(latestParser, out var isAssigned,out var isNotAssigned);
         // Outputs fall back to 0 and 0 until a parser has been received. A reading of 0.0 can
         // therefore mean either no input yet or a real zero timecode.
-        double _10=0;int _11=0;
+        double time=0;int frames=0;
         
-        if(_6)
+        if(isAssigned)
             {
-                var _9 = _4.Frames;
-                _10 = _4.Time;_11 = _9;
+                var parserFrames = latestParser.Frames;
+                time = latestParser.Time;frames = parserFrames;
                 
             }
         
-        var _12 = _10;
-        var _13 = _11;
         
         
     
         
     
-        Time_Out = _12;Frames_Out = _13;
+        Time_Out = time;Frames_Out = frames;
         var ret = this;
         // In an immutable context a changed state produces a new instance, and the caller must use
         // the returned value. In a mutable context the fields are overwritten in place and this
         // instance is returned.
         if (base.__GetContext__().IsImmutable)
         {
-            if (object.Equals(IEnumerableObject_2, __p_M4ZH2yv3Jp3NQeGHX0omqj) &&
-                object.Equals(IEnumerableObject_8, __p_KDnzT7bKqvCPYNesPexIj3))
+            if (object.Equals(forEach, __p_M4ZH2yv3Jp3NQeGHX0omqj) &&
+                object.Equals(holdLatestParser, __p_KDnzT7bKqvCPYNesPexIj3))
             {
             }
             else
             {
                 ret = new MidiTimeCode_P(this);
-                ret.__p_M4ZH2yv3Jp3NQeGHX0omqj = IEnumerableObject_2;
-                ret.__p_KDnzT7bKqvCPYNesPexIj3 = IEnumerableObject_8;
+                ret.__p_M4ZH2yv3Jp3NQeGHX0omqj = forEach;
+                ret.__p_KDnzT7bKqvCPYNesPexIj3 = holdLatestParser;
             }
         }
         else
         {
-            __p_M4ZH2yv3Jp3NQeGHX0omqj = IEnumerableObject_2;
-            __p_KDnzT7bKqvCPYNesPexIj3 = IEnumerableObject_8;
+            __p_M4ZH2yv3Jp3NQeGHX0omqj = forEach;
+            __p_KDnzT7bKqvCPYNesPexIj3 = holdLatestParser;
         }
         
         return ret;
@@ -169,25 +164,23 @@ namespace _VL_IO_Midi_.IO.Midi
             // Throws InsufficientExecutionStackException when nested creation has nearly exhausted
             // the stack, instead of crashing the process with a stack overflow.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var __Node_Context_5 = Node_Context;
+            var nodeContext = Node_Context;
             
     
             
             // Created once per instance and never replaced by Update. Only __WITH__ or the copy
             // constructor can change it.
-            var _0 = new VL.Lib.IO.Midi.MTCParser();
-            VL.Lib.Reactive.ForEach<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser> IEnumerableObject_2 = __p_M4ZH2yv3Jp3NQeGHX0omqj;
-            _VL_Reactive_.Reactive.ForEach._Operations_.Create_H<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser>(__Node_Context_5.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "M4RM2dl5Pj7UZvXRT8nddx"), out IEnumerableObject_2);
-        VL.Lib.Reactive.HoldLatest<VL.Lib.IO.Midi.MTCParser> IEnumerableObject_8 = __p_KDnzT7bKqvCPYNesPexIj3;
-        var _4 = __Node_Context_5.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "KDhwY1hDuoNOLXpdZnaSy2");
-        VL.Lib.IO.Midi.MTCParser _1_StateOutput = default(VL.Lib.IO.Midi.MTCParser);
+            var parser = new VL.Lib.IO.Midi.MTCParser();
+            VL.Lib.Reactive.ForEach<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser> forEach = __p_M4ZH2yv3Jp3NQeGHX0omqj;
+            _VL_Reactive_.Reactive.ForEach._Operations_.Create_H<object, Sanford.Multimedia.Midi.IMidiMessage, VL.Lib.IO.Midi.MTCParser>(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "M4RM2dl5Pj7UZvXRT8nddx"), out forEach);
+        VL.Lib.Reactive.HoldLatest<VL.Lib.IO.Midi.MTCParser> holdLatestParser = __p_KDnzT7bKqvCPYNesPexIj3;
+        var holdLatestContext = nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "KDhwY1hDuoNOLXpdZnaSy2");
         
-          _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<VL.Lib.IO.Midi.MTCParser>(_4,  _1_StateOutput, out IEnumerableObject_8);
+          _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<VL.Lib.IO.Midi.MTCParser>(holdLatestContext,  default(VL.Lib.IO.Midi.MTCParser), out holdLatestParser);
     
-            var _1 = this;
-            __slot_K4iz1rHuYW0Lts2LvmltNm = _0;__p_M4ZH2yv3Jp3NQeGHX0omqj = IEnumerableObject_2;__p_KDnzT7bKqvCPYNesPexIj3 = IEnumerableObject_8;
+            __slot_K4iz1rHuYW0Lts2LvmltNm = parser;__p_M4ZH2yv3Jp3NQeGHX0omqj = forEach;__p_KDnzT7bKqvCPYNesPexIj3 = holdLatestParser;
             
-            return _1;
+            return this;
         }
         
         [VL.Core.Import.SmellAttribute(VL.Core.SymbolSmell.AdaptiveMember)]
@@ -195,23 +188,22 @@ namespace _VL_IO_Midi_.IO.Midi
         public MidiTimeCode_P __CreateDefault__()
         {
             
-            var _0 = this;
             // The default instance has no parser and no stream state. Only Create builds a working
             // node.
             __slot_K4iz1rHuYW0Lts2LvmltNm = null;__p_M4ZH2yv3Jp3NQeGHX0omqj = null;__p_KDnzT7bKqvCPYNesPexIj3 = null;
             
-            return _0;
+            return this;
         }
         
         [System.Serializable]
-        sealed class __IzRnH1dIragPtCgIckr6oy : System.IDisposable
+        sealed class ForEachState : System.IDisposable
         {
-            public __IzRnH1dIragPtCgIckr6oy()
+            public ForEachState()
             {
             
             }
             
-            public __IzRnH1dIragPtCgIckr6oy(__IzRnH1dIragPtCgIckr6oy other)
+            public ForEachState(ForEachState other)
             {
             
             }

@@ -23,8 +23,8 @@ namespace _VL_IO_Midi_.IO.Midi {
         [return: Pin(IsState = true)]
         public static MidiClockOut_P Create([Pin(Name = "Node Context", Visibility = PinVisibility.Hidden)]NodeContext Node_Context) {
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "MDarvD73WouOIV1H7uOpW5");
-            var result = new MidiClockOut_P(Node_Context, NewIdentity());
-            return result.__Create__(Node_Context);
+            var nodeInstance = new MidiClockOut_P(Node_Context, NewIdentity());
+            return nodeInstance.__Create__(Node_Context);
         } 
     
         [CreateDefault()]
@@ -74,11 +74,11 @@ namespace _VL_IO_Midi_.IO.Midi {
             var clockGenerator = this.__p_CIOWGyi7iJGLPxfvxXw2er;
             // The play toggle yields a continue pulse on one edge and a stop pulse on the other,
             // so holding Play steady sends nothing after the first frame.
-            togEdge = togEdge.Update(Play_In, out var Continue_Out, out var Stop_Out);
-            if (Continue_Out) {
+            togEdge = togEdge.Update(Play_In, out var playStarted, out var playStopped);
+            if (playStarted) {
                 clockGenerator = clockGenerator.Continue();
             }
-            if (Stop_Out) {
+            if (playStopped) {
                 clockGenerator = clockGenerator.Stop();
             }
             // Restart is checked after continue and stop, so within one frame a restart is handed
@@ -86,18 +86,14 @@ namespace _VL_IO_Midi_.IO.Midi {
             if (Restart_In) {
                 clockGenerator = clockGenerator.Start();
             }
-            var seekPosition = Seek_Beat_Position_In;
             // Seek runs after restart, so raising both in one frame starts the generator and then
             // jumps to the seek beat.
             if (Seek_In) {
-                clockGenerator = clockGenerator.Seek(seekPosition);
+                clockGenerator = clockGenerator.Seek(Seek_Beat_Position_In);
             }
-            var generateClock = Generate_Clock_Signal_In;
-            var bpm = BPM_In;
             // The generator is updated every frame, even when no transport input fired, so clock
             // ticks keep flowing at the current BPM while Generate Clock Signal is true.
-            clockGenerator = clockGenerator.Update(generateClock, bpm, out var NoteOn_Out);
-            var midiMessages = NoteOn_Out;
+            clockGenerator = clockGenerator.Update(Generate_Clock_Signal_In, BPM_In, out var midiMessages);
             Midi_Messages_Out = midiMessages;
     
             var __result__ = this;
@@ -125,13 +121,13 @@ namespace _VL_IO_Midi_.IO.Midi {
         public MidiClockOut_P __Create__([Pin(Name = "Node Context", Visibility = PinVisibility.Hidden)]NodeContext Node_Context) {
             // Guards against stack overflow when nested patches create each other deeply.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var __context__ = Node_Context;
+            var nodeContext = Node_Context;
             var clockGenerator = this.__p_CIOWGyi7iJGLPxfvxXw2er;
             // Each child gets its own sub-context keyed by its persistent id, so the generator and
             // the toggle state are identified separately under this node.
-            clockGenerator = MidiClockGenerator_C.Create(__context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "CIZDPwv8aERSYkwcyAc5lj"));
+            clockGenerator = MidiClockGenerator_C.Create(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "CIZDPwv8aERSYkwcyAc5lj"));
             var togEdge = this.__p_I8FJaMnvUziND4MVD4oiKA;
-            togEdge = TogEdge_P.Create(__context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "I8RGdTflFlzAQ8AWQ6qmZC"));
+            togEdge = TogEdge_P.Create(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "I8RGdTflFlzAQ8AWQ6qmZC"));
     
             var __result__ = this;
             this.__p_CIOWGyi7iJGLPxfvxXw2er = clockGenerator;

@@ -58,23 +58,23 @@ namespace _VL_IO_Midi_.IO.Midi
         internal PitchBendOut_P __WITH__(_CoreLibBasics_.Control.Changed_P<float> __p_RybNIegnWWOPnmtA8afh8O,
             global::VL.Lib.Reactive.ToObservable<global::Sanford.Multimedia.Midi.ShortMessage> __p_ELg6VsFvTOBMgRTxSinEeI)
         {
-            var @this = this;
+            var result = this;
             // In an immutable context the object is copied only when a field actually differs, so
             // unchanged updates keep the same instance; in a mutable context fields are
             // overwritten in place.
             if (this.__GetContext__().IsImmutable)
             {
-                @this = object.Equals(__p_RybNIegnWWOPnmtA8afh8O, this.__p_RybNIegnWWOPnmtA8afh8O) &&
+                result = object.Equals(__p_RybNIegnWWOPnmtA8afh8O, this.__p_RybNIegnWWOPnmtA8afh8O) &&
                     object.Equals(__p_ELg6VsFvTOBMgRTxSinEeI, this.__p_ELg6VsFvTOBMgRTxSinEeI) ? this : new PitchBendOut_P(this);
-                @this.__p_RybNIegnWWOPnmtA8afh8O = __p_RybNIegnWWOPnmtA8afh8O;
-                @this.__p_ELg6VsFvTOBMgRTxSinEeI = __p_ELg6VsFvTOBMgRTxSinEeI;
+                result.__p_RybNIegnWWOPnmtA8afh8O = __p_RybNIegnWWOPnmtA8afh8O;
+                result.__p_ELg6VsFvTOBMgRTxSinEeI = __p_ELg6VsFvTOBMgRTxSinEeI;
             }
             else
             {
                 this.__p_RybNIegnWWOPnmtA8afh8O = __p_RybNIegnWWOPnmtA8afh8O;
                 this.__p_ELg6VsFvTOBMgRTxSinEeI = __p_ELg6VsFvTOBMgRTxSinEeI;
             }
-            return @this;
+            return result;
         }
 
 
@@ -100,8 +100,8 @@ namespace _VL_IO_Midi_.IO.Midi
         public static PitchBendOut_P Create([VL.Core.Import.Pin(Name = "Node Context", Visibility = PinVisibility.Hidden)]VL.Core.NodeContext Node_Context)
         {
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "IRoKmFYhUXVTPFj5mPoF4o");
-            var @this = new PitchBendOut_P(Node_Context, PatchedObject.NewIdentity());
-            return @this.__Create__(Node_Context);
+            var nodeInstance = new PitchBendOut_P(Node_Context, PatchedObject.NewIdentity());
+            return nodeInstance.__Create__(Node_Context);
         }
 
         [VL.Core.CompilerServices.CreateDefault]
@@ -151,9 +151,8 @@ namespace _VL_IO_Midi_.IO.Midi
             // operation.
             _VL_IO_Midi_.IO.Midi.Messages._Operations_.PitchBend(Channel_In, Value_In, out var message);
             {
-                var __pin_RealChangedValue = Value_In;
-                var __state_RybNIegnWWOPnmtA8afh8O = __p_RybNIegnWWOPnmtA8afh8O.Update(
-                    /*Input*/ __pin_RealChangedValue,
+                var changed = __p_RybNIegnWWOPnmtA8afh8O.Update(
+                    /*Input*/ Value_In,
                     out var valueChanged,
                     out _);
                 // Sending on change fires only when both the value differs from the previous frame
@@ -174,12 +173,12 @@ namespace _VL_IO_Midi_.IO.Midi
                     __p_ELg6VsFvTOBMgRTxSinEeI,
                     /*Value*/ message,
                     /*Write*/ write,
-                    out var __state_ELg6VsFvTOBMgRTxSinEeI,
+                    out var toObservable,
                     out var result);
                 Result_Out = result;
                 // Both updated states must be stored back through __WITH__, otherwise the change
                 // detector would compare against a stale value on the next frame.
-                return this.__WITH__(__state_RybNIegnWWOPnmtA8afh8O, __state_ELg6VsFvTOBMgRTxSinEeI);
+                return this.__WITH__(changed, toObservable);
             }
         }
 
@@ -187,12 +186,11 @@ namespace _VL_IO_Midi_.IO.Midi
         [return: VL.Core.Import.Pin(IsState = true)]
         public PitchBendOut_P __CreateDefault__()
         {
-            var @this = this;
             // The default instance gets a change detector but no observable, so Update on a
             // default instance works on a null observable state.
-            @this.__p_RybNIegnWWOPnmtA8afh8O = _CoreLibBasics_.Control.Changed_P<float>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
-            @this.__p_ELg6VsFvTOBMgRTxSinEeI = default(global::VL.Lib.Reactive.ToObservable<global::Sanford.Multimedia.Midi.ShortMessage>);
-            return @this;
+            this.__p_RybNIegnWWOPnmtA8afh8O = _CoreLibBasics_.Control.Changed_P<float>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
+            this.__p_ELg6VsFvTOBMgRTxSinEeI = default(global::VL.Lib.Reactive.ToObservable<global::Sanford.Multimedia.Midi.ShortMessage>);
+            return this;
         }
 
         [Smell(SymbolSmell.Internal)]
@@ -200,22 +198,21 @@ namespace _VL_IO_Midi_.IO.Midi
         public PitchBendOut_P __Create__([VL.Core.Import.Pin(Name = "Node Context", Visibility = PinVisibility.Hidden)]VL.Core.NodeContext Node_Context)
         {
             RuntimeHelpers.EnsureSufficientExecutionStack();
-            var @this = this;
-            var __state_ELg6VsFvTOBMgRTxSinEeI = @this.__p_ELg6VsFvTOBMgRTxSinEeI;
+            var toObservable = this.__p_ELg6VsFvTOBMgRTxSinEeI;
              // The observable state is created before the change detector; each receives its own
              // sub context so their identities stay distinct.
              _VL_Reactive_.Reactive.ToObservable._Operations_.Create_H<global::Sanford.Multimedia.Midi.ShortMessage>(
                 Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "ELp4ZhQuITPNuIAhKljAcQ"),
-                out __state_ELg6VsFvTOBMgRTxSinEeI);
-            var __state_RybNIegnWWOPnmtA8afh8O = @this.__p_RybNIegnWWOPnmtA8afh8O;
+                out toObservable);
+            var changed = this.__p_RybNIegnWWOPnmtA8afh8O;
             // The second argument is passed as true to the change detector's Create, so its
             // first-frame behaviour and thus whether the initial value counts as a change depend
             // on that flag.
-            __state_RybNIegnWWOPnmtA8afh8O = _CoreLibBasics_.Control.Changed_P<float>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(
+            changed = _CoreLibBasics_.Control.Changed_P<float>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(
                 Node_Context.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "RyoEJteiDPGShboK5lre0S"),
                 true);
-            this.__p_ELg6VsFvTOBMgRTxSinEeI = __state_ELg6VsFvTOBMgRTxSinEeI;
-            this.__p_RybNIegnWWOPnmtA8afh8O = __state_RybNIegnWWOPnmtA8afh8O;
+            this.__p_ELg6VsFvTOBMgRTxSinEeI = toObservable;
+            this.__p_RybNIegnWWOPnmtA8afh8O = changed;
             return this;
         }
 
@@ -223,7 +220,7 @@ namespace _VL_IO_Midi_.IO.Midi
         void System.IDisposable.Dispose()
         {
             // Makes the app host current for the duration of disposal if no host is current yet.
-            using (var c = this.__GetAppHost__().MakeCurrentIfNone())
+            using (var appHostFrame = this.__GetAppHost__().MakeCurrentIfNone())
                 this.Dispose();
         }
 

@@ -54,8 +54,8 @@ namespace _VL_IO_Midi_.IO.Midi {
             // The definition ids tie the node context to this node's element, and __Create__
             // derives the sub-contexts of every part from it.
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "PeuxSqa8iCfIKGN0I8aquV");
-            var __node__ = new Monitor_P(Node_Context, VL.Core.PatchedObject.NewIdentity());
-            return __node__.__Create__(Node_Context);
+            var nodeInstance = new Monitor_P(Node_Context, VL.Core.PatchedObject.NewIdentity());
+            return nodeInstance.__Create__(Node_Context);
         }
         
         [VL.AppServices.CompilerServices.ElementAttribute(Name="CreateDefault")]
@@ -71,9 +71,9 @@ namespace _VL_IO_Midi_.IO.Midi {
                 return VL.AppServices.CompilationHelper.ReportRecursive(__instanceBeingConstructed__);
             }
             try {
-                var __node__ = new Monitor_P(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "PeuxSqa8iCfIKGN0I8aquV"), VL.Core.PatchedObject.NewIdentity());
-                __instanceBeingConstructed__ = __node__;
-                return __node__.__CreateDefault__();
+                var nodeInstance = new Monitor_P(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "PeuxSqa8iCfIKGN0I8aquV"), VL.Core.PatchedObject.NewIdentity());
+                __instanceBeingConstructed__ = nodeInstance;
+                return nodeInstance.__CreateDefault__();
             }
             finally {
                 // Clearing the marker in finally means a throwing __CreateDefault__ cannot leave a
@@ -88,154 +88,149 @@ namespace _VL_IO_Midi_.IO.Midi {
         [VL.Core.Import.SmellAttribute((VL.Core.SymbolSmell)8)]
         [return: VL.Core.Import.PinAttribute(IsState=true)]
         public Monitor_P Update([VL.Core.Import.PinAttribute(Name="Input")] System.IObservable<Sanford.Multimedia.Midi.IMidiMessage> Input_In, [VL.Core.Import.PinAttribute(Name="Channel Message")] out string Channel_Message_Out, [VL.Core.Import.PinAttribute(Name="Common Messages")] out string Common_Messages_Out, [VL.Core.Import.PinAttribute(Name="Realtime Messages")] out string Realtime_Messages_Out, [VL.Core.Import.PinAttribute(Name="Sys Ex Messages")] out string Sys_Ex_Messages_Out) {
-            var __vvv_in__ = Input_In;
-            var __ppp_subscription__ = __p_IMUPbWlMZByOlOYCR1vNnY;
-            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> __vvv_messages__;
-            System.IObservable<Sanford.Multimedia.Midi.SysCommonMessage> __vvv_messages2__;
-            System.IObservable<Sanford.Multimedia.Midi.SysRealtimeMessage> __vvv_messages3__;
-            System.IObservable<Sanford.Multimedia.Midi.SysExMessage> __vvv_messages4__;
+            var messageSplitter = __p_IMUPbWlMZByOlOYCR1vNnY;
+            System.IObservable<Sanford.Multimedia.Midi.ChannelMessage> channelMessages;
+            System.IObservable<Sanford.Multimedia.Midi.SysCommonMessage> commonMessages;
+            System.IObservable<Sanford.Multimedia.Midi.SysRealtimeMessage> realtimeMessages;
+            System.IObservable<Sanford.Multimedia.Midi.SysExMessage> sysExMessages;
             // The splitter turns the single IMidiMessage stream into four typed streams, one per
             // message kind, and hands back its possibly replaced state. That state is stored below
             // like the others.
-            _VL_IO_Midi_.IO.Midi.MessageFilter.MessageSplitter._Operations_.Update(__ppp_subscription__, __vvv_in__, out __ppp_subscription__, out __vvv_messages__, out __vvv_messages2__, out __vvv_messages3__, out __vvv_messages4__);
-            var __ppp_output__ = __p_HiskbiXTyM9LG5vyrfrNaw;
+            _VL_IO_Midi_.IO.Midi.MessageFilter.MessageSplitter._Operations_.Update(messageSplitter, Input_In, out messageSplitter, out channelMessages, out commonMessages, out realtimeMessages, out sysExMessages);
+            var selectChannel = __p_HiskbiXTyM9LG5vyrfrNaw;
             // The second int argument of the selector is not used; only the message itself is
             // turned into text.
-            System.Func<Sanford.Multimedia.Midi.ChannelMessage, int, string> __vvv_fun__ = (Arg_1_In_8, Arg_2_In_9) => 
+            System.Func<Sanford.Multimedia.Midi.ChannelMessage, int, string> channelMessageToString = (message, index) => 
             {
                 // The selector can be invoked from whatever thread delivers the MIDI message. It
                 // makes this node's app host current there unless one is already current, so
                 // MessageToString runs with a host available.
                 using (this.__GetAppHost__().MakeCurrentIfNone()) {
-                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MessageToString(Arg_1_In_8, out string ____result__);
-                    return ____result__;
+                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MessageToString(message, out string text);
+                    return text;
                 }
             }
             ;
-            System.IObservable<string> __vvv_observable__;
-            bool __vvv_changed__;
+            System.IObservable<string> channelStrings;
+            bool selectChannelChanged;
             // Feeding the channel-message stream into Select yields a stream of strings. The
             // changed flag is not used further.
-            __ppp_output__ = __ppp_output__.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__vvv_messages__, __vvv_fun__, out __vvv_observable__, out __vvv_changed__);
-            var __ppp_output2__ = __p_EflhJlfra6VN3SSeXiGpJK;
+            selectChannel = selectChannel.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(channelMessages, channelMessageToString, out channelStrings, out selectChannelChanged);
+            var holdLatestChannel = __p_EflhJlfra6VN3SSeXiGpJK;
             // A constant false is passed to HoldLatest on every frame; the same holds for the
             // other three chains below.
-            var __vvv_in2__ = false;
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<string>(__ppp_output2__, __vvv_observable__, __vvv_in2__, out __ppp_output2__);
-            string __vvv_channelMessage__;
-            bool __vvv_changed2__;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<string>(holdLatestChannel, channelStrings, false, out holdLatestChannel);
+            string channelString;
+            bool channelStringArrived;
             // Reads the most recently held string for channel messages. Until the first channel
             // message arrives this is the initial value given in __Create__.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<string>(__ppp_output2__, out __ppp_output2__, out __vvv_channelMessage__, out __vvv_changed2__);
-            var __ppp_output3__ = __p_PGIrKi9WHusON9XxlfO6pP;
-            System.Func<Sanford.Multimedia.Midi.SysCommonMessage, int, string> __vvv_fun2__ = (Arg_1_In_22, Arg_2_In_23) => 
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<string>(holdLatestChannel, out holdLatestChannel, out channelString, out channelStringArrived);
+            var selectCommon = __p_PGIrKi9WHusON9XxlfO6pP;
+            System.Func<Sanford.Multimedia.Midi.SysCommonMessage, int, string> commonMessageToString = (message, index) => 
             {
                 using (this.__GetAppHost__().MakeCurrentIfNone()) {
-                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MessageToString(Arg_1_In_22, out string ____result__2);
-                    return ____result__2;
+                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MessageToString(message, out string text);
+                    return text;
                 }
             }
             ;
-            System.IObservable<string> __vvv_observable2__;
-            bool __vvv_changed3__;
-            __ppp_output3__ = __ppp_output3__.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__vvv_messages2__, __vvv_fun2__, out __vvv_observable2__, out __vvv_changed3__);
-            var __ppp_output4__ = __p_Bo9LqZ1EnXCQR1Sfhrn2oY;
-            var __vvv_in3__ = false;
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<string>(__ppp_output4__, __vvv_observable2__, __vvv_in3__, out __ppp_output4__);
-            string __vvv_commonMessages__;
-            bool __vvv_changed4__;
+            System.IObservable<string> commonStrings;
+            bool selectCommonChanged;
+            selectCommon = selectCommon.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(commonMessages, commonMessageToString, out commonStrings, out selectCommonChanged);
+            var holdLatestCommon = __p_Bo9LqZ1EnXCQR1Sfhrn2oY;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<string>(holdLatestCommon, commonStrings, false, out holdLatestCommon);
+            string commonString;
+            bool commonStringArrived;
             // The same pattern as the channel chain, applied to system-common messages.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<string>(__ppp_output4__, out __ppp_output4__, out __vvv_commonMessages__, out __vvv_changed4__);
-            var __ppp_output5__ = __p_HeSiP8cyaF5PK7Wz1v4jqE;
-            System.Func<Sanford.Multimedia.Midi.SysRealtimeMessage, int, string> __vvv_fun3__ = (Arg_1_In_36, Arg_2_In_37) => 
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<string>(holdLatestCommon, out holdLatestCommon, out commonString, out commonStringArrived);
+            var selectRealtime = __p_HeSiP8cyaF5PK7Wz1v4jqE;
+            System.Func<Sanford.Multimedia.Midi.SysRealtimeMessage, int, string> realtimeMessageToString = (message, index) => 
             {
                 using (this.__GetAppHost__().MakeCurrentIfNone()) {
-                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MessageToString(Arg_1_In_36, out string ____result__3);
-                    return ____result__3;
+                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MessageToString(message, out string text);
+                    return text;
                 }
             }
             ;
-            System.IObservable<string> __vvv_observable3__;
-            bool __vvv_changed5__;
-            __ppp_output5__ = __ppp_output5__.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__vvv_messages3__, __vvv_fun3__, out __vvv_observable3__, out __vvv_changed5__);
-            var __ppp_output6__ = __p_OZgDa8w6FjHLJJpInDEi57;
-            var __vvv_in4__ = false;
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<string>(__ppp_output6__, __vvv_observable3__, __vvv_in4__, out __ppp_output6__);
-            string __vvv_realtimeMessages__;
-            bool __vvv_changed6__;
+            System.IObservable<string> realtimeStrings;
+            bool selectRealtimeChanged;
+            selectRealtime = selectRealtime.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(realtimeMessages, realtimeMessageToString, out realtimeStrings, out selectRealtimeChanged);
+            var holdLatestRealtime = __p_OZgDa8w6FjHLJJpInDEi57;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<string>(holdLatestRealtime, realtimeStrings, false, out holdLatestRealtime);
+            string realtimeString;
+            bool realtimeStringArrived;
             // The same pattern, applied to realtime messages.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<string>(__ppp_output6__, out __ppp_output6__, out __vvv_realtimeMessages__, out __vvv_changed6__);
-            var __ppp_output7__ = __p_Q4oKhERjeEcNVnRDRg1L2i;
-            System.Func<Sanford.Multimedia.Midi.SysExMessage, int, string> __vvv_fun4__ = (Arg_1_In_50, Arg_2_In_51) => 
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<string>(holdLatestRealtime, out holdLatestRealtime, out realtimeString, out realtimeStringArrived);
+            var selectSysEx = __p_Q4oKhERjeEcNVnRDRg1L2i;
+            System.Func<Sanford.Multimedia.Midi.SysExMessage, int, string> sysExMessageToString = (message, index) => 
             {
                 using (this.__GetAppHost__().MakeCurrentIfNone()) {
-                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MessageToString(Arg_1_In_50, out string ____result__4);
-                    return ____result__4;
+                    _VL_IO_Midi_.IO.Midi.Messages._Operations_.MessageToString(message, out string text);
+                    return text;
                 }
             }
             ;
-            System.IObservable<string> __vvv_observable4__;
-            bool __vvv_changed7__;
-            __ppp_output7__ = __ppp_output7__.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__vvv_messages4__, __vvv_fun4__, out __vvv_observable4__, out __vvv_changed7__);
-            var __ppp_output8__ = __p_QoNjR7P7gRzNs4VESZeCDj;
-            var __vvv_in5__ = false;
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<string>(__ppp_output8__, __vvv_observable4__, __vvv_in5__, out __ppp_output8__);
-            string __vvv_sysExMessages__;
-            bool __vvv_changed8__;
+            System.IObservable<string> sysExStrings;
+            bool selectSysExChanged;
+            selectSysEx = selectSysEx.Update<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(sysExMessages, sysExMessageToString, out sysExStrings, out selectSysExChanged);
+            var holdLatestSysEx = __p_QoNjR7P7gRzNs4VESZeCDj;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Update_H<string>(holdLatestSysEx, sysExStrings, false, out holdLatestSysEx);
+            string sysExString;
+            bool sysExStringArrived;
             // The same pattern, applied to system-exclusive messages.
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<string>(__ppp_output8__, out __ppp_output8__, out __vvv_sysExMessages__, out __vvv_changed8__);
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.GetData_H<string>(holdLatestSysEx, out holdLatestSysEx, out sysExString, out sysExStringArrived);
             // The four outputs are assigned only after all four chains have been updated, so each
             // output reflects this frame's state of its own chain.
-            Channel_Message_Out = __vvv_channelMessage__;
-            Common_Messages_Out = __vvv_commonMessages__;
-            Realtime_Messages_Out = __vvv_realtimeMessages__;
-            Sys_Ex_Messages_Out = __vvv_sysExMessages__;
-            var __ppp_0__ = this;
+            Channel_Message_Out = channelString;
+            Common_Messages_Out = commonString;
+            Realtime_Messages_Out = realtimeString;
+            Sys_Ex_Messages_Out = sysExString;
+            var result = this;
             // In an immutable context the node must not be changed in place. It returns itself
             // when every part state still equals the stored one, and otherwise returns a copy that
             // holds the new states, leaving the caller's instance untouched.
             if (__GetContext__().IsImmutable)
             {
-                Monitor_P instance;
+                Monitor_P newNode;
                 // object.Equals is used so a null state on both sides counts as equal, as after
                 // CreateDefault, where the HoldLatest fields are null.
-                if (((object.Equals(__ppp_subscription__, this.__p_IMUPbWlMZByOlOYCR1vNnY) && object.Equals(__ppp_output__, this.__p_HiskbiXTyM9LG5vyrfrNaw)) 
-                            && (object.Equals(__ppp_output2__, this.__p_EflhJlfra6VN3SSeXiGpJK) && (object.Equals(__ppp_output3__, this.__p_PGIrKi9WHusON9XxlfO6pP) 
-                            && (object.Equals(__ppp_output4__, this.__p_Bo9LqZ1EnXCQR1Sfhrn2oY) && (object.Equals(__ppp_output5__, this.__p_HeSiP8cyaF5PK7Wz1v4jqE) 
-                            && (object.Equals(__ppp_output6__, this.__p_OZgDa8w6FjHLJJpInDEi57) && (object.Equals(__ppp_output7__, this.__p_Q4oKhERjeEcNVnRDRg1L2i) && object.Equals(__ppp_output8__, this.__p_QoNjR7P7gRzNs4VESZeCDj))))))))) {
-                    instance = __ppp_0__;
+                if (((object.Equals(messageSplitter, this.__p_IMUPbWlMZByOlOYCR1vNnY) && object.Equals(selectChannel, this.__p_HiskbiXTyM9LG5vyrfrNaw)) 
+                            && (object.Equals(holdLatestChannel, this.__p_EflhJlfra6VN3SSeXiGpJK) && (object.Equals(selectCommon, this.__p_PGIrKi9WHusON9XxlfO6pP) 
+                            && (object.Equals(holdLatestCommon, this.__p_Bo9LqZ1EnXCQR1Sfhrn2oY) && (object.Equals(selectRealtime, this.__p_HeSiP8cyaF5PK7Wz1v4jqE) 
+                            && (object.Equals(holdLatestRealtime, this.__p_OZgDa8w6FjHLJJpInDEi57) && (object.Equals(selectSysEx, this.__p_Q4oKhERjeEcNVnRDRg1L2i) && object.Equals(holdLatestSysEx, this.__p_QoNjR7P7gRzNs4VESZeCDj))))))))) {
+                    newNode = result;
                 }
                 else {
                     // The copy constructor first takes all nine fields from this instance. The
                     // nine assignments below then overwrite them with the states returned by this
                     // frame.
-                    instance = new Monitor_P(this);
-                    instance.__p_IMUPbWlMZByOlOYCR1vNnY = __ppp_subscription__;
-                    instance.__p_HiskbiXTyM9LG5vyrfrNaw = __ppp_output__;
-                    instance.__p_EflhJlfra6VN3SSeXiGpJK = __ppp_output2__;
-                    instance.__p_PGIrKi9WHusON9XxlfO6pP = __ppp_output3__;
-                    instance.__p_Bo9LqZ1EnXCQR1Sfhrn2oY = __ppp_output4__;
-                    instance.__p_HeSiP8cyaF5PK7Wz1v4jqE = __ppp_output5__;
-                    instance.__p_OZgDa8w6FjHLJJpInDEi57 = __ppp_output6__;
-                    instance.__p_Q4oKhERjeEcNVnRDRg1L2i = __ppp_output7__;
-                    instance.__p_QoNjR7P7gRzNs4VESZeCDj = __ppp_output8__;
+                    newNode = new Monitor_P(this);
+                    newNode.__p_IMUPbWlMZByOlOYCR1vNnY = messageSplitter;
+                    newNode.__p_HiskbiXTyM9LG5vyrfrNaw = selectChannel;
+                    newNode.__p_EflhJlfra6VN3SSeXiGpJK = holdLatestChannel;
+                    newNode.__p_PGIrKi9WHusON9XxlfO6pP = selectCommon;
+                    newNode.__p_Bo9LqZ1EnXCQR1Sfhrn2oY = holdLatestCommon;
+                    newNode.__p_HeSiP8cyaF5PK7Wz1v4jqE = selectRealtime;
+                    newNode.__p_OZgDa8w6FjHLJJpInDEi57 = holdLatestRealtime;
+                    newNode.__p_Q4oKhERjeEcNVnRDRg1L2i = selectSysEx;
+                    newNode.__p_QoNjR7P7gRzNs4VESZeCDj = holdLatestSysEx;
                 }
-                __ppp_0__ = instance;
+                result = newNode;
             }
             else {
                 // In a mutable context the node's fields are overwritten in place and the same
                 // instance is returned.
-                this.__p_IMUPbWlMZByOlOYCR1vNnY = __ppp_subscription__;
-                this.__p_HiskbiXTyM9LG5vyrfrNaw = __ppp_output__;
-                this.__p_EflhJlfra6VN3SSeXiGpJK = __ppp_output2__;
-                this.__p_PGIrKi9WHusON9XxlfO6pP = __ppp_output3__;
-                this.__p_Bo9LqZ1EnXCQR1Sfhrn2oY = __ppp_output4__;
-                this.__p_HeSiP8cyaF5PK7Wz1v4jqE = __ppp_output5__;
-                this.__p_OZgDa8w6FjHLJJpInDEi57 = __ppp_output6__;
-                this.__p_Q4oKhERjeEcNVnRDRg1L2i = __ppp_output7__;
-                this.__p_QoNjR7P7gRzNs4VESZeCDj = __ppp_output8__;
+                this.__p_IMUPbWlMZByOlOYCR1vNnY = messageSplitter;
+                this.__p_HiskbiXTyM9LG5vyrfrNaw = selectChannel;
+                this.__p_EflhJlfra6VN3SSeXiGpJK = holdLatestChannel;
+                this.__p_PGIrKi9WHusON9XxlfO6pP = selectCommon;
+                this.__p_Bo9LqZ1EnXCQR1Sfhrn2oY = holdLatestCommon;
+                this.__p_HeSiP8cyaF5PK7Wz1v4jqE = selectRealtime;
+                this.__p_OZgDa8w6FjHLJJpInDEi57 = holdLatestRealtime;
+                this.__p_Q4oKhERjeEcNVnRDRg1L2i = selectSysEx;
+                this.__p_QoNjR7P7gRzNs4VESZeCDj = holdLatestSysEx;
             }
-            return __ppp_0__;
+            return result;
         }
         
         [VL.Core.Import.SmellAttribute((VL.Core.SymbolSmell)8)]
@@ -244,56 +239,50 @@ namespace _VL_IO_Midi_.IO.Midi {
             // Throws InsufficientExecutionStackException before the stack overflows when node
             // creation is nested too deeply.
             System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
-            var __ppp_node_context__ = Node_Context;
-            var __vvv_subscription__ = __p_IMUPbWlMZByOlOYCR1vNnY;
+            var nodeContext = Node_Context;
+            var messageSplitter = __p_IMUPbWlMZByOlOYCR1vNnY;
             // Each part gets its own state. Every Select and HoldLatest receives a sub-context
             // keyed by its own element id, so they stay distinct within this node.
-            __vvv_subscription__ = _VL_IO_Midi_.IO.Midi.MessageFilter.MessageSplitter._Operations_.CreateDefault();
-            var __ppp_duplex__ = __p_HiskbiXTyM9LG5vyrfrNaw;
-            __ppp_duplex__ = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>, Sanford.Multimedia.Midi.ChannelMessage, string>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__ppp_node_context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "HilzzgKPpU3II4txdtdTyv"));
-            var __ppp_inputstate__ = __p_EflhJlfra6VN3SSeXiGpJK;
-            var __ppp_inputcontext__ = __ppp_node_context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "EflhJlfra6VN3SSeXiGpJK");
+            messageSplitter = _VL_IO_Midi_.IO.Midi.MessageFilter.MessageSplitter._Operations_.CreateDefault();
+            var selectChannel = __p_HiskbiXTyM9LG5vyrfrNaw;
+            selectChannel = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>, Sanford.Multimedia.Midi.ChannelMessage, string>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "HilzzgKPpU3II4txdtdTyv"));
+            var holdLatestChannel = __p_EflhJlfra6VN3SSeXiGpJK;
+            var holdLatestChannelContext = nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "EflhJlfra6VN3SSeXiGpJK");
             // An empty string as the initial value means each text output reads "" until the first
             // message of that kind is held.
-            var __vvv_initial__ = "";
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<string>(__ppp_inputcontext__, __vvv_initial__, out __ppp_inputstate__);
-            var __ppp_duplex2__ = __p_PGIrKi9WHusON9XxlfO6pP;
-            __ppp_duplex2__ = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysCommonMessage>, Sanford.Multimedia.Midi.SysCommonMessage, string>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__ppp_node_context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "PGGuSe3IJbhHV3TrymY8kA"));
-            var __ppp_inputstate2__ = __p_Bo9LqZ1EnXCQR1Sfhrn2oY;
-            var __ppp_inputcontext2__ = __ppp_node_context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Bo0XhM5OgSYPM4Cxqao6oF");
-            var __vvv_initial2__ = "";
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<string>(__ppp_inputcontext2__, __vvv_initial2__, out __ppp_inputstate2__);
-            var __ppp_duplex3__ = __p_HeSiP8cyaF5PK7Wz1v4jqE;
-            __ppp_duplex3__ = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysRealtimeMessage>, Sanford.Multimedia.Midi.SysRealtimeMessage, string>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__ppp_node_context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "HeOrT0gqoS1JG3Qy2m4asP"));
-            var __ppp_inputstate3__ = __p_OZgDa8w6FjHLJJpInDEi57;
-            var __ppp_inputcontext3__ = __ppp_node_context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "OZuRm4f5ZqIZQVbLgEZu74");
-            var __vvv_initial3__ = "";
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<string>(__ppp_inputcontext3__, __vvv_initial3__, out __ppp_inputstate3__);
-            var __ppp_duplex4__ = __p_Q4oKhERjeEcNVnRDRg1L2i;
-            __ppp_duplex4__ = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysExMessage>, Sanford.Multimedia.Midi.SysExMessage, string>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(__ppp_node_context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Q4yQkLMosTeDUzTPYq4N5e"));
-            var __ppp_inputstate4__ = __p_QoNjR7P7gRzNs4VESZeCDj;
-            var __ppp_inputcontext4__ = __ppp_node_context__.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "QoCzC7N7wWaPc9SXAXhMUa");
-            var __vvv_initial4__ = "";
-            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<string>(__ppp_inputcontext4__, __vvv_initial4__, out __ppp_inputstate4__);
-            var __ppp_0__ = this;
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<string>(holdLatestChannelContext, "", out holdLatestChannel);
+            var selectCommon = __p_PGIrKi9WHusON9XxlfO6pP;
+            selectCommon = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysCommonMessage>, Sanford.Multimedia.Midi.SysCommonMessage, string>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "PGGuSe3IJbhHV3TrymY8kA"));
+            var holdLatestCommon = __p_Bo9LqZ1EnXCQR1Sfhrn2oY;
+            var holdLatestCommonContext = nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Bo0XhM5OgSYPM4Cxqao6oF");
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<string>(holdLatestCommonContext, "", out holdLatestCommon);
+            var selectRealtime = __p_HeSiP8cyaF5PK7Wz1v4jqE;
+            selectRealtime = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysRealtimeMessage>, Sanford.Multimedia.Midi.SysRealtimeMessage, string>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "HeOrT0gqoS1JG3Qy2m4asP"));
+            var holdLatestRealtime = __p_OZgDa8w6FjHLJJpInDEi57;
+            var holdLatestRealtimeContext = nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "OZuRm4f5ZqIZQVbLgEZu74");
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<string>(holdLatestRealtimeContext, "", out holdLatestRealtime);
+            var selectSysEx = __p_Q4oKhERjeEcNVnRDRg1L2i;
+            selectSysEx = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysExMessage>, Sanford.Multimedia.Midi.SysExMessage, string>.Create<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>(nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "Q4yQkLMosTeDUzTPYq4N5e"));
+            var holdLatestSysEx = __p_QoNjR7P7gRzNs4VESZeCDj;
+            var holdLatestSysExContext = nodeContext.CreateSubContext("JzJFIntts4AMlaOlsmHyRh", "QoCzC7N7wWaPc9SXAXhMUa");
+            _VL_Reactive_.Reactive.HoldLatest._Operations_.Create_H<string>(holdLatestSysExContext, "", out holdLatestSysEx);
             // Fields are assigned only after every part has been created. If any creation throws,
             // the node's fields are left unchanged.
-            __p_IMUPbWlMZByOlOYCR1vNnY = __vvv_subscription__;
-            __p_HiskbiXTyM9LG5vyrfrNaw = __ppp_duplex__;
-            __p_EflhJlfra6VN3SSeXiGpJK = __ppp_inputstate__;
-            __p_PGIrKi9WHusON9XxlfO6pP = __ppp_duplex2__;
-            __p_Bo9LqZ1EnXCQR1Sfhrn2oY = __ppp_inputstate2__;
-            __p_HeSiP8cyaF5PK7Wz1v4jqE = __ppp_duplex3__;
-            __p_OZgDa8w6FjHLJJpInDEi57 = __ppp_inputstate3__;
-            __p_Q4oKhERjeEcNVnRDRg1L2i = __ppp_duplex4__;
-            __p_QoNjR7P7gRzNs4VESZeCDj = __ppp_inputstate4__;
-            return __ppp_0__;
+            __p_IMUPbWlMZByOlOYCR1vNnY = messageSplitter;
+            __p_HiskbiXTyM9LG5vyrfrNaw = selectChannel;
+            __p_EflhJlfra6VN3SSeXiGpJK = holdLatestChannel;
+            __p_PGIrKi9WHusON9XxlfO6pP = selectCommon;
+            __p_Bo9LqZ1EnXCQR1Sfhrn2oY = holdLatestCommon;
+            __p_HeSiP8cyaF5PK7Wz1v4jqE = selectRealtime;
+            __p_OZgDa8w6FjHLJJpInDEi57 = holdLatestRealtime;
+            __p_Q4oKhERjeEcNVnRDRg1L2i = selectSysEx;
+            __p_QoNjR7P7gRzNs4VESZeCDj = holdLatestSysEx;
+            return this;
         }
         
         [VL.Core.Import.SmellAttribute((VL.Core.SymbolSmell)8)]
         [return: VL.Core.Import.PinAttribute(IsState=true)]
         public Monitor_P __CreateDefault__() {
-            var __ppp_0__ = this;
             // Unlike __Create__, the default path creates the splitter and the four Select states
             // but leaves all four HoldLatest states null.
             __p_IMUPbWlMZByOlOYCR1vNnY = _VL_IO_Midi_.IO.Midi.MessageFilter.MessageSplitter._Operations_.CreateDefault();
@@ -305,7 +294,7 @@ namespace _VL_IO_Midi_.IO.Midi {
             __p_OZgDa8w6FjHLJJpInDEi57 = null;
             __p_Q4oKhERjeEcNVnRDRg1L2i = _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysExMessage>, Sanford.Multimedia.Midi.SysExMessage, string>.CreateDefault<__AdaptiveImplementations__JzJFIntts4AMlaOlsmHyRh>();
             __p_QoNjR7P7gRzNs4VESZeCDj = null;
-            return __ppp_0__;
+            return this;
         }
         
         /// <summary>
@@ -379,29 +368,29 @@ namespace _VL_IO_Midi_.IO.Midi {
         /// overwrites the fields in place.
         /// </summary>
         internal Monitor_P __WITH__(VL.Lib.IO.Midi.MessageSplitter __p_IMUPbWlMZByOlOYCR1vNnY, _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.ChannelMessage>, Sanford.Multimedia.Midi.ChannelMessage, string> __p_HiskbiXTyM9LG5vyrfrNaw, VL.Lib.Reactive.HoldLatest<string> __p_EflhJlfra6VN3SSeXiGpJK, _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysCommonMessage>, Sanford.Multimedia.Midi.SysCommonMessage, string> __p_PGIrKi9WHusON9XxlfO6pP, VL.Lib.Reactive.HoldLatest<string> __p_Bo9LqZ1EnXCQR1Sfhrn2oY, _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysRealtimeMessage>, Sanford.Multimedia.Midi.SysRealtimeMessage, string> __p_HeSiP8cyaF5PK7Wz1v4jqE, VL.Lib.Reactive.HoldLatest<string> __p_OZgDa8w6FjHLJJpInDEi57, _VL_Reactive_.Reactive.Select_P<System.IObservable<Sanford.Multimedia.Midi.SysExMessage>, Sanford.Multimedia.Midi.SysExMessage, string> __p_Q4oKhERjeEcNVnRDRg1L2i, VL.Lib.Reactive.HoldLatest<string> __p_QoNjR7P7gRzNs4VESZeCDj) {
-            var @this = this;
+            var result = this;
             if (__GetContext__().IsImmutable) {
-                Monitor_P instance;
+                Monitor_P newNode;
                 if (((object.Equals(__p_IMUPbWlMZByOlOYCR1vNnY, this.__p_IMUPbWlMZByOlOYCR1vNnY) && object.Equals(__p_HiskbiXTyM9LG5vyrfrNaw, this.__p_HiskbiXTyM9LG5vyrfrNaw)) 
                             && (object.Equals(__p_EflhJlfra6VN3SSeXiGpJK, this.__p_EflhJlfra6VN3SSeXiGpJK) && (object.Equals(__p_PGIrKi9WHusON9XxlfO6pP, this.__p_PGIrKi9WHusON9XxlfO6pP) 
                             && (object.Equals(__p_Bo9LqZ1EnXCQR1Sfhrn2oY, this.__p_Bo9LqZ1EnXCQR1Sfhrn2oY) && (object.Equals(__p_HeSiP8cyaF5PK7Wz1v4jqE, this.__p_HeSiP8cyaF5PK7Wz1v4jqE) 
                             && (object.Equals(__p_OZgDa8w6FjHLJJpInDEi57, this.__p_OZgDa8w6FjHLJJpInDEi57) && (object.Equals(__p_Q4oKhERjeEcNVnRDRg1L2i, this.__p_Q4oKhERjeEcNVnRDRg1L2i) 
                             && object.Equals(__p_QoNjR7P7gRzNs4VESZeCDj, this.__p_QoNjR7P7gRzNs4VESZeCDj))))))))) {
-                    instance = @this;
+                    newNode = result;
                 }
                 else {
-                    instance = new Monitor_P(this);
-                    instance.__p_IMUPbWlMZByOlOYCR1vNnY = __p_IMUPbWlMZByOlOYCR1vNnY;
-                    instance.__p_HiskbiXTyM9LG5vyrfrNaw = __p_HiskbiXTyM9LG5vyrfrNaw;
-                    instance.__p_EflhJlfra6VN3SSeXiGpJK = __p_EflhJlfra6VN3SSeXiGpJK;
-                    instance.__p_PGIrKi9WHusON9XxlfO6pP = __p_PGIrKi9WHusON9XxlfO6pP;
-                    instance.__p_Bo9LqZ1EnXCQR1Sfhrn2oY = __p_Bo9LqZ1EnXCQR1Sfhrn2oY;
-                    instance.__p_HeSiP8cyaF5PK7Wz1v4jqE = __p_HeSiP8cyaF5PK7Wz1v4jqE;
-                    instance.__p_OZgDa8w6FjHLJJpInDEi57 = __p_OZgDa8w6FjHLJJpInDEi57;
-                    instance.__p_Q4oKhERjeEcNVnRDRg1L2i = __p_Q4oKhERjeEcNVnRDRg1L2i;
-                    instance.__p_QoNjR7P7gRzNs4VESZeCDj = __p_QoNjR7P7gRzNs4VESZeCDj;
+                    newNode = new Monitor_P(this);
+                    newNode.__p_IMUPbWlMZByOlOYCR1vNnY = __p_IMUPbWlMZByOlOYCR1vNnY;
+                    newNode.__p_HiskbiXTyM9LG5vyrfrNaw = __p_HiskbiXTyM9LG5vyrfrNaw;
+                    newNode.__p_EflhJlfra6VN3SSeXiGpJK = __p_EflhJlfra6VN3SSeXiGpJK;
+                    newNode.__p_PGIrKi9WHusON9XxlfO6pP = __p_PGIrKi9WHusON9XxlfO6pP;
+                    newNode.__p_Bo9LqZ1EnXCQR1Sfhrn2oY = __p_Bo9LqZ1EnXCQR1Sfhrn2oY;
+                    newNode.__p_HeSiP8cyaF5PK7Wz1v4jqE = __p_HeSiP8cyaF5PK7Wz1v4jqE;
+                    newNode.__p_OZgDa8w6FjHLJJpInDEi57 = __p_OZgDa8w6FjHLJJpInDEi57;
+                    newNode.__p_Q4oKhERjeEcNVnRDRg1L2i = __p_Q4oKhERjeEcNVnRDRg1L2i;
+                    newNode.__p_QoNjR7P7gRzNs4VESZeCDj = __p_QoNjR7P7gRzNs4VESZeCDj;
                 }
-                @this = instance;
+                result = newNode;
             }
             else {
                 this.__p_IMUPbWlMZByOlOYCR1vNnY = __p_IMUPbWlMZByOlOYCR1vNnY;
@@ -414,7 +403,7 @@ namespace _VL_IO_Midi_.IO.Midi {
                 this.__p_Q4oKhERjeEcNVnRDRg1L2i = __p_Q4oKhERjeEcNVnRDRg1L2i;
                 this.__p_QoNjR7P7gRzNs4VESZeCDj = __p_QoNjR7P7gRzNs4VESZeCDj;
             }
-            return @this;
+            return result;
         }
         
         /// <summary>

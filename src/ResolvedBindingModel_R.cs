@@ -105,8 +105,8 @@ namespace _VL_IO_Midi_.IO.Midi
             Node_Context = Node_Context.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "EUkwzYzOeVlDDWcIZZfGD2").WithIsImmutable(true);
             // Each Create call gets a fresh identity, so two instances built from equal inputs are
             // still distinct objects to the runtime.
-            ResolvedBindingModel_R instance = new ResolvedBindingModel_R(Node_Context, PatchedObject.NewIdentity());
-            return instance.__Create__(Node_Context, Midi_Channel_In, Midi_Message_Type_In, Midi_Data1_In, Channel_In, Direction_In, Channel_Found_In, Got_Created_Via_Node_In, Model_In, IsDefault_In);
+            ResolvedBindingModel_R node = new ResolvedBindingModel_R(Node_Context, PatchedObject.NewIdentity());
+            return node.__Create__(Node_Context, Midi_Channel_In, Midi_Message_Type_In, Midi_Data1_In, Channel_In, Direction_In, Channel_Found_In, Got_Created_Via_Node_In, Model_In, IsDefault_In);
         }
         
         /// <summary>
@@ -131,8 +131,8 @@ namespace _VL_IO_Midi_.IO.Midi
                 
                 try
                 {
-                    var instance = __instanceBeingConstructed__ = new ResolvedBindingModel_R(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "EUkwzYzOeVlDDWcIZZfGD2").WithIsImmutable(true), PatchedObject.NewIdentity());
-                    return instance.__CreateDefault__();
+                    var node = __instanceBeingConstructed__ = new ResolvedBindingModel_R(VL.Core.NodeContext.CurrentRoot.WithDefinitionId("JzJFIntts4AMlaOlsmHyRh", "EUkwzYzOeVlDDWcIZZfGD2").WithIsImmutable(true), PatchedObject.NewIdentity());
+                    return node.__CreateDefault__();
                 }
                 finally
                 {
@@ -283,7 +283,7 @@ namespace _VL_IO_Midi_.IO.Midi
         /// </summary>
         void System.IDisposable.Dispose()
         {
-            using (var frame = __GetAppHost__().MakeCurrentIfNone())
+            using (var appHostFrame = __GetAppHost__().MakeCurrentIfNone())
                 Dispose();
         }
         
